@@ -1,5 +1,4 @@
 using UnityEngine;
-using APP;
 
 [System.Serializable]
 public class UdidStruct
@@ -53,6 +52,6 @@ public class AppMidCallback : MonoBehaviour
     {
         Debug.Log("====Event_callBack===" + msg);
         // Forwards the raw message unchanged to the script-layer handler.
-        EventManager.CallLuaFunc("callback_mobile_platforms_sdk_event_message",msg);
+        APP.EventManager.CallLuaFunc("callback_mobile_platforms_sdk_event_message",msg);
     }
 }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Text;
-using APP;
 
 public class AppMidManager
 {
@@ -23,14 +22,14 @@ public class AppMidManager
                 }
                 else if (Define.IsAndroid)
                 {
-                    s_Instance = new AppMidManagerAndroidForUnion();
+                    s_Instance = new AppMidManagerAndroid();
                 }
                 //2019-10-16 不在游戏启动初始化广告。初始化广告放在合规弹窗结束后，所以暂时不能在此初始化监听
                 if (Define.IsIphone || Define.IsAndroid)
                 {
                     // The Android union manager skips creating the callback receiver here, because
                     // ad setup waits until the compliance popup has closed.
-                    if (typeof(AppMidManagerAndroidForUnion) != s_Instance.GetType())
+                    if (typeof(AppMidManagerAndroid) != s_Instance.GetType())
                     {
                         AppMidCallback.Init();
                     }
@@ -147,13 +146,13 @@ public class AppMidManager
     public virtual void Ad_loadVideo(string adId)
     {
         // Desktop has no ad SDK, so the load callback fires immediately.
-        EventManager.CallLuaFunc("callback_load_video");
+        APP.EventManager.CallLuaFunc("callback_load_video");
     }
 
     public virtual void Ad_loadAndShowVideo(int positionId, int taskId, int sdkId, string adId)
     {
         // Reports the video as played right away, passing back only positionId.
-        EventManager.CallLuaFunc("callback_play_video", positionId);
+        APP.EventManager.CallLuaFunc("callback_play_video", positionId);
     }
 
     public virtual string CallTest()

@@ -1,4 +1,3 @@
-using Debugger;
 using DG.Tweening;
 using UnityEngine;
 

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using Debugger;
 
-public class GameLoader : Singleton<GameLoader>
+public partial class GameLoader : Singleton<GameLoader>
 {
     public ConfigManager ConfigManager = new ConfigManager();
 

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 
-public class GameSaveManager : Singleton<GameSaveManager>
+public partial class GameSaveManager : Singleton<GameSaveManager>
 {
     /// <summary>
     /// Returns false on any I/O error instead of throwing; the file always gets a .json suffix,

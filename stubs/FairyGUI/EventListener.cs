@@ -1,0 +1,64 @@
+// Stand-in for FairyGUI: event callbacks, the event context and a listener (onClick) holding callbacks.
+using System;
+using System.Collections.Generic;
+
+namespace FairyGUI
+{
+    public delegate void EventCallback0();
+    public delegate void EventCallback1(EventContext context);
+
+    public class InputEvent
+    {
+        public bool isDoubleClick;
+    }
+
+    public class EventContext
+    {
+        public object sender { get; internal set; }
+        public object initiator { get; internal set; }
+        public string type { get; internal set; }
+        public object data;
+        public InputEvent inputEvent { get; internal set; } = new InputEvent();
+        internal bool stopped;
+
+        public void StopPropagation() => stopped = true;
+    }
+
+    public class EventListener
+    {
+        readonly List<Delegate> callbacks = new List<Delegate>();
+
+        public object owner { get; }
+        public string type { get; }
+        public bool isEmpty => callbacks.Count == 0;
+
+        public EventListener(object owner, string type) { this.owner = owner; this.type = type; }
+
+        // Adding a callback already present does not add it twice.
+        public void Add(EventCallback1 callback) { if (callback != null && !callbacks.Contains(callback)) callbacks.Add(callback); }
+        public void Add(EventCallback0 callback) { if (callback != null && !callbacks.Contains(callback)) callbacks.Add(callback); }
+        public void Remove(EventCallback1 callback) => callbacks.Remove(callback);
+        public void Remove(EventCallback0 callback) => callbacks.Remove(callback);
+        public void Set(EventCallback1 callback) { Clear(); Add(callback); }
+        public void Set(EventCallback0 callback) { Clear(); Add(callback); }
+        public void Clear() => callbacks.Clear();
+
+        public bool Call() => Call(null);
+
+        public bool Call(object data)
+        {
+            var ctx = new EventContext { sender = owner, initiator = owner, type = type, data = data };
+            Dispatch(ctx);
+            return ctx.stopped;
+        }
+
+        internal void Dispatch(EventContext ctx)
+        {
+            foreach (Delegate d in callbacks.ToArray())
+            {
+                if (d is EventCallback1 c1) c1(ctx);
+                else ((EventCallback0)d)();
+            }
+        }
+    }
+}

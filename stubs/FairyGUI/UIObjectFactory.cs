@@ -1,0 +1,41 @@
+// Stand-in for FairyGUI: makes the objects a view lists; GLoader/GLoader3D extensions set here are
+// used for every loader made afterwards.
+using System;
+using UnityEngine;
+
+namespace FairyGUI
+{
+    public static class UIObjectFactory
+    {
+        static Type loaderType, loader3DType;
+
+        public static void SetLoaderExtension(Type type) { Hook(); loaderType = type; }
+        public static void SetLoader3DExtension(Type type) { Hook(); loader3DType = type; }
+
+        public static void Clear() { loaderType = null; loader3DType = null; }
+
+        static void Hook()
+        {
+            Host.onReset -= Clear;
+            Host.onReset += Clear;
+        }
+
+        // kind is a view-file type name; null when unknown.
+        internal static GObject NewObject(string kind)
+        {
+            switch (kind)
+            {
+                case "text": return new GTextField();
+                case "button": return new GButton();
+                case "progress": return new GProgressBar();
+                case "list": return new GList();
+                case "tree": return new GTree();
+                case "graph": return new GGraph();
+                case "component": return new GComponent();
+                case "loader": return loaderType != null ? (GObject)Activator.CreateInstance(loaderType, true) : new GLoader();
+                case "loader3d": return loader3DType != null ? (GObject)Activator.CreateInstance(loader3DType, true) : new GLoader3D();
+                default: return null;
+            }
+        }
+    }
+}

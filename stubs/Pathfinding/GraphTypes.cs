@@ -1,0 +1,77 @@
+// Stand-in for the A* Pathfinding Project: graph-side data types (plain holders; this stand-in has
+// no node graphs, paths run straight).
+using UnityEngine;
+
+namespace Pathfinding
+{
+    public class NavGraph
+    {
+        public string name;
+        public uint graphIndex;
+    }
+
+    public class GraphNode
+    {
+        public bool Walkable = true;
+        public uint Tag;
+        public Vector3 position;
+    }
+
+    public class AstarData
+    {
+        public NavGraph[] graphs = new NavGraph[0];
+    }
+
+    public struct NNInfo
+    {
+        public readonly GraphNode node;
+        public readonly Vector3 position;
+        public NNInfo(GraphNode node, Vector3 position) { this.node = node; this.position = position; }
+    }
+
+    public class NNConstraint
+    {
+        public bool constrainWalkability = true, walkable = true, constrainTags = true, constrainDistance = true;
+        public int tags = -1;
+        public static NNConstraint Default => new NNConstraint();
+        public static NNConstraint None => new NNConstraint { constrainWalkability = false, constrainTags = false, constrainDistance = false };
+    }
+
+    public struct Progress
+    {
+        public readonly float progress;
+        public readonly string description;
+        public Progress(float progress, string description) { this.progress = progress; this.description = description; }
+        public override string ToString() => progress.ToString("0.0") + " " + description;
+    }
+
+    public class AstarColor
+    {
+        public Color SolidColor = new Color(30 / 255f, 102 / 255f, 201 / 255f, 0.9f);
+        public Color UnwalkableNode = new Color(1, 0, 0, 0.5f);
+    }
+
+    public class PathHandler
+    {
+    }
+
+    public class NavmeshUpdates
+    {
+        public float updateInterval;
+    }
+
+    public class EuclideanEmbedding
+    {
+        public int spreadOutCount = 10;
+    }
+
+    public class GraphUpdateObject
+    {
+        public Bounds bounds;
+        public bool updatePhysics = true, modifyWalkability, setWalkability, modifyTag;
+        public int addPenalty, setTag;
+
+        public GraphUpdateObject() { }
+        public GraphUpdateObject(Bounds b) { bounds = b; }
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for tolua (LuaInterface): a C# handle on a Lua value kept in the registry.
+using System;
+using KeraLua;
+
+namespace LuaInterface
+{
+    public abstract class LuaBaseRef : IDisposable
+    {
+        protected int reference;
+        protected LuaState luaState;
+
+        internal LuaBaseRef(int reference, LuaState state)
+        {
+            this.reference = reference;
+            luaState = state;
+        }
+
+        internal bool IsAlive => reference > 0 && luaState != null && luaState.lua != null;
+
+        internal void PushRef(Lua l) { l.RawGetInteger(LuaRegistry.Index, reference); }
+
+        public virtual void Dispose()
+        {
+            if (IsAlive) luaState.lua.Unref(LuaRegistry.Index, reference);
+            reference = -1;
+        }
+    }
+}

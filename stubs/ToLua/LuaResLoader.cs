@@ -1,0 +1,12 @@
+// Stand-in for tolua (LuaInterface): the default loader, reading "<name>.lua" from the search paths.
+namespace LuaInterface
+{
+    public class LuaResLoader : LuaFileUtils
+    {
+        public LuaResLoader()
+        {
+            instance = this;
+            beZip = false;
+        }
+    }
+}

@@ -1,0 +1,110 @@
+// Stand-in for UnityEngine (Unity engine): an asset bundle is a folder "<name>.ab/" with a file per asset
+// (see AssetFile for names and kinds). A bundle can be loaded once until it is unloaded.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public class AssetBundle : Object
+    {
+        static readonly Dictionary<string, AssetBundle> loaded = new Dictionary<string, AssetBundle>(StringComparer.OrdinalIgnoreCase);
+        readonly string folder;
+        readonly Dictionary<string, Object> assets = new Dictionary<string, Object>(StringComparer.Ordinal);
+
+        AssetBundle(string folder)
+        {
+            this.folder = folder;
+            name = Path.GetFileName(folder);
+        }
+
+        /// <summary>The bundle in that folder, null when missing or when one of that name is already loaded.</summary>
+        public static AssetBundle LoadFromFile(string path)
+        {
+            string folder = (path ?? "").TrimEnd('/', '\\');
+            if (!Directory.Exists(folder))
+            {
+                Debug.LogError("Unable to open archive file: " + path);
+                return null;
+            }
+            string key = Path.GetFileName(folder);
+            if (loaded.ContainsKey(key))
+            {
+                Debug.LogError("The AssetBundle '" + path + "' can't be loaded because another AssetBundle with the same files is already loaded.");
+                return null;
+            }
+            var ab = new AssetBundle(folder);
+            loaded[key] = ab;
+            return ab;
+        }
+        public static AssetBundle LoadFromFile(string path, uint crc) => LoadFromFile(path);
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path) => new AssetBundleCreateRequest(LoadFromFile(path));
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) => LoadFromFileAsync(path);
+
+        public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles() => new List<AssetBundle>(loaded.Values);
+        public static void UnloadAllAssetBundles(bool unloadAllObjects)
+        {
+            foreach (AssetBundle ab in new List<AssetBundle>(loaded.Values)) ab.Unload(unloadAllObjects);
+        }
+
+        public bool isStreamedSceneAssetBundle => false;
+
+        public bool Contains(string name) => Locate(name, null) is not null;
+
+        public string[] GetAllAssetNames()
+        {
+            var names = new List<string>();
+            foreach (string f in Directory.GetFiles(folder))
+                if (AssetFile.TypeOf(f) is not null) names.Add(Path.GetFileName(f).ToLowerInvariant());
+            names.Sort(StringComparer.Ordinal);
+            return names.ToArray();
+        }
+
+        string Locate(string name, Type type)
+        {
+            if (destroyed || string.IsNullOrEmpty(name)) return null;
+            return AssetFile.Find(folder, name, type) ?? (name.Contains('/') ? AssetFile.Find(folder, Path.GetFileName(name), type) : null);
+        }
+
+        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
+        public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
+        /// <summary>The named asset (the same object on every call), null when absent.</summary>
+        public Object LoadAsset(string name, Type type)
+        {
+            string path = Locate(name, type);
+            if (path is null) return null;
+            if (!assets.TryGetValue(path, out Object asset) || !Alive(asset))
+                assets[path] = asset = AssetFile.Load(path);
+            return asset;
+        }
+
+        public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));
+        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object => LoadAssetAsync(name, typeof(T));
+        public AssetBundleRequest LoadAssetAsync(string name, Type type) => new AssetBundleRequest(new[] { LoadAsset(name, type) });
+
+        public Object[] LoadAllAssets() => LoadAllAssets(typeof(Object));
+        public T[] LoadAllAssets<T>() where T : Object => Array.ConvertAll(LoadAllAssets(typeof(T)), o => (T)o);
+        public Object[] LoadAllAssets(Type type)
+        {
+            var list = new List<Object>();
+            foreach (string n in GetAllAssetNames())
+            {
+                Object o = LoadAsset(n, type);
+                if (o is not null && type.IsInstanceOfType(o) && !list.Contains(o)) list.Add(o);
+            }
+            return list.ToArray();
+        }
+
+        /// <summary>Frees the bundle so it can be loaded again; true also destroys the assets loaded from it.</summary>
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (destroyed) return;
+            if (loaded.TryGetValue(name, out AssetBundle ab) && ReferenceEquals(ab, this)) loaded.Remove(name);
+            if (unloadAllLoadedObjects)
+                foreach (Object o in assets.Values)
+                    if (o is not null) o.destroyed = true;
+            assets.Clear();
+            destroyed = true;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine (Unity engine): a sound of a given length (no samples are kept).
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public float length { get; internal set; }
+        public int frequency { get; internal set; } = 44100;
+        public int channels { get; internal set; } = 2;
+        public int samples => (int)(length * frequency);
+    }
+}

@@ -1,0 +1,91 @@
+// Stand-in for UnityEngine (Unity engine): AudioSource; a sound counts as playing until its clip's length
+// has passed in game time (Time.time), or until Stop when looping.
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        AudioClip m_Clip;
+        bool m_Loop;
+        float m_Volume = 1f;
+        float m_Pitch = 1f;
+        bool m_Mute;
+        bool m_PlayOnAwake = true;
+        bool m_Playing;
+        bool m_Paused;
+        float m_StartedAt;
+        float m_PausedAt;
+        float m_OneShotEnd = float.NegativeInfinity;
+        AudioClip m_LastOneShot;
+
+        public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
+        public bool loop { get { return m_Loop; } set { m_Loop = value; } }
+        public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
+        public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
+        public bool mute { get { return m_Mute; } set { m_Mute = value; } }
+        public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
+        // stand-in only: the clip of the last PlayOneShot
+        public AudioClip lastOneShot => m_LastOneShot;
+
+        float Elapsed => (m_Paused ? m_PausedAt : Time.time) - m_StartedAt;
+
+        bool ClipPlaying
+        {
+            get
+            {
+                if (!m_Playing || m_Clip == null) return false;
+                if (m_Loop) return true;
+                return Elapsed < m_Clip.length;
+            }
+        }
+
+        public bool isPlaying => !m_Paused && (ClipPlaying || Time.time < m_OneShotEnd);
+
+        // seconds into the clip
+        public float time
+        {
+            get
+            {
+                if (!m_Playing || m_Clip == null || m_Clip.length <= 0f) return 0f;
+                float e = Elapsed;
+                return m_Loop ? e % m_Clip.length : System.Math.Min(e, m_Clip.length);
+            }
+        }
+
+        public void Play()
+        {
+            m_Playing = true;
+            m_Paused = false;
+            m_StartedAt = Time.time;
+        }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        {
+            if (clip == null) return;
+            m_LastOneShot = clip;
+            float end = Time.time + clip.length;
+            if (end > m_OneShotEnd) m_OneShotEnd = end;
+        }
+
+        public void Stop()
+        {
+            m_Playing = false;
+            m_Paused = false;
+            m_OneShotEnd = float.NegativeInfinity;
+        }
+
+        public void Pause()
+        {
+            if (m_Paused) return;
+            m_Paused = true;
+            m_PausedAt = Time.time;
+        }
+
+        public void UnPause()
+        {
+            if (!m_Paused) return;
+            m_StartedAt += Time.time - m_PausedAt;
+            m_OneShotEnd += Time.time - m_PausedAt;
+            m_Paused = false;
+        }
+    }
+}

@@ -1,0 +1,96 @@
+// Stand-in for UnityEngine (Unity engine): Camera with a real perspective projection from fieldOfView
+// (vertical, degrees), nearClipPlane, the normalized viewport rect and Screen size.
+using System;
+
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        float m_FieldOfView = 60f;
+        float m_Near = 0.3f;
+        float m_Far = 1000f;
+        Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
+        float m_Depth;
+        int m_CullingMask = -1;
+        Color m_BackgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
+
+        public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
+        public float nearClipPlane { get { return m_Near; } set { m_Near = value; } }
+        public float farClipPlane { get { return m_Far; } set { m_Far = value; } }
+        public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
+        public float depth { get { return m_Depth; } set { m_Depth = value; } }
+        public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
+        public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
+
+        public Rect pixelRect
+        {
+            get { return new Rect(m_Rect.x * Screen.width, m_Rect.y * Screen.height, m_Rect.width * Screen.width, m_Rect.height * Screen.height); }
+            set { m_Rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
+        }
+        public int pixelWidth => (int)pixelRect.width;
+        public int pixelHeight => (int)pixelRect.height;
+        public float aspect
+        {
+            get { Rect p = pixelRect; return p.height > 0f ? p.width / p.height : 1f; }
+        }
+
+        // The enabled camera on an active object tagged "MainCamera" (the first one found).
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject go in GameObject.all)
+                {
+                    if (go == null || !go.activeInHierarchy || go.tag != "MainCamera") continue;
+                    Camera c = go.GetComponent<Camera>();
+                    if (c != null && c.enabled) return c;
+                }
+                return null;
+            }
+        }
+
+        float TanHalf => (float)Math.Tan(m_FieldOfView * 0.5f * Mathf.Deg2Rad);
+
+        // x, y in pixels (origin bottom-left), z = distance in front of the camera along its forward axis
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            Rect p = pixelRect;
+            float z = local.z;
+            float th = TanHalf;
+            float nx = z != 0f ? local.x / (z * th * aspect) : 0f;
+            float ny = z != 0f ? local.y / (z * th) : 0f;
+            return new Vector3(p.x + (nx + 1f) * 0.5f * p.width, p.y + (ny + 1f) * 0.5f * p.height, z);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            Rect p = pixelRect;
+            float nx = p.width > 0f ? (position.x - p.x) / p.width * 2f - 1f : 0f;
+            float ny = p.height > 0f ? (position.y - p.y) / p.height * 2f - 1f : 0f;
+            float z = position.z, th = TanHalf;
+            Vector3 local = new Vector3(nx * z * th * aspect, ny * z * th, z);
+            return transform.position + transform.rotation * local;
+        }
+
+        // From the point on the near plane under the screen position, away from the camera.
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            Vector3 onNear = ScreenToWorldPoint(new Vector3(position.x, position.y, m_Near));
+            return new Ray(onNear, onNear - transform.position);
+        }
+
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 s = WorldToScreenPoint(position);
+            Rect p = pixelRect;
+            return new Vector3(p.width > 0f ? (s.x - p.x) / p.width : 0f, p.height > 0f ? (s.y - p.y) / p.height : 0f, s.z);
+        }
+
+        public Vector3 ViewportToWorldPoint(Vector3 v)
+        {
+            Rect p = pixelRect;
+            return ScreenToWorldPoint(new Vector3(p.x + v.x * p.width, p.y + v.y * p.height, v.z));
+        }
+    }
+}

@@ -1,0 +1,57 @@
+// Stand-in for UnityEngine (Unity engine): log to the console and raise Application.logMessageReceived.
+using System;
+using System.Diagnostics;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static Logger unityLogger { get; } = new Logger();
+        public static bool isDebugBuild => true;
+
+        public static void Log(object message) => Write(LogType.Log, message);
+        public static void Log(object message, Object context) => Write(LogType.Log, message);
+        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
+        public static void LogWarning(object message) => Write(LogType.Warning, message);
+        public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
+        public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
+        public static void LogError(object message) => Write(LogType.Error, message);
+        public static void LogError(object message, Object context) => Write(LogType.Error, message);
+        public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
+        public static void LogException(Exception exception) => LogException(exception, null);
+        public static void LogException(Exception exception, Object context)
+        {
+            if (exception is null) return;
+            Raise(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "");
+        }
+        public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
+        public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
+
+        public static void DrawLine(Vector3 start, Vector3 end) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
+        public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f) { }
+
+        internal static void Write(LogType type, object message)
+        {
+            string text = message?.ToString() ?? "Null";
+            string stack = type == LogType.Log ? "" : new StackTrace(2, false).ToString();
+            Raise(type, text, stack);
+        }
+
+        [ThreadStatic] static bool raising;
+
+        static void Raise(LogType type, string condition, string stackTrace)
+        {
+            if (!unityLogger.logEnabled) return;
+            string prefix = type == LogType.Log ? "" : "[" + type + "] ";
+            lock (unityLogger) Console.WriteLine(prefix + condition + (type == LogType.Exception ? "\n" + stackTrace : ""));
+            if (raising) return;
+            raising = true;
+            try { Application.RaiseLog(condition, stackTrace, type); }
+            catch (Exception e) { Console.WriteLine("[Exception] in logMessageReceived: " + e); }
+            finally { raising = false; }
+        }
+    }
+}

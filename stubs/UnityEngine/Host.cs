@@ -1,0 +1,201 @@
+// Stand-in for UnityEngine (Unity engine), stand-in only: the frame runner that plays the engine's
+// part (frames, messages, coroutines, scene builders, reset) for the example and the tests.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Host
+    {
+        /// <summary>Called once per frame after trigger messages (tween step).</summary>
+        public static Action onTweens;
+        /// <summary>Called by Reset so other stand-ins clear their static state.</summary>
+        public static Action onReset;
+
+        internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
+        internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        internal static readonly List<AsyncOperation> operations = new List<AsyncOperation>();
+        internal static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
+        internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        static readonly List<(Object obj, double due)> destroys = new List<(Object, double)>();
+        internal static bool beforeEndOfFrame;
+        internal static double sceneLoadTime;
+        static double fixedAccum;
+        static readonly MainThreadContext context = new MainThreadContext();
+
+        /// <summary>Like Unity's main-thread context: await continuations run on the frame loop.</summary>
+        sealed class MainThreadContext : System.Threading.SynchronizationContext
+        {
+            readonly System.Collections.Concurrent.ConcurrentQueue<(System.Threading.SendOrPostCallback, object)> queue = new();
+            public override void Post(System.Threading.SendOrPostCallback d, object state) => queue.Enqueue((d, state));
+            public void Drain()
+            {
+                int n = queue.Count;
+                while (n-- > 0 && queue.TryDequeue(out var work))
+                {
+                    try { work.Item1(work.Item2); }
+                    catch (Exception e) { Debug.LogException(e); }
+                }
+            }
+        }
+
+        public static void RegisterScene(string name, Action build) => scenes[name] = build;
+
+        internal static void QueueDestroy(Object obj, float delay) => destroys.Add((obj, Time.now + Math.Max(0f, delay)));
+
+        /// <summary>Runs one frame of dt seconds (scaled by Time.timeScale).</summary>
+        public static void Frame(float dt = 1f / 60f)
+        {
+            Time.frameCount++;
+            Time.unscaledDelta = dt;
+            Time.unscaledNow += dt;
+            Time.delta = dt * Time.timeScale;
+            Time.now += Time.delta;
+            beforeEndOfFrame = true;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            try
+            {
+                context.Drain();
+                foreach (AsyncOperation op in operations.ToArray()) op.Advance();
+
+                foreach (Behaviour b in behaviours.ToArray())
+                    if (!b.started && Runs(b))
+                    {
+                        b.started = true;
+                        var m = Behaviour.FindMessage(b.GetType(), "Start");
+                        // IEnumerator Start() runs as a coroutine.
+                        if (m is not null && b.Call(m, null) is System.Collections.IEnumerator e && b is MonoBehaviour mb)
+                            mb.StartCoroutine(e);
+                    }
+                Send("Update");
+                StepCoroutines(false);
+
+                fixedAccum += Time.delta;
+                while (fixedAccum >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
+                {
+                    fixedAccum -= Time.fixedDeltaTime;
+                    Time.fixedNow += Time.fixedDeltaTime;
+                    Time.inFixedStep = true;
+                    try { Send("FixedUpdate"); }
+                    finally { Time.inFixedStep = false; }
+                }
+                try { Physics.StepTriggers(); }
+                catch (Exception e) { Debug.LogException(e); }
+                try { onTweens?.Invoke(); }
+                catch (Exception e) { Debug.LogException(e); }
+                Send("LateUpdate");
+                Send("OnGUI");
+                beforeEndOfFrame = false;
+                StepCoroutines(true);
+                RunDestroys();
+            }
+            finally
+            {
+                beforeEndOfFrame = false;
+            }
+        }
+
+        /// <summary>Runs frames for the given game time.</summary>
+        public static void Run(float seconds, float dt = 1f / 60f)
+        {
+            int n = (int)Math.Ceiling(seconds / dt - 1e-4);
+            for (int i = 0; i < n; i++) Frame(dt);
+        }
+
+        /// <summary>Runs frames until done() is true or maxSeconds have passed; returns done().</summary>
+        public static bool RunUntil(Func<bool> done, float maxSeconds = 30f, float dt = 1f / 60f)
+        {
+            double end = Time.now + maxSeconds;
+            while (!done())
+            {
+                if (Time.now >= end) return false;
+                Frame(dt);
+            }
+            return true;
+        }
+
+        static bool Runs(Behaviour b) => !b.destroyed && b.awoken && b.enabled && b.gameObject.activeInHierarchy;
+
+        static void Send(string message)
+        {
+            foreach (Behaviour b in behaviours.ToArray())
+                if (b.started && Runs(b)) b.Message(message);
+        }
+
+        static void StepCoroutines(bool endPhase)
+        {
+            foreach (Coroutine c in coroutines.ToArray())
+            {
+                if (!Object.Alive(c.owner)) c.done = true;
+                if (!c.done && c.Ready(endPhase)) c.Step();
+            }
+            coroutines.RemoveAll(c => c.done);
+        }
+
+        static void RunDestroys()
+        {
+            var due = destroys.FindAll(d => d.due <= Time.now + 1e-6);
+            destroys.RemoveAll(d => d.due <= Time.now + 1e-6);
+            foreach (var d in due)
+                if (Object.Alive(d.obj)) d.obj.DestroyNow();
+        }
+
+        public static void SendApplicationPause(bool paused) => SendAll("OnApplicationPause", paused);
+        public static void SendApplicationFocus(bool focus) => SendAll("OnApplicationFocus", focus);
+        public static void SendApplicationQuit()
+        {
+            SendAll("OnApplicationQuit");
+            PlayerPrefs.Save();
+        }
+        static void SendAll(string message, params object[] args)
+        {
+            foreach (Behaviour b in behaviours.ToArray())
+                if (Runs(b)) b.Message(message, args);
+        }
+
+        /// <summary>Loads a registered scene at once (destroys what DontDestroyOnLoad does not keep unless additive).</summary>
+        internal static bool ActivateScene(string name, bool additive)
+        {
+            if (!scenes.TryGetValue(name, out Action build))
+            {
+                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+                return false;
+            }
+            if (!additive)
+            {
+                foreach (GameObject go in GameObject.all.ToArray())
+                    if (go.transform.parent is null && !kept.Contains(go)) go.DestroyNow();
+                SceneManagement.SceneManager.active = name;
+                sceneLoadTime = Time.now;
+            }
+            try { build?.Invoke(); }
+            catch (Exception e) { Debug.LogException(e); }
+            return true;
+        }
+
+        /// <summary>Destroys every object now, clears scenes, coroutines, time, bundles and engine state, then calls onReset.</summary>
+        public static void Reset()
+        {
+            foreach (GameObject go in GameObject.all.ToArray())
+                if (go.transform.parent is null) go.DestroyNow();
+            GameObject.all.Clear();
+            behaviours.Clear();
+            coroutines.Clear();
+            operations.Clear();
+            destroys.Clear();
+            kept.Clear();
+            scenes.Clear();
+            SceneManagement.SceneManager.active = "";
+            sceneLoadTime = 0;
+            fixedAccum = 0;
+            beforeEndOfFrame = false;
+            Time.Reset();
+            AssetBundle.UnloadAllAssetBundles(true);
+            Resources.Clear();
+            Application.Reset();
+            Debug.unityLogger.logEnabled = true;
+            PlayerPrefs.Reload();
+            onReset?.Invoke();
+        }
+    }
+}

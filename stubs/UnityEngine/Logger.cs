@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine (Unity engine): the logger behind Debug (Debug.unityLogger); logEnabled silences it.
+namespace UnityEngine
+{
+    public class Logger
+    {
+        public bool logEnabled { get; set; } = true;
+        public LogType filterLogType { get; set; } = LogType.Log;
+
+        public void Log(object message) => Debug.Write(LogType.Log, message);
+        public void LogWarning(string tag, object message) => Debug.Write(LogType.Warning, tag + ": " + message);
+        public void LogError(string tag, object message) => Debug.Write(LogType.Error, tag + ": " + message);
+    }
+}

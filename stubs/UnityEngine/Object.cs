@@ -1,0 +1,138 @@
+// Stand-in for UnityEngine (Unity engine): base of every engine object; fake null after Destroy,
+// Instantiate (tree clone with re-pointed references), Destroy deferred to the end of the frame.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Object
+    {
+        static int nextId;
+        readonly int id = ++nextId;
+        string _name = "";
+        internal bool destroyed;
+
+        public virtual string name { get { return _name; } set { _name = value; } }
+
+        public int GetInstanceID() => id;
+        public override int GetHashCode() => id;
+        public override string ToString() => name + " (" + GetType().FullName + ")";
+
+        internal static bool Alive(Object o) => o is not null && !o.destroyed;
+
+        public static implicit operator bool(Object o) => Alive(o);
+        public static bool operator ==(Object a, Object b)
+        {
+            bool la = Alive(a), lb = Alive(b);
+            if (!la || !lb) return la == lb;
+            return ReferenceEquals(a, b);
+        }
+        public static bool operator !=(Object a, Object b) => !(a == b);
+        public override bool Equals(object other)
+        {
+            if (other is Object o) return this == o;
+            return other == null && destroyed;
+        }
+
+        // ---- Instantiate ----
+        public static Object Instantiate(Object original) => Clone(original, null, false, null, null);
+        public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, null, null);
+        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Clone(original, parent, instantiateInWorldSpace, null, null);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, true, position, rotation);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Clone(original, parent, true, position, rotation);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null, null);
+        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays, null, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, true, position, rotation);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, true, position, rotation);
+
+        static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        {
+            if (!Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
+            if (srcGo is null)
+            {
+                Object copy = (Object)original.MemberwiseClone();
+                copy.destroyed = false;
+                copy.name = original.name + "(Clone)";
+                return copy;
+            }
+            var map = new Dictionary<Object, Object>();
+            GameObject clone = ObjectCloner.CloneTree(srcGo, map);
+            clone.name = srcGo.name + "(Clone)";
+            Transform t = clone.transform;
+            if (parent is not null)
+            {
+                if (pos.HasValue)
+                {
+                    t.SetParentRaw(parent);
+                    t.position = pos.Value;
+                    t.rotation = rot.Value;
+                }
+                else if (worldStays)
+                {
+                    Vector3 p = srcGo.transform.position; Quaternion r = srcGo.transform.rotation;
+                    t.SetParentRaw(parent);
+                    t.position = p; t.rotation = r;
+                }
+                else t.SetParentRaw(parent);
+            }
+            else if (pos.HasValue)
+            {
+                t.localPosition = pos.Value;
+                t.localRotation = rot.Value;
+            }
+            else if (srcGo.transform.parent is not null)
+            {
+                t.localPosition = srcGo.transform.position;
+                t.localRotation = srcGo.transform.rotation;
+            }
+            if (clone.activeInHierarchy) clone.Activate(true);
+            return map[original];
+        }
+
+        // ---- Destroy ----
+        public static void Destroy(Object obj) => Destroy(obj, 0f);
+        public static void Destroy(Object obj, float t)
+        {
+            if (!Alive(obj)) return;
+            if (obj is GameObject g && g.isTemplate) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
+            Host.QueueDestroy(obj, t);
+        }
+        public static void DestroyImmediate(Object obj) => DestroyImmediate(obj, false);
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+        {
+            if (Alive(obj)) obj.DestroyNow();
+        }
+
+        /// <summary>Destroys now, sending OnDisable/OnDestroy. GameObject and Component override it.</summary>
+        internal virtual void DestroyNow() { destroyed = true; }
+
+        public static void DontDestroyOnLoad(Object target)
+        {
+            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
+            if (go is null) return;
+            Host.kept.Add(go.transform.root.gameObject);
+        }
+
+        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+        public static Object FindObjectOfType(Type type)
+        {
+            Object[] all = FindObjectsOfType(type);
+            return all.Length > 0 ? all[0] : null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object => Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var list = new List<Object>();
+            foreach (GameObject go in GameObject.all.ToArray())
+            {
+                if (!go.activeInHierarchy) continue;
+                if (type.IsInstanceOfType(go)) list.Add(go);
+                foreach (Component c in go.components)
+                    if (type.IsInstanceOfType(c)) list.Add(c);
+            }
+            return list.ToArray();
+        }
+    }
+}

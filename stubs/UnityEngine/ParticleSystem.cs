@@ -1,0 +1,78 @@
+// Stand-in for UnityEngine (Unity engine): ParticleSystem play state. A non-looping system plays for
+// duration + start lifetime of game time (Time.time), then counts as stopped. Play/Pause/Stop act on child systems too.
+namespace UnityEngine
+{
+    public class ParticleSystem : Component
+    {
+        float duration = 5f;
+        bool loop = true;
+        float startLifetimeMultiplier = 5f;
+        float startSpeedMultiplier = 5f;
+        float startDelayMultiplier;
+        float simulationSpeed = 1f;
+        bool m_Playing;
+        bool m_Paused;
+        float m_StartedAt;
+        float m_PausedAt;
+
+        public struct MainModule
+        {
+            readonly ParticleSystem ps;
+            internal MainModule(ParticleSystem ps) { this.ps = ps; }
+
+            public float duration { get { return ps.duration; } set { ps.duration = value; } }
+            public bool loop { get { return ps.loop; } set { ps.loop = value; } }
+            public float startLifetimeMultiplier { get { return ps.startLifetimeMultiplier; } set { ps.startLifetimeMultiplier = value; } }
+            public float startSpeedMultiplier { get { return ps.startSpeedMultiplier; } set { ps.startSpeedMultiplier = value; } }
+            public float startDelayMultiplier { get { return ps.startDelayMultiplier; } set { ps.startDelayMultiplier = value; } }
+            public float simulationSpeed { get { return ps.simulationSpeed; } set { ps.simulationSpeed = value; } }
+        }
+
+        public MainModule main => new MainModule(this);
+
+        float Elapsed => ((m_Paused ? m_PausedAt : Time.time) - m_StartedAt) * simulationSpeed;
+        bool Running => m_Playing && (loop || Elapsed < startDelayMultiplier + duration + startLifetimeMultiplier);
+
+        public bool isPlaying => Running && !m_Paused;
+        public bool isPaused => Running && m_Paused;
+        public bool isStopped => !Running;
+        public bool isEmitting => isPlaying && (loop || Elapsed < startDelayMultiplier + duration);
+        public float time => Running ? Elapsed : 0f;
+
+        ParticleSystem[] Systems(bool withChildren) =>
+            withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
+
+        public void Play(bool withChildren = true)
+        {
+            foreach (ParticleSystem p in Systems(withChildren))
+            {
+                if (p.isPaused)
+                {
+                    p.m_StartedAt += Time.time - p.m_PausedAt;
+                    p.m_Paused = false;
+                }
+                else if (!p.isPlaying)
+                {
+                    p.m_Playing = true;
+                    p.m_Paused = false;
+                    p.m_StartedAt = Time.time;
+                }
+            }
+        }
+
+        public void Pause(bool withChildren = true)
+        {
+            foreach (ParticleSystem p in Systems(withChildren))
+                if (p.isPlaying) { p.m_Paused = true; p.m_PausedAt = Time.time; }
+        }
+
+        public void Stop(bool withChildren = true)
+        {
+            foreach (ParticleSystem p in Systems(withChildren))
+            {
+                p.m_Playing = false;
+                p.m_Paused = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,162 @@
+// Stand-in for UnityEngine (Unity engine): Physics queries and trigger messages against enabled BoxColliders
+// on active objects, using their world (axis-aligned) bounds.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class Physics
+    {
+        public const int IgnoreRaycastLayer = 1 << 2;
+        public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
+        public const int AllLayers = ~0;
+
+        static Physics()
+        {
+            Host.onReset += () => s_Touching.Clear();
+        }
+
+        internal static List<BoxCollider> ActiveColliders()
+        {
+            List<BoxCollider> list = new List<BoxCollider>();
+            foreach (GameObject go in GameObject.all.ToArray())
+            {
+                if (go == null || !go.activeInHierarchy) continue;
+                foreach (BoxCollider c in go.GetComponents<BoxCollider>())
+                    if (c != null && c.enabled) list.Add(c);
+            }
+            return list;
+        }
+
+        // Slab test: entry distance and face normal; false when missed or when the origin is inside the box
+        // (a Unity raycast does not hit a collider it starts in).
+        static bool RayBox(Vector3 o, Vector3 d, Bounds b, out float dist, out Vector3 normal)
+        {
+            Vector3 mn = b.min, mx = b.max;
+            float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
+            int axis = -1;
+            dist = 0f; normal = Vector3.zero;
+            for (int i = 0; i < 3; i++)
+            {
+                if (Math.Abs(d[i]) < 1e-8f)
+                {
+                    if (o[i] < mn[i] || o[i] > mx[i]) return false;
+                    continue;
+                }
+                float t1 = (mn[i] - o[i]) / d[i], t2 = (mx[i] - o[i]) / d[i];
+                if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+                if (t1 > tmin) { tmin = t1; axis = i; }
+                if (t2 < tmax) tmax = t2;
+                if (tmin > tmax) return false;
+            }
+            if (axis < 0 || tmin < 0f) return false;
+            dist = tmin;
+            normal[axis] = d[axis] > 0f ? -1f : 1f;
+            return true;
+        }
+
+        static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask)
+        {
+            List<RaycastHit> hits = new List<RaycastHit>();
+            Vector3 d = direction.normalized;
+            if (d.sqrMagnitude == 0f) return hits;
+            foreach (BoxCollider c in ActiveColliders())
+            {
+                if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                if (RayBox(origin, d, c.bounds, out float dist, out Vector3 n) && dist <= maxDistance)
+                    hits.Add(new RaycastHit { point = origin + d * dist, normal = n, distance = dist, collider = c });
+            }
+            return hits;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo,
+            float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        {
+            hitInfo = default(RaycastHit);
+            bool found = false;
+            foreach (RaycastHit h in Cast(origin, direction, maxDistance, layerMask))
+                if (!found || h.distance < hitInfo.distance) { hitInfo = h; found = true; }
+            return found;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity,
+            int layerMask = DefaultRaycastLayers) => Raycast(origin, direction, out _, maxDistance, layerMask);
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity,
+            int layerMask = DefaultRaycastLayers) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
+
+        public static bool Raycast(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
+            Raycast(ray.origin, ray.direction, out _, maxDistance, layerMask);
+
+        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity,
+            int layerMask = DefaultRaycastLayers) => Cast(origin, direction, maxDistance, layerMask).ToArray();
+
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers) =>
+            RaycastAll(ray.origin, ray.direction, maxDistance, layerMask);
+
+        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
+        {
+            List<Collider> list = new List<Collider>();
+            foreach (BoxCollider c in ActiveColliders())
+                if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.bounds.SqrDistance(position) <= radius * radius)
+                    list.Add(c);
+            return list.ToArray();
+        }
+
+        // ---- trigger messages ----
+
+        static readonly HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+
+        // Called by Host once a frame: OnTriggerEnter for pairs that started overlapping, OnTriggerStay for pairs
+        // still overlapping, OnTriggerExit for pairs that stopped (pairs with a destroyed or disabled side are dropped).
+        internal static void StepTriggers()
+        {
+            List<BoxCollider> cols = ActiveColliders();
+            Bounds[] bounds = new Bounds[cols.Count];
+            for (int i = 0; i < cols.Count; i++) bounds[i] = cols[i].bounds;
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            List<(Collider, Collider)> order = new List<(Collider, Collider)>();
+            for (int i = 0; i < cols.Count; i++)
+                for (int j = i + 1; j < cols.Count; j++)
+                {
+                    BoxCollider a = cols[i], b = cols[j];
+                    if (!a.isTrigger && !b.isTrigger) continue;
+                    if (a.gameObject == b.gameObject) continue;
+                    Rigidbody ra = a.attachedRigidbody;
+                    if (ra != null && ra == b.attachedRigidbody) continue;
+                    if (!bounds[i].Intersects(bounds[j])) continue;
+                    var key = s_Touching.Contains((b, a)) ? (b, a) : (a, b);
+                    now.Add(key);
+                    order.Add(key);
+                }
+            List<(Collider, Collider)> gone = new List<(Collider, Collider)>();
+            foreach (var p in s_Touching)
+                if (!now.Contains(p)) gone.Add(p);
+            HashSet<(Collider, Collider)> before = new HashSet<(Collider, Collider)>(s_Touching);
+            s_Touching.Clear();
+            foreach (var p in now) s_Touching.Add(p);
+
+            foreach (var p in order)
+            {
+                string msg = before.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter";
+                Send(p.Item1, msg, p.Item2);
+                Send(p.Item2, msg, p.Item1);
+            }
+            foreach (var p in gone)
+            {
+                if (p.Item1 == null || p.Item2 == null) continue;
+                if (!p.Item1.gameObject.activeInHierarchy || !p.Item2.gameObject.activeInHierarchy) continue;
+                if (!p.Item1.enabled || !p.Item2.enabled) continue;
+                Send(p.Item1, "OnTriggerExit", p.Item2);
+                Send(p.Item2, "OnTriggerExit", p.Item1);
+            }
+        }
+
+        static void Send(Collider self, string message, Collider other)
+        {
+            if (self == null || other == null) return;
+            foreach (MonoBehaviour mb in self.gameObject.GetComponents<MonoBehaviour>())
+                if (mb != null && mb.isActiveAndEnabled) mb.Message(message, other);
+        }
+    }
+}

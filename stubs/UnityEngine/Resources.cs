@@ -1,0 +1,42 @@
+// Stand-in for UnityEngine (Unity engine): assets in the Resources folder under Application.dataPath
+// (same file kinds as bundles); null when absent.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (string.IsNullOrEmpty(path)) return null;
+            string folder = Path.Combine(Application.dataPath ?? "", "Resources");
+            string dir = Path.GetDirectoryName(path);
+            if (!string.IsNullOrEmpty(dir)) folder = Path.Combine(folder, dir);
+            string file = AssetFile.Find(folder, Path.GetFileName(path), systemTypeInstance);
+            if (file is null) return null;
+            if (!cache.TryGetValue(file, out Object asset) || !Object.Alive(asset))
+                cache[file] = asset = AssetFile.Load(file);
+            return asset;
+        }
+
+        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
+        public static ResourceRequest LoadAsync(string path, Type type) => new ResourceRequest(Load(path, type));
+
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(true);
+        public static void UnloadAsset(Object assetToUnload) { }
+
+        internal static void Clear()
+        {
+            foreach (Object o in cache.Values)
+                if (o is not null) o.destroyed = true;
+            cache.Clear();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.SceneManagement (Unity engine): a scene handle (its name).
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name { get; internal set; }
+        public bool isLoaded => !string.IsNullOrEmpty(name);
+        public bool IsValid() => !string.IsNullOrEmpty(name);
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for UnityEngine (Unity engine): a rectangle of a texture.
+namespace UnityEngine
+{
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Rect textureRect => rect;
+        public Vector2 pivot { get; private set; }
+        public float pixelsPerUnit { get; private set; } = 100f;
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
+        {
+            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+        }
+
+        internal Sprite Copy(string newName)
+        {
+            Sprite s = Create(texture, rect, pivot, pixelsPerUnit);
+            s.name = newName;
+            return s;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+// Stand-in for UnityEngine (Unity engine): StaticBatchingUtility; nothing is merged, each call is recorded.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class StaticBatchingUtility
+    {
+        public class Batch
+        {
+            public GameObject[] objects;
+            public GameObject root;
+        }
+
+        // stand-in only: every Combine call, in order
+        public static readonly List<Batch> combined = new List<Batch>();
+
+        static StaticBatchingUtility()
+        {
+            Host.onReset += () => combined.Clear();
+        }
+
+        public static void Combine(GameObject[] gos, GameObject staticBatchRoot)
+        {
+            combined.Add(new Batch { objects = gos != null ? (GameObject[])gos.Clone() : new GameObject[0], root = staticBatchRoot });
+        }
+
+        public static void Combine(GameObject staticBatchRoot)
+        {
+            List<GameObject> all = new List<GameObject>();
+            foreach (MeshRenderer r in staticBatchRoot.GetComponentsInChildren<MeshRenderer>()) all.Add(r.gameObject);
+            Combine(all.ToArray(), staticBatchRoot);
+        }
+    }
+}

@@ -1,0 +1,194 @@
+// Stand-in for UnityEngine (Unity engine): position, rotation and scale in a parent chain.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform parentRaw;
+        internal readonly List<Transform> children = new List<Transform>();
+        Vector3 _localPosition;
+        Quaternion _localRotation = Quaternion.identity;
+        Vector3 _localScale = Vector3.one;
+
+        protected Transform() { }
+
+        public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; hasChanged = true; } }
+        public Quaternion localRotation { get { return _localRotation; } set { _localRotation = Quaternion.Normalize(value); hasChanged = true; } }
+        public Vector3 localScale { get { return _localScale; } set { _localScale = value; hasChanged = true; } }
+        public bool hasChanged { get; set; }
+
+        public Vector3 position
+        {
+            get { return parentRaw is null ? _localPosition : parentRaw.TransformPoint(_localPosition); }
+            set { localPosition = parentRaw is null ? value : parentRaw.InverseTransformPoint(value); }
+        }
+        public Quaternion rotation
+        {
+            get { return parentRaw is null ? _localRotation : parentRaw.rotation * _localRotation; }
+            set { localRotation = parentRaw is null ? value : Quaternion.Inverse(parentRaw.rotation) * value; }
+        }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+        public Vector3 lossyScale => parentRaw is null ? _localScale : Vector3.Scale(parentRaw.lossyScale, _localScale);
+
+        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+
+        public Matrix4x4 localToWorldMatrix
+        {
+            get
+            {
+                Matrix4x4 m = Matrix4x4.TRS(_localPosition, _localRotation, _localScale);
+                return parentRaw is null ? m : parentRaw.localToWorldMatrix * m;
+            }
+        }
+
+        public Transform parent { get { return parentRaw; } set { SetParent(value, true); } }
+        public Transform root
+        {
+            get
+            {
+                Transform t = this;
+                while (t.parentRaw is not null) t = t.parentRaw;
+                return t;
+            }
+        }
+        public int childCount => children.Count;
+
+        public void SetParent(Transform p) => SetParent(p, true);
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (p == parentRaw && p is not null) return;
+            if (p is null && parentRaw is null) return;
+            for (Transform t = p; t is not null; t = t.parentRaw)
+                if (t == this) { Debug.LogError("Cannot make a transform a child of itself or of its children."); return; }
+            bool wasActive = gameObject.activeInHierarchy;
+            Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
+            SetParentRaw(p);
+            if (worldPositionStays)
+            {
+                position = pos;
+                rotation = rot;
+                Vector3 ps = p is null ? Vector3.one : p.lossyScale;
+                localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+            }
+            bool nowActive = gameObject.activeInHierarchy;
+            if (wasActive != nowActive) gameObject.Activate(nowActive);
+        }
+        static float Div(float a, float b) => b == 0f ? 0f : a / b;
+
+        /// <summary>Re-links the hierarchy without keeping world values or sending messages.</summary>
+        internal void SetParentRaw(Transform p)
+        {
+            parentRaw?.children.Remove(this);
+            parentRaw = p;
+            p?.children.Add(this);
+            hasChanged = true;
+        }
+
+        public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
+        {
+            this.position = position;
+            this.rotation = rotation;
+        }
+
+        public Vector3 TransformPoint(Vector3 p)
+        {
+            Vector3 v = _localRotation * Vector3.Scale(_localScale, p) + _localPosition;
+            return parentRaw is null ? v : parentRaw.TransformPoint(v);
+        }
+        public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            Vector3 v = parentRaw is null ? p : parentRaw.InverseTransformPoint(p);
+            v = Quaternion.Inverse(_localRotation) * (v - _localPosition);
+            return new Vector3(Div(v.x, _localScale.x), Div(v.y, _localScale.y), Div(v.z, _localScale.z));
+        }
+        public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
+        public Vector3 TransformDirection(Vector3 d) => rotation * d;
+        public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
+        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
+        public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
+
+        public void Translate(Vector3 translation) => Translate(translation, Space.Self);
+        public void Translate(Vector3 translation, Space relativeTo)
+        {
+            position += relativeTo == Space.World ? translation : TransformDirection(translation);
+        }
+        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
+        public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
+        public void Translate(Vector3 translation, Transform relativeTo)
+        {
+            position += relativeTo is null ? translation : relativeTo.TransformDirection(translation);
+        }
+
+        public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
+        public void Rotate(Vector3 eulers, Space relativeTo) => Rotate(Quaternion.Euler(eulers), relativeTo);
+        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
+        public void Rotate(float x, float y, float z, Space relativeTo) => Rotate(new Vector3(x, y, z), relativeTo);
+        public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
+        public void Rotate(Vector3 axis, float angle, Space relativeTo) => Rotate(Quaternion.AngleAxis(angle, axis), relativeTo);
+        void Rotate(Quaternion q, Space relativeTo)
+        {
+            if (relativeTo == Space.Self) localRotation = _localRotation * q;
+            else rotation = q * rotation;
+        }
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            Quaternion q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
+
+        public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
+        public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
+        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            Vector3 dir = worldPosition - position;
+            if (dir.sqrMagnitude < 1e-12f) return;
+            rotation = Quaternion.LookRotation(dir, worldUp);
+        }
+
+        /// <summary>Finds a descendant by a '/'-separated path of names (inactive ones too).</summary>
+        public Transform Find(string path)
+        {
+            Transform t = this;
+            foreach (string part in path.Split('/'))
+            {
+                if (part.Length == 0) continue;
+                Transform next = null;
+                foreach (Transform c in t.children)
+                    if (c.name == part) { next = c; break; }
+                if (next is null) return null;
+                t = next;
+            }
+            return t;
+        }
+        public Transform GetChild(int index) => children[index];
+        public int GetSiblingIndex() => parentRaw is null ? 0 : parentRaw.children.IndexOf(this);
+        public void SetSiblingIndex(int index)
+        {
+            if (parentRaw is null) return;
+            parentRaw.children.Remove(this);
+            parentRaw.children.Insert(System.Math.Clamp(index, 0, parentRaw.children.Count), this);
+        }
+        public void SetAsFirstSibling() => SetSiblingIndex(0);
+        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+        public void DetachChildren()
+        {
+            foreach (Transform c in children.ToArray()) c.SetParent(null, true);
+        }
+        public bool IsChildOf(Transform p)
+        {
+            for (Transform t = this; t is not null; t = t.parentRaw)
+                if (t == p) return true;
+            return false;
+        }
+
+        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
+    }
+}

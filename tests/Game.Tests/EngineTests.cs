@@ -1,0 +1,41 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Issue 3: objects from bundles, transforms and deferred destroy, through FightManager.</summary>
+public class EngineTests
+{
+    [Fact]
+    public void CreateGameObjectClonesPrefabFromBundle()
+    {
+        TestWorld.Begin();
+        var log = TestWorld.CaptureLog();
+        var fight = APP.FightManager;
+
+        GameObject go = fight.CreateGameObject("test/Cube", 1f, 2f, 3f, 0f, 90f, 0f);
+
+        Assert.Equal("Cube(Clone)", go.name);
+        Assert.Equal(new Vector3(1f, 2f, 3f), go.transform.position);
+        Assert.Equal(90f, go.transform.eulerAngles.y, 3);
+        GameObject body = GameObjectHelper.Get(go, "Body") as GameObject;
+        Assert.Same(go.transform.Find("Body").gameObject, body);
+        Assert.Equal(new Vector3(1f, 3f, 3f), body.transform.position);
+
+        Assert.Null(fight.CreateGameObject("test/Missing"));
+        Assert.Contains(log, l => l.StartsWith("Error") && l.Contains("test/Missing"));
+    }
+
+    [Fact]
+    public void DestroyWithDelayWaitsForGameTime()
+    {
+        TestWorld.Begin();
+        var go = new GameObject("Doomed");
+
+        APP.FightManager.DestoryGameObject(go, 0.5f);
+        Host.Run(0.3f);
+        Assert.True(go != null);
+        Assert.NotNull(GameObject.Find("Doomed"));
+        Host.Run(0.3f);
+        Assert.True(go == null);
+        Assert.Null(GameObject.Find("Doomed"));
+    }
+}
