@@ -59,7 +59,7 @@ public class CameraCtrl : MonoBehaviour
         if (backgroundAudioSource == null)
         {
             // 如果摄像机上面没有音频组件，我们就自动添加一个
-            transform.Find("Camera").gameObject.AddComponent<AudioSource>();
+            backgroundAudioSource = transform.Find("Camera").gameObject.AddComponent<AudioSource>();
         }
 
         // 记录投影位置

@@ -172,7 +172,7 @@ public class FightBullet : IDisposable
 
                     // A new TriggerEvent is added on every call, so running InitChild again on the
                     // same prefab would report each hit twice.
-                    TriggerEvent triggerEvent = childTransform.gameObject.AddComponent<TriggerEvent>();
+                    triggerEvent = childTransform.gameObject.AddComponent<TriggerEvent>();
                     triggerEvent.id = id;
                     triggerEvent.onEnterAction = OnTriggerEnter;
                     triggerEvent.onStayAction = OnTriggerStay;

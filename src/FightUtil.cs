@@ -18,7 +18,11 @@ public static class FightUtil
         }
         foreach (Renderer r in go.GetComponentsInChildren<Renderer>(true))
         {
-            r.material.SetFloat("_MergeUV", index);
+            // A renderer without a material has no frames to pick.
+            if (r.sharedMaterial != null)
+            {
+                r.material.SetFloat("_MergeUV", index);
+            }
         }
     }
 }

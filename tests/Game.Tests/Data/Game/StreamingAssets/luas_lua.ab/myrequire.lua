@@ -1,0 +1,1 @@
+print("require listed: " .. require "listed")
