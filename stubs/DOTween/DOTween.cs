@@ -6,7 +6,5 @@ namespace DG.Tweening
         public static Sequence Sequence() => new Sequence();
 
         public static int Kill(object targetOrId, bool complete = false) => targetOrId == null ? 0 : TweenManager.Kill(targetOrId, complete);
-
-        public static int KillAll(bool complete = false) => TweenManager.Kill(null, complete);
     }
 }

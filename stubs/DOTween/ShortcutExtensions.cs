@@ -42,9 +42,6 @@ namespace DG.Tweening
         public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, endValue, duration, 0, false, snapping);
         public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, endValue, duration, 1, false, snapping);
         public static Tweener DOMoveZ(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, endValue, duration, 2, false, snapping);
-        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) => Vec(target, endValue, duration, true, snapping);
-        public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, endValue, duration, 0, true, snapping);
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, endValue, duration, 1, true, snapping);
         public static Tweener DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, endValue, duration, 2, true, snapping);
 
         static float DeltaAngle(float a, float b)
@@ -88,8 +85,6 @@ namespace DG.Tweening
             Vector3 from = Vector3.one;
             return new Tweener(target, duration, () => from = target.localScale, e => target.localScale = L(from, endValue, e));
         }
-
-        public static Tweener DOScale(this Transform target, float endValue, float duration) => target.DOScale(new Vector3(endValue, endValue, endValue), duration);
 
         // numJumps arcs of jumpPower height over a straight (linear) way from the start to endValue.
         public static Sequence DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
@@ -147,8 +142,6 @@ namespace DG.Tweening
         }
 
         public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
-
-        public static Tweener DOColor(this Material target, Color endValue, float duration) => target.DOColor(endValue, "_Color", duration);
 
         public static Tweener DOColor(this Material target, Color endValue, string property, float duration)
         {

@@ -1,6 +1,6 @@
 // Stand-in for DG.Tweening (DOTween): the tween base. A tween waits its delay, captures its start
 // values when it starts, then plays duration * loops (Restart or Yoyo) with its ease, firing
-// OnUpdate/OnComplete/OnKill. Standalone tweens are stepped by TweenManager; nested ones by their Sequence.
+// OnComplete/OnKill. Standalone tweens are stepped by TweenManager; nested ones by their Sequence.
 using System;
 
 namespace DG.Tweening
@@ -15,7 +15,7 @@ namespace DG.Tweening
         internal Ease easeType;
         internal bool autoKill = true, playing = true, active = true, complete, started, delayDone;
         internal Sequence parent;
-        internal TweenCallback onComplete, onKill, onUpdate;
+        internal TweenCallback onComplete, onKill;
 
         protected Tween() { TweenManager.Add(this); }
 
@@ -71,7 +71,6 @@ namespace DG.Tweening
             else { loop = (int)(pos / duration); frac = (pos - loop * duration) / duration; }
             if (loopType == LoopType.Yoyo && (loop & 1) == 1) frac = 1f - frac;
             Apply(EaseCurves.Evaluate(easeType, frac));
-            Fire(onUpdate);
             if (pos >= full && !complete)
             {
                 complete = true;

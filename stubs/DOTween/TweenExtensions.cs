@@ -8,6 +8,5 @@ namespace DG.Tweening
         public static void Kill(this Tween t, bool complete = false) { t?.DoKill(complete); }
         public static bool IsActive(this Tween t) => t != null && t.active;
         public static bool IsPlaying(this Tween t) => t != null && t.active && t.playing && !t.complete;
-        public static bool IsComplete(this Tween t) => t != null && t.complete;
     }
 }

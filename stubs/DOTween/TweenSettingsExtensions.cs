@@ -5,28 +5,19 @@ namespace DG.Tweening
     {
         public static T SetEase<T>(this T t, Ease ease) where T : Tween { if (t != null) t.easeType = ease; return t; }
         public static T SetDelay<T>(this T t, float delay) where T : Tween { if (t != null && !t.started) t.delay = delay; return t; }
-        public static T SetLoops<T>(this T t, int loops) where T : Tween { if (t != null && !t.started) t.loops = loops == 0 ? 1 : loops; return t; }
         public static T SetLoops<T>(this T t, int loops, LoopType loopType) where T : Tween
         {
             if (t != null && !t.started) { t.loops = loops == 0 ? 1 : loops; t.loopType = loopType; }
             return t;
         }
-        public static T SetAutoKill<T>(this T t, bool autoKill = true) where T : Tween { if (t != null) t.autoKill = autoKill; return t; }
-        public static T SetId<T>(this T t, object id) where T : Tween { if (t != null) t.id = id; return t; }
-        public static T SetTarget<T>(this T t, object target) where T : Tween { if (t != null) t.target = target; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onComplete = action; return t; }
         public static T OnKill<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onKill = action; return t; }
-        public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { if (t != null) t.onUpdate = action; return t; }
 
         public static T SetAs<T>(this T t, TweenParams p) where T : Tween
         {
             if (t == null || p == null) return t;
             if (p.loops.HasValue) t.SetLoops(p.loops.Value, p.loopType);
             if (p.ease.HasValue) t.easeType = p.ease.Value;
-            if (p.delay > 0f) t.SetDelay(p.delay);
-            if (p.autoKill.HasValue) t.autoKill = p.autoKill.Value;
-            if (p.onComplete != null) t.onComplete = p.onComplete;
-            if (p.onKill != null) t.onKill = p.onKill;
             return t;
         }
     }

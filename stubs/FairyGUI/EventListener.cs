@@ -30,7 +30,6 @@ namespace FairyGUI
 
         public object owner { get; }
         public string type { get; }
-        public bool isEmpty => callbacks.Count == 0;
 
         public EventListener(object owner, string type) { this.owner = owner; this.type = type; }
 

@@ -12,8 +12,6 @@ namespace FairyGUI
 
         public int numChildren => _children.Count;
 
-        public GObject[] GetChildren() => _children.ToArray();
-
         public GObject AddChild(GObject child) => AddChildAt(child, _children.Count);
 
         public GObject AddChildAt(GObject child, int index)

@@ -22,7 +22,6 @@ namespace FairyGUI
 
         public float x { get => _x; set => SetXY(value, _y); }
         public float y { get => _y; set => SetXY(_x, value); }
-        public Vector2 xy { get => new Vector2(_x, _y); set => SetXY(value.x, value.y); }
         public Vector3 position { get => new Vector3(_x, _y, z); set { SetXY(value.x, value.y); z = value.z; } }
         public void SetXY(float xv, float yv) { _x = xv; _y = yv; }
 
@@ -51,15 +50,12 @@ namespace FairyGUI
 
         public EventListener onClick => _onClick ?? (_onClick = new EventListener(this, "onClick"));
 
-        public GComponent asCom => this as GComponent;
         public GButton asButton => this as GButton;
         public GTextField asTextField => this as GTextField;
         public GProgressBar asProgress => this as GProgressBar;
         public GList asList => this as GList;
-        public GTree asTree => this as GTree;
         public GLoader asLoader => this as GLoader;
         public GLoader3D asLoader3D => this as GLoader3D;
-        public GGraph asGraph => this as GGraph;
 
         /// <summary>
         /// Stand-in only: a user click on this object. Refused (false) when it or a parent is hidden,

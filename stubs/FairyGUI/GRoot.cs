@@ -7,8 +7,6 @@ namespace FairyGUI
     {
         static GRoot _inst;
 
-        public static float contentScaleFactor => 1f;
-
         public static GRoot inst
         {
             get

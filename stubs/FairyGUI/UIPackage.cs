@@ -43,8 +43,6 @@ namespace FairyGUI
 
         public static UIPackage GetByName(string name) => name != null && packages.TryGetValue(name, out UIPackage p) ? p : null;
 
-        public static void RemovePackage(string name) => packages.Remove(name);
-
         public static void RemoveAllPackages() => packages.Clear();
 
         public static GObject CreateObject(string pkgName, string resName)

@@ -7,12 +7,10 @@ namespace Pathfinding
     public class NavGraph
     {
         public string name;
-        public uint graphIndex;
     }
 
     public class GraphNode
     {
-        public bool Walkable = true;
         public uint Tag;
         public Vector3 position;
     }
@@ -48,7 +46,6 @@ namespace Pathfinding
     public class AstarColor
     {
         public Color SolidColor = new Color(30 / 255f, 102 / 255f, 201 / 255f, 0.9f);
-        public Color UnwalkableNode = new Color(1, 0, 0, 0.5f);
     }
 
     public class PathHandler
@@ -62,14 +59,13 @@ namespace Pathfinding
 
     public class EuclideanEmbedding
     {
-        public int spreadOutCount = 10;
     }
 
     public class GraphUpdateObject
     {
         public Bounds bounds;
         public bool updatePhysics = true, modifyWalkability, setWalkability, modifyTag;
-        public int addPenalty, setTag;
+        public int addPenalty;
 
         public GraphUpdateObject() { }
         public GraphUpdateObject(Bounds b) { bounds = b; }

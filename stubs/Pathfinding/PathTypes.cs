@@ -18,12 +18,6 @@ namespace Pathfinding
         public bool IsDone() => done;
     }
 
-    public class ABPath : Path
-    {
-        public static ABPath Construct(Vector3 start, Vector3 end, OnPathDelegate callback = null) =>
-            new ABPath { startPoint = start, endPoint = end, callback = callback };
-    }
-
     public class PathProcessor
     {
         internal int locks;
@@ -36,8 +30,6 @@ namespace Pathfinding
             bool held;
 
             internal GraphUpdateLock(PathProcessor owner) { this.owner = owner; held = true; owner.locks++; }
-
-            public bool Held => held;
 
             public void Release()
             {

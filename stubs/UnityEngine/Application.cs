@@ -23,10 +23,8 @@ namespace UnityEngine
                 PlayerPrefs.Reload();
             }
         }
-        public static string temporaryCachePath { get; set; } = "";
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool isPlaying => true;
-        public static bool isEditor => false;
 
         /// <summary>True once Quit was called (the host decides what to do).</summary>
         public static bool quitRequested { get; private set; }

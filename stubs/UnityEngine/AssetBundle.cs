@@ -38,16 +38,11 @@ namespace UnityEngine
             return ab;
         }
         public static AssetBundle LoadFromFile(string path, uint crc) => LoadFromFile(path);
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) => new AssetBundleCreateRequest(LoadFromFile(path));
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path, uint crc) => LoadFromFileAsync(path);
 
-        public static IEnumerable<AssetBundle> GetAllLoadedAssetBundles() => new List<AssetBundle>(loaded.Values);
         public static void UnloadAllAssetBundles(bool unloadAllObjects)
         {
             foreach (AssetBundle ab in new List<AssetBundle>(loaded.Values)) ab.Unload(unloadAllObjects);
         }
-
-        public bool isStreamedSceneAssetBundle => false;
 
         public bool Contains(string name) => Locate(name, null) is not null;
 

@@ -6,6 +6,5 @@ namespace UnityEngine
         readonly Object[] assets;
         internal AssetBundleRequest(Object[] assets) { this.assets = assets; }
         public Object asset => isDone && assets.Length > 0 ? assets[0] : null;
-        public Object[] allAssets => isDone ? assets : new Object[0];
     }
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public float length { get; internal set; }
         public int frequency { get; internal set; } = 44100;
-        public int channels { get; internal set; } = 2;
         public int samples => (int)(length * frequency);
     }
 }

@@ -8,8 +8,6 @@ namespace UnityEngine
         bool m_Loop;
         float m_Volume = 1f;
         float m_Pitch = 1f;
-        bool m_Mute;
-        bool m_PlayOnAwake = true;
         bool m_Playing;
         bool m_Paused;
         float m_StartedAt;
@@ -21,8 +19,6 @@ namespace UnityEngine
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
         public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
-        public bool mute { get { return m_Mute; } set { m_Mute = value; } }
-        public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
         // stand-in only: the clip of the last PlayOneShot
         public AudioClip lastOneShot => m_LastOneShot;
 
@@ -78,14 +74,6 @@ namespace UnityEngine
             if (m_Paused) return;
             m_Paused = true;
             m_PausedAt = Time.time;
-        }
-
-        public void UnPause()
-        {
-            if (!m_Paused) return;
-            m_StartedAt += Time.time - m_PausedAt;
-            m_OneShotEnd += Time.time - m_PausedAt;
-            m_Paused = false;
         }
     }
 }

@@ -53,8 +53,6 @@ namespace UnityEngine
             }
         }
 
-        internal bool HasMessage(string name) => FindMessage(GetType(), name) is not null;
-
         /// <summary>Invokes the named message when the type has it; exceptions are logged like Unity does.</summary>
         internal bool Message(string name, params object[] args)
         {

@@ -8,18 +8,14 @@ namespace UnityEngine
     {
         float m_FieldOfView = 60f;
         float m_Near = 0.3f;
-        float m_Far = 1000f;
         Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
         float m_Depth;
-        int m_CullingMask = -1;
         Color m_BackgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
 
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
         public float nearClipPlane { get { return m_Near; } set { m_Near = value; } }
-        public float farClipPlane { get { return m_Far; } set { m_Far = value; } }
         public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
         public float depth { get { return m_Depth; } set { m_Depth = value; } }
-        public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
         public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
 
         public Rect pixelRect
@@ -27,8 +23,6 @@ namespace UnityEngine
             get { return new Rect(m_Rect.x * Screen.width, m_Rect.y * Screen.height, m_Rect.width * Screen.width, m_Rect.height * Screen.height); }
             set { m_Rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
         }
-        public int pixelWidth => (int)pixelRect.width;
-        public int pixelHeight => (int)pixelRect.height;
         public float aspect
         {
             get { Rect p = pixelRect; return p.height > 0f ? p.width / p.height : 1f; }
@@ -78,19 +72,6 @@ namespace UnityEngine
         {
             Vector3 onNear = ScreenToWorldPoint(new Vector3(position.x, position.y, m_Near));
             return new Ray(onNear, onNear - transform.position);
-        }
-
-        public Vector3 WorldToViewportPoint(Vector3 position)
-        {
-            Vector3 s = WorldToScreenPoint(position);
-            Rect p = pixelRect;
-            return new Vector3(p.width > 0f ? (s.x - p.x) / p.width : 0f, p.height > 0f ? (s.y - p.y) / p.height : 0f, s.z);
-        }
-
-        public Vector3 ViewportToWorldPoint(Vector3 v)
-        {
-            Rect p = pixelRect;
-            return ScreenToWorldPoint(new Vector3(p.x + v.x * p.width, p.y + v.y * p.height, v.z));
         }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         public float radius { get { return m_Radius; } set { m_Radius = value; } }
         public float height { get { return m_Height; } set { m_Height = value; } }
         public Vector3 velocity => m_Velocity;
-        public bool isGrounded => true;
 
         public override Bounds bounds
         {

@@ -39,7 +39,6 @@ namespace UnityEngine
     {
         public string text;
         public Texture image;
-        public string tooltip;
 
         public GUIContent() { }
         public GUIContent(string text) { this.text = text; }
@@ -75,7 +74,6 @@ namespace UnityEngine
         }
 
         public static Color color { get; set; } = Color.white;
-        public static Color contentColor { get; set; } = Color.white;
         public static Color backgroundColor { get; set; } = Color.white;
         public static bool enabled { get; set; } = true;
 

@@ -19,7 +19,6 @@ namespace UnityEngine
         internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly List<(Object obj, double due)> destroys = new List<(Object, double)>();
         internal static bool beforeEndOfFrame;
-        internal static double sceneLoadTime;
         static double fixedAccum;
         static readonly MainThreadContext context = new MainThreadContext();
 
@@ -47,8 +46,6 @@ namespace UnityEngine
         public static void Frame(float dt = 1f / 60f)
         {
             Time.frameCount++;
-            Time.unscaledDelta = dt;
-            Time.unscaledNow += dt;
             Time.delta = dt * Time.timeScale;
             Time.now += Time.delta;
             beforeEndOfFrame = true;
@@ -166,7 +163,6 @@ namespace UnityEngine
                 foreach (GameObject go in GameObject.all.ToArray())
                     if (go.transform.parent is null && !kept.Contains(go)) go.DestroyNow();
                 SceneManagement.SceneManager.active = name;
-                sceneLoadTime = Time.now;
             }
             try { build?.Invoke(); }
             catch (Exception e) { Debug.LogException(e); }
@@ -186,7 +182,6 @@ namespace UnityEngine
             kept.Clear();
             scenes.Clear();
             SceneManagement.SceneManager.active = "";
-            sceneLoadTime = 0;
             fixedAccum = 0;
             beforeEndOfFrame = false;
             Time.Reset();

@@ -58,8 +58,6 @@ namespace UnityEngine
             return -1;
         }
 
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? Names()[layer] ?? "" : "";
-
         public static int GetMask(params string[] layerNames)
         {
             int mask = 0;

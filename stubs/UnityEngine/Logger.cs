@@ -4,7 +4,6 @@ namespace UnityEngine
     public class Logger
     {
         public bool logEnabled { get; set; } = true;
-        public LogType filterLogType { get; set; } = LogType.Log;
 
         public void Log(object message) => Debug.Write(LogType.Log, message);
         public void LogWarning(string tag, object message) => Debug.Write(LogType.Warning, tag + ": " + message);

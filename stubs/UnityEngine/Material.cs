@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity engine): Material keeping named float / color / texture properties.
+// Stand-in for UnityEngine (Unity engine): Material keeping named float / color properties.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,8 +8,6 @@ namespace UnityEngine
         Shader m_Shader;
         Dictionary<string, float> m_Floats = new Dictionary<string, float>();
         Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-        Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-        int m_RenderQueue = -1;
 
         public Material(Shader shader)
         {
@@ -23,19 +21,13 @@ namespace UnityEngine
             name = source.name;
             m_Floats = new Dictionary<string, float>(source.m_Floats);
             m_Colors = new Dictionary<string, Color>(source.m_Colors);
-            m_Textures = new Dictionary<string, Texture>(source.m_Textures);
-            m_RenderQueue = source.m_RenderQueue;
         }
 
         protected Material() { }
 
         public Shader shader { get { return m_Shader; } set { m_Shader = value; } }
-        public int renderQueue { get { return m_RenderQueue; } set { m_RenderQueue = value; } }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-
-        public bool HasProperty(string name) => m_Floats.ContainsKey(name) || m_Colors.ContainsKey(name) || m_Textures.ContainsKey(name);
 
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
         public float GetFloat(string name) => m_Floats.TryGetValue(name, out float v) ? v : 0f;
@@ -43,7 +35,5 @@ namespace UnityEngine
         public int GetInt(string name) => (int)GetFloat(name);
         public void SetColor(string name, Color value) { m_Colors[name] = value; }
         public Color GetColor(string name) => m_Colors.TryGetValue(name, out Color v) ? v : new Color(0, 0, 0, 0);
-        public void SetTexture(string name, Texture value) { m_Textures[name] = value; }
-        public Texture GetTexture(string name) => m_Textures.TryGetValue(name, out Texture v) ? v : null;
     }
 }

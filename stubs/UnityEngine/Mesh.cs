@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public Vector3[] vertices { get; set; } = new Vector3[0];
         public int[] triangles { get; set; } = new int[0];
-        public int vertexCount => vertices.Length;
 
         public void Clear()
         {

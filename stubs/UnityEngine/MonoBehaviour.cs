@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout { get; set; } = true;
-
         public Coroutine StartCoroutine(IEnumerator routine) => StartCoroutine(routine, null);
 
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
@@ -49,11 +47,6 @@ namespace UnityEngine
         {
             foreach (Coroutine c in Host.coroutines)
                 if (c.owner == this && c.methodName == methodName) c.done = true;
-        }
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine c in Host.coroutines)
-                if (c.owner == this) c.done = true;
         }
 
         public static void print(object message) => Debug.Log(message);

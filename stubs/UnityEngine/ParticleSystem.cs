@@ -36,7 +36,6 @@ namespace UnityEngine
         public bool isPlaying => Running && !m_Paused;
         public bool isPaused => Running && m_Paused;
         public bool isStopped => !Running;
-        public bool isEmitting => isPlaying && (loop || Elapsed < startDelayMultiplier + duration);
         public float time => Running ? Elapsed : 0f;
 
         ParticleSystem[] Systems(bool withChildren) =>

@@ -10,15 +10,9 @@ namespace UnityEngine
         Material[] m_Materials = new Material[0];
         bool m_Instanced;
         ShadowCastingMode m_ShadowCastingMode = ShadowCastingMode.On;
-        bool m_ReceiveShadows = true;
-        int m_SortingOrder;
-        string m_SortingLayerName = "Default";
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public ShadowCastingMode shadowCastingMode { get { return m_ShadowCastingMode; } set { m_ShadowCastingMode = value; } }
-        public bool receiveShadows { get { return m_ReceiveShadows; } set { m_ReceiveShadows = value; } }
-        public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
-        public string sortingLayerName { get { return m_SortingLayerName; } set { m_SortingLayerName = value; } }
         public bool isVisible => m_Enabled && gameObject.activeInHierarchy;
 
         public Material sharedMaterial

@@ -30,7 +30,6 @@ namespace UnityEngine
         public static ResourceRequest LoadAsync(string path, Type type) => new ResourceRequest(Load(path, type));
 
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(true);
-        public static void UnloadAsset(Object assetToUnload) { }
 
         internal static void Clear()
         {

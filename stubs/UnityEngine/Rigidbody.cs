@@ -4,20 +4,13 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         bool m_UseGravity = true;
-        bool m_IsKinematic;
         bool m_FreezeRotation;
-        float m_Mass = 1f;
         Vector3 m_Velocity;
 
         public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
-        public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
         public bool freezeRotation { get { return m_FreezeRotation; } set { m_FreezeRotation = value; } }
-        public float mass { get { return m_Mass; } set { m_Mass = value; } }
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion q) { transform.rotation = q; }
     }
 }

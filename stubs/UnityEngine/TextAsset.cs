@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public string text => Encoding.UTF8.GetString(_bytes);
         public byte[] bytes => (byte[])_bytes.Clone();
-        public long dataSize => _bytes.Length;
         public override string ToString() => text;
     }
 }

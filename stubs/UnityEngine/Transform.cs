@@ -89,12 +89,6 @@ namespace UnityEngine
             hasChanged = true;
         }
 
-        public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
-        {
-            this.position = position;
-            this.rotation = rotation;
-        }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 v = _localRotation * Vector3.Scale(_localScale, p) + _localPosition;
@@ -110,8 +104,6 @@ namespace UnityEngine
         public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
         public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
 
         public void Translate(Vector3 translation) => Translate(translation, Space.Self);
         public void Translate(Vector3 translation, Space relativeTo)
@@ -135,12 +127,6 @@ namespace UnityEngine
         {
             if (relativeTo == Space.Self) localRotation = _localRotation * q;
             else rotation = q * rotation;
-        }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
         }
 
         public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
@@ -169,25 +155,6 @@ namespace UnityEngine
             return t;
         }
         public Transform GetChild(int index) => children[index];
-        public int GetSiblingIndex() => parentRaw is null ? 0 : parentRaw.children.IndexOf(this);
-        public void SetSiblingIndex(int index)
-        {
-            if (parentRaw is null) return;
-            parentRaw.children.Remove(this);
-            parentRaw.children.Insert(System.Math.Clamp(index, 0, parentRaw.children.Count), this);
-        }
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void DetachChildren()
-        {
-            foreach (Transform c in children.ToArray()) c.SetParent(null, true);
-        }
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t is not null; t = t.parentRaw)
-                if (t == p) return true;
-            return false;
-        }
 
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }

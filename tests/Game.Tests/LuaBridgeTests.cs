@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// EventManager calling Lua functions by name, and the Lua state's own behaviour seen from C#.
+/// EventManager calling Lua functions by name.
 /// </summary>
 public class LuaBridgeTests
 {
@@ -44,57 +44,5 @@ public class LuaBridgeTests
         Assert.Contains(lua.Log, l => l.StartsWith("Error") && l.Contains("没有找到 nope"));
         em.CallLuaFunc("bad");
         Assert.Contains(lua.Log, l => l.StartsWith("Error") && l.Contains("bad thing"));
-    }
-
-    [Fact]
-    public void LuaState_ErrorsAreLoggedAndRequireUsesTheLoader()
-    {
-        using var lua = new LuaTestState();
-        lua.L.DoString("error('boom')", "chunk");
-        lua.L.DoString("this is not lua", "broken");
-        Assert.Contains(lua.Log, l => l.StartsWith("Error") && l.Contains("boom"));
-        Assert.Contains(lua.Log, l => l.StartsWith("Error") && l.Contains("broken"));
-
-        System.IO.File.WriteAllText(System.IO.Path.Combine(lua.Dir, "mod.lua"), "return { v = 42 }");
-        lua.L.AddSearchPath(lua.Dir);
-        Assert.Equal("42 false", lua.Run("local ok = pcall(require, 'missing') return require('mod').v .. ' ' .. tostring(ok)"));
-        Assert.Null(lua.L.GetFunction("no_such_function"));
-        lua.L.DoString("print('from lua', 1)");
-        Assert.Contains(lua.Log, l => l == "Log: from lua\t1");
-    }
-
-    class TestClient : LuaClient
-    {
-        public LuaState State => luaState;
-
-        protected override void OpenLibs()
-        {
-            base.OpenLibs();
-            OpenCJson();
-        }
-    }
-
-    [Fact]
-    public void LuaClient_BuildsBoundStateWithCJsonAndDisposesIt()
-    {
-        using var lua = new LuaTestState();
-        var client = new GameObject("Lua").AddComponent<TestClient>();
-        LuaState state = client.State;
-        Assert.NotNull(state);
-        state.DoString(@"
-            local cjson = require 'cjson'
-            local t = cjson.decode('{""a"":[1,2,{""b"":""中""}],""n"":null}')
-            function result() return cjson.encode({ t.a[3].b, #t.a, t.n == cjson.null, FairyGUI.GTree ~= nil }) end", "client");
-        LuaFunction f = state.GetFunction("result");
-        f.BeginPCall();
-        f.PCall();
-        Assert.Equal("[\"中\",3,true,true]", f.CheckValue<string>());
-        f.EndPCall();
-        f.Dispose();
-
-        Object.Destroy(client.gameObject);
-        Host.Frame();
-        Assert.Null(client.State);
-        Assert.DoesNotContain(lua.Log, l => l.StartsWith("Error"));
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for FairyGUI.Utils: ByteBuffer, a big-endian reader over a byte array (views' binary data).
 using System;
-using System.Text;
 
 namespace FairyGUI.Utils
 {
@@ -20,8 +19,6 @@ namespace FairyGUI.Utils
         public int length => _length;
         public int position { get => _pos; set => _pos = value; }
 
-        public void Skip(int count) => _pos += count;
-
         byte Next()
         {
             if (_pos < 0 || _pos >= _length) throw new IndexOutOfRangeException("FairyGUI: ByteBuffer read past the end");
@@ -29,19 +26,6 @@ namespace FairyGUI.Utils
         }
 
         public byte ReadByte() => Next();
-        public bool ReadBool() => Next() == 1;
-        public short ReadShort() => (short)((Next() << 8) | Next());
-        public ushort ReadUshort() => (ushort)((Next() << 8) | Next());
         public int ReadInt() => (Next() << 24) | (Next() << 16) | (Next() << 8) | Next();
-        public float ReadFloat() => BitConverter.Int32BitsToSingle(ReadInt());
-
-        public string ReadString()
-        {
-            int len = ReadUshort();
-            if (_pos + len > _length) throw new IndexOutOfRangeException("FairyGUI: ByteBuffer read past the end");
-            string s = Encoding.UTF8.GetString(buffer, _offset + _pos, len);
-            _pos += len;
-            return s;
-        }
     }
 }

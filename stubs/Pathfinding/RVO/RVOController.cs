@@ -6,6 +6,5 @@ namespace Pathfinding.RVO
         public float radius = 0.5f;
         public float height = 2f;
         public float priority = 0.5f;
-        public bool locked;
     }
 }

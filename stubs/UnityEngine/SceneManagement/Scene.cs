@@ -4,7 +4,5 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool isLoaded => !string.IsNullOrEmpty(name);
-        public bool IsValid() => !string.IsNullOrEmpty(name);
     }
 }

@@ -7,21 +7,12 @@ namespace UnityEngine.U2D
     {
         internal readonly List<Sprite> sprites = new List<Sprite>();
 
-        public int spriteCount => sprites.Count;
-
         /// <summary>A copy of the named sprite ("name(Clone)", like Unity), null when absent.</summary>
         public Sprite GetSprite(string name)
         {
             foreach (Sprite s in sprites)
                 if (s.name == name) return s.Copy(name + "(Clone)");
             return null;
-        }
-
-        public int GetSprites(Sprite[] sprites)
-        {
-            int n = System.Math.Min(sprites.Length, this.sprites.Count);
-            for (int i = 0; i < n; i++) sprites[i] = this.sprites[i].Copy(this.sprites[i].name + "(Clone)");
-            return n;
         }
     }
 }
