@@ -272,6 +272,30 @@ public class FightManagerTests
     }
 
     [Fact]
+    public void GhostTrail_SnapshotsTheBodyWhileOpenThenFadesThemOut()
+    {
+        using var lua = new LuaTestState();
+        FightManager fm = FightScene.Build(lua);
+        FightMember m = fm.CreateFightMember(1, "Fight/Hero", 0, 0, 0, 0, 0, 0);
+        Host.Run(0.1f);
+        Assert.Empty(Graphics.drawn);
+
+        m.SetGhostTrail(true);
+        m.SetSpeed(4);
+        m.GotoPosition(9, 0, 0);
+        Host.Run(0.35f);
+        var ghosts = Graphics.drawn.ToList();
+        Assert.InRange(ghosts.Count, 3, 4);
+        // Newest first: the older snapshot is fainter and further back along the walk.
+        Assert.True(ghosts[^1].material.GetFloat("_Alpha") < ghosts[0].material.GetFloat("_Alpha"));
+        Assert.True(ghosts[^1].matrix.m03 < ghosts[0].matrix.m03);
+
+        m.SetGhostTrail(false);
+        Host.Run(0.6f);
+        Assert.All(ghosts, g => Assert.True(g.material == null));
+    }
+
+    [Fact]
     public void MissingModelOrHandNode_LogsAndCarriesOn()
     {
         using var lua = new LuaTestState();
