@@ -41,6 +41,7 @@ namespace LuaInterface
         {
             idx = l.AbsIndex(idx);
             if (depth > 1000) throw new LuaException("Cannot serialise, excessive nesting (1001)");
+            l.CheckStack(4); // each level keeps a key and a value on the stack
             switch (l.Type(idx))
             {
                 case LuaType.Nil: w.WriteNullValue(); return;
@@ -107,6 +108,7 @@ namespace LuaInterface
 
         static void Read(Lua l, JsonElement e)
         {
+            l.CheckStack(3);
             switch (e.ValueKind)
             {
                 case JsonValueKind.Object:

@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,14 @@ public class EngineTests
 
         Assert.Null(fight.CreateGameObject("test/Missing"));
         Assert.Contains(log, l => l.StartsWith("Error") && l.Contains("test/Missing"));
+        Assert.Single(log, l => l.StartsWith("Error")); // the second LoadBundle of test.ab was a no-op
+
+        // Once bundles are loaded again, a hot-update copy of the bundle is read before the packaged one.
+        string hot = Path.Combine(PathHelper.AppHotfixResPath, "test.ab");
+        Directory.CreateDirectory(hot);
+        File.WriteAllText(Path.Combine(hot, "Cube.prefab"), "{\"name\":\"Cube\",\"children\":[{\"name\":\"Hot\"}]}");
+        APP.ABResources.Init();
+        Assert.NotNull(fight.CreateGameObject("test/Cube").transform.Find("Hot"));
     }
 
     [Fact]

@@ -26,10 +26,11 @@ public class FightManagerTests
 
         m.SetSpeed(4);
         int reached = 0;
-        m.GotoPosition(5, 0, 2, id => reached = id);
+        m.GotoPosition(5, 0, 2, id => reached += id);
         Assert.True(Host.RunUntil(() => reached != 0, 3));
-        Assert.Equal(1, reached);
         Assert.InRange(Time.time, 0.95f, 1.05f);
+        Host.Run(0.2f); // standing on the point: reported once
+        Assert.Equal(1, reached);
         Near(new Vector3(5, 0, 2), m.GetPosition());
 
         m.GotoPosition(9, 0, 2);
@@ -133,6 +134,12 @@ public class FightManagerTests
         Host.Run(1f);
         Assert.Equal("", FightScene.Hits(lua));
         Assert.False(a.GetMemberChild("Weapon").activeSelf);
+
+        // a TriggerEvent interval longer than the weapon's own gap holds the stays back
+        a.SetWeaponTriggerStayInterval(1f);
+        a.SetLockWeaponTrigger(1);
+        Host.Run(1.1f);
+        Assert.Equal("weapon_member:1,2 weapon_member:1,2", FightScene.Hits(lua));
     }
 
     [Fact]

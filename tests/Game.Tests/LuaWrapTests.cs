@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using FairyGUI;
@@ -111,7 +112,7 @@ public class LuaWrapTests
             local a = AstarPath.active
             local tags = a:GetTagNames()
             local found = AstarPath.FindTagNames()
-            local hits = {}
+            hits = {}
             AstarPath.OnPostScan = function(script) hits[#hits + 1] = script == a and 'post' or 'other' end
             a:Scan()
             a.maxNearestNodeDistance = 42.5
@@ -122,6 +123,12 @@ public class LuaWrapTests
         Assert.Equal($"table|{tags.Length}|{tags[0]}|true|post|42.5|false|false|true", r);
         Assert.Equal(42.5f, astar.maxNearestNodeDistance);
         Assert.False(astar.showNavGraphs);
+        // the delegate made from Lua and the userdata it compares survive both collectors
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        lua.Run("collectgarbage()");
+        astar.Scan();
+        Assert.Equal("post,post", lua.Run("return table.concat(hits, ',')"));
 
         string err = lua.Run("local a = AstarPath.active local _, e1 = pcall(function() a:Scan(1, 2) end) local _, e2 = pcall(function() a:GetTagNames(1) end) return e1 .. '\\n' .. e2");
         Assert.Contains("invalid arguments to method: AstarPath.Scan", err);
