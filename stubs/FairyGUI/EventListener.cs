@@ -17,11 +17,7 @@ namespace FairyGUI
         public object sender { get; internal set; }
         public object initiator { get; internal set; }
         public string type { get; internal set; }
-        public object data;
         public InputEvent inputEvent { get; internal set; } = new InputEvent();
-        internal bool stopped;
-
-        public void StopPropagation() => stopped = true;
     }
 
     public class EventListener
@@ -36,20 +32,7 @@ namespace FairyGUI
         // Adding a callback already present does not add it twice.
         public void Add(EventCallback1 callback) { if (callback != null && !callbacks.Contains(callback)) callbacks.Add(callback); }
         public void Add(EventCallback0 callback) { if (callback != null && !callbacks.Contains(callback)) callbacks.Add(callback); }
-        public void Remove(EventCallback1 callback) => callbacks.Remove(callback);
-        public void Remove(EventCallback0 callback) => callbacks.Remove(callback);
-        public void Set(EventCallback1 callback) { Clear(); Add(callback); }
-        public void Set(EventCallback0 callback) { Clear(); Add(callback); }
         public void Clear() => callbacks.Clear();
-
-        public bool Call() => Call(null);
-
-        public bool Call(object data)
-        {
-            var ctx = new EventContext { sender = owner, initiator = owner, type = type, data = data };
-            Dispatch(ctx);
-            return ctx.stopped;
-        }
 
         internal void Dispatch(EventContext ctx)
         {

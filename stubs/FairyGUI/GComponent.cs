@@ -46,11 +46,6 @@ namespace FairyGUI
             return child;
         }
 
-        public void RemoveChildren()
-        {
-            while (_children.Count > 0) RemoveChildAt(_children.Count - 1);
-        }
-
         public GObject GetChild(string name) => _children.Find(c => c.name == name);
 
         public GObject GetChildAt(int index)
@@ -59,8 +54,6 @@ namespace FairyGUI
                 throw new ArgumentOutOfRangeException(nameof(index), "Invalid child index: " + index + ">" + _children.Count);
             return _children[index];
         }
-
-        public int GetChildIndex(GObject child) => _children.IndexOf(child);
 
         public void SetChildIndex(GObject child, int index)
         {

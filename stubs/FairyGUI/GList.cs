@@ -55,16 +55,13 @@ namespace FairyGUI
     public class ScrollPane
     {
         readonly GComponent owner;
-        float _posX, _posY;
+        float _posX;
 
         public ScrollPane(GComponent owner) { this.owner = owner; }
 
         public float contentWidth { get { float m = 0f; foreach (GObject c in owner._children) m = Mathf.Max(m, c.x + c.width * c.scaleX); return m; } }
-        public float contentHeight { get { float m = 0f; foreach (GObject c in owner._children) m = Mathf.Max(m, c.y + c.height * c.scaleY); return m; } }
         public float viewWidth => owner.width;
-        public float viewHeight => owner.height;
 
         public float posX { get => _posX = Mathf.Clamp(_posX, 0f, Mathf.Max(0f, contentWidth - viewWidth)); set => _posX = Mathf.Clamp(value, 0f, Mathf.Max(0f, contentWidth - viewWidth)); }
-        public float posY { get => _posY = Mathf.Clamp(_posY, 0f, Mathf.Max(0f, contentHeight - viewHeight)); set => _posY = Mathf.Clamp(value, 0f, Mathf.Max(0f, contentHeight - viewHeight)); }
     }
 }

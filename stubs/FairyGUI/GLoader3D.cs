@@ -24,12 +24,6 @@ namespace FairyGUI
 
         public GameObject wrapTarget => _content.wrapTarget;
 
-        public void SetWrapTarget(GameObject gameObject, bool cloneMaterial, int width = 0, int height = 0)
-        {
-            _content.SetWrapTarget(gameObject, cloneMaterial);
-            if (width > 0 && height > 0) SetSize(width, height);
-        }
-
         protected virtual void LoadExternal()
         {
             GameObject prefab = Resources.Load<GameObject>(_url);

@@ -10,7 +10,6 @@ namespace FairyGUI
         public string name = "";
         public object data;
         public bool touchable = true;
-        public float alpha = 1f;
         public float z;
 
         float _x, _y, _width, _height, _scaleX = 1f, _scaleY = 1f;
@@ -41,7 +40,6 @@ namespace FairyGUI
 
         public float scaleX { get => _scaleX; set => SetScale(value, _scaleY); }
         public float scaleY { get => _scaleY; set => SetScale(_scaleX, value); }
-        public Vector2 scale { get => new Vector2(_scaleX, _scaleY); set => SetScale(value.x, value.y); }
         public void SetScale(float sx, float sy) { _scaleX = sx; _scaleY = sy; parent?.OnChildrenChanged(); }
 
         public bool visible { get => _visible; set => _visible = value; }
@@ -72,7 +70,7 @@ namespace FairyGUI
             }
             if (top is GComponent c && c.panel != null && !(c.panel && c.panel.gameObject.activeInHierarchy && c.panel.enabled)) return false;
             var ctx = new EventContext { initiator = this, type = "onClick", inputEvent = new InputEvent { isDoubleClick = isDoubleClick } };
-            for (GObject o = this; o != null && !ctx.stopped; o = o.parent)
+            for (GObject o = this; o != null; o = o.parent)
             {
                 ctx.sender = o;
                 o._onClick?.Dispatch(ctx);

@@ -6,7 +6,6 @@ namespace FairyGUI
 {
     public class GTreeNode
     {
-        public object data;
 
         readonly List<GTreeNode> _children;
         bool _expanded;
@@ -38,12 +37,6 @@ namespace FairyGUI
         }
 
         internal void SetExpandedQuiet(bool value) => _expanded = value;
-
-        public string text
-        {
-            get => cell?.text;
-            set { if (cell != null) cell.text = value; }
-        }
 
         public GTreeNode AddChild(GTreeNode child) => AddChildAt(child, numChildren);
 
@@ -78,18 +71,11 @@ namespace FairyGUI
             return child;
         }
 
-        public void RemoveChildren()
-        {
-            while (numChildren > 0) RemoveChildAt(numChildren - 1);
-        }
-
         public GTreeNode GetChildAt(int index)
         {
             if (index < 0 || index >= numChildren) throw new ArgumentOutOfRangeException(nameof(index), "Invalid child index");
             return _children[index];
         }
-
-        public int GetChildIndex(GTreeNode child) => _children == null ? -1 : _children.IndexOf(child);
 
         internal void SetTree(GTree t)
         {

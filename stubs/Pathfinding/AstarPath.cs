@@ -172,8 +172,6 @@ public class AstarPath : VersionedMonoBehaviour, IWorkItemContext
     public void AddWorkItem(AstarWorkItem item) => workItems.Enqueue(item);
     public void FlushWorkItems() => ProcessWorkItems(true);
 
-    void IWorkItemContext.SetGraphDirty(NavGraph graph) => graphsDirty = true;
-
     void ProcessWorkItems(bool force)
     {
         if (workingItems) return;

@@ -6,13 +6,10 @@ namespace Pathfinding
 {
     public class NavGraph
     {
-        public string name;
     }
 
     public class GraphNode
     {
-        public uint Tag;
-        public Vector3 position;
     }
 
     public class AstarData
@@ -29,9 +26,7 @@ namespace Pathfinding
 
     public class NNConstraint
     {
-        public bool constrainWalkability = true, walkable = true, constrainTags = true, constrainDistance = true;
-        public int tags = -1;
-        public static NNConstraint Default => new NNConstraint();
+        public bool constrainWalkability = true, constrainTags = true, constrainDistance = true;
         public static NNConstraint None => new NNConstraint { constrainWalkability = false, constrainTags = false, constrainDistance = false };
     }
 
@@ -45,7 +40,6 @@ namespace Pathfinding
 
     public class AstarColor
     {
-        public Color SolidColor = new Color(30 / 255f, 102 / 255f, 201 / 255f, 0.9f);
     }
 
     public class PathHandler
@@ -54,7 +48,6 @@ namespace Pathfinding
 
     public class NavmeshUpdates
     {
-        public float updateInterval;
     }
 
     public class EuclideanEmbedding
@@ -64,8 +57,7 @@ namespace Pathfinding
     public class GraphUpdateObject
     {
         public Bounds bounds;
-        public bool updatePhysics = true, modifyWalkability, setWalkability, modifyTag;
-        public int addPenalty;
+        public bool updatePhysics = true;
 
         public GraphUpdateObject() { }
         public GraphUpdateObject(Bounds b) { bounds = b; }

@@ -23,29 +23,15 @@ namespace Pathfinding
         internal int locks;
         internal readonly List<Path> pending = new List<Path>();
 
-        // While a lock is held, started paths wait; releasing the last lock calculates them.
+        // While a lock is held, started paths wait.
         public struct GraphUpdateLock
         {
-            PathProcessor owner;
-            bool held;
-
-            internal GraphUpdateLock(PathProcessor owner) { this.owner = owner; held = true; owner.locks++; }
-
-            public void Release()
-            {
-                if (!held) return;
-                held = false;
-                if (--owner.locks > 0) return;
-                Path[] waiting = owner.pending.ToArray();
-                owner.pending.Clear();
-                foreach (Path p in waiting) AstarPath.Calculate(p);
-            }
+            internal GraphUpdateLock(PathProcessor owner) { owner.locks++; }
         }
     }
 
     public interface IWorkItemContext
     {
-        void SetGraphDirty(NavGraph graph);
     }
 
     public struct AstarWorkItem
@@ -55,7 +41,6 @@ namespace Pathfinding
         public Func<bool, bool> update;
         public Func<IWorkItemContext, bool, bool> updateWithContext;
 
-        public AstarWorkItem(Func<bool, bool> update) : this() { this.update = update; }
         public AstarWorkItem(Action init, Func<bool, bool> update = null) : this() { this.init = init; this.update = update; }
         public AstarWorkItem(Action<IWorkItemContext> init, Func<IWorkItemContext, bool, bool> update = null) : this() { initWithContext = init; updateWithContext = update; }
     }

@@ -19,12 +19,8 @@ namespace UnityEngine
                 args == null ? "" : string.Join(", ", Array.ConvertAll(args, a => a == null ? "null" : a.ToString()))));
         }
 
-        public void Call(string methodName, params object[] args) => LogCall("Call", methodName, args);
-        public T Call<T>(string methodName, params object[] args) { LogCall("Call", methodName, args); return default(T); }
         public void CallStatic(string methodName, params object[] args) => LogCall("CallStatic", methodName, args);
         public T CallStatic<T>(string methodName, params object[] args) { LogCall("CallStatic", methodName, args); return default(T); }
-        public T Get<T>(string fieldName) { LogCall("Get", fieldName, null); return default(T); }
-        public T GetStatic<T>(string fieldName) { LogCall("GetStatic", fieldName, null); return default(T); }
 
         public void Dispose() { }
     }

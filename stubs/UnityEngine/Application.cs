@@ -24,7 +24,6 @@ namespace UnityEngine
             }
         }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static bool isPlaying => true;
 
         /// <summary>True once Quit was called (the host decides what to do).</summary>
         public static bool quitRequested { get; private set; }

@@ -37,22 +37,10 @@ namespace UnityEngine
             loaded[key] = ab;
             return ab;
         }
-        public static AssetBundle LoadFromFile(string path, uint crc) => LoadFromFile(path);
 
         public static void UnloadAllAssetBundles(bool unloadAllObjects)
         {
             foreach (AssetBundle ab in new List<AssetBundle>(loaded.Values)) ab.Unload(unloadAllObjects);
-        }
-
-        public bool Contains(string name) => Locate(name, null) is not null;
-
-        public string[] GetAllAssetNames()
-        {
-            var names = new List<string>();
-            foreach (string f in Directory.GetFiles(folder))
-                if (AssetFile.TypeOf(f) is not null) names.Add(Path.GetFileName(f).ToLowerInvariant());
-            names.Sort(StringComparer.Ordinal);
-            return names.ToArray();
         }
 
         string Locate(string name, Type type)
@@ -61,7 +49,6 @@ namespace UnityEngine
             return AssetFile.Find(folder, name, type) ?? (name.Contains('/') ? AssetFile.Find(folder, Path.GetFileName(name), type) : null);
         }
 
-        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
         /// <summary>The named asset (the same object on every call), null when absent.</summary>
         public Object LoadAsset(string name, Type type)
@@ -71,23 +58,6 @@ namespace UnityEngine
             if (!assets.TryGetValue(path, out Object asset) || !Alive(asset))
                 assets[path] = asset = AssetFile.Load(path);
             return asset;
-        }
-
-        public AssetBundleRequest LoadAssetAsync(string name) => LoadAssetAsync(name, typeof(Object));
-        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object => LoadAssetAsync(name, typeof(T));
-        public AssetBundleRequest LoadAssetAsync(string name, Type type) => new AssetBundleRequest(new[] { LoadAsset(name, type) });
-
-        public Object[] LoadAllAssets() => LoadAllAssets(typeof(Object));
-        public T[] LoadAllAssets<T>() where T : Object => Array.ConvertAll(LoadAllAssets(typeof(T)), o => (T)o);
-        public Object[] LoadAllAssets(Type type)
-        {
-            var list = new List<Object>();
-            foreach (string n in GetAllAssetNames())
-            {
-                Object o = LoadAsset(n, type);
-                if (o is not null && type.IsInstanceOfType(o) && !list.Contains(o)) list.Add(o);
-            }
-            return list.ToArray();
         }
 
         /// <summary>Frees the bundle so it can be loaded again; true also destroys the assets loaded from it.</summary>

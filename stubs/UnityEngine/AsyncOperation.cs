@@ -9,13 +9,6 @@ namespace UnityEngine
         public bool isDone { get; protected set; }
         public float progress { get; protected set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-
-        public event Action<AsyncOperation> completed
-        {
-            add { if (isDone) value?.Invoke(this); else _completed += value; }
-            remove { _completed -= value; }
-        }
 
         /// <summary>An operation already finished (e.g. Resources.UnloadUnusedAssets).</summary>
         internal AsyncOperation(bool finished)

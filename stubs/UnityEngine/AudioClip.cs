@@ -4,7 +4,5 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public float length { get; internal set; }
-        public int frequency { get; internal set; } = 44100;
-        public int samples => (int)(length * frequency);
     }
 }

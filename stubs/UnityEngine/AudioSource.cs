@@ -7,22 +7,18 @@ namespace UnityEngine
         AudioClip m_Clip;
         bool m_Loop;
         float m_Volume = 1f;
-        float m_Pitch = 1f;
         bool m_Playing;
-        bool m_Paused;
         float m_StartedAt;
-        float m_PausedAt;
         float m_OneShotEnd = float.NegativeInfinity;
         AudioClip m_LastOneShot;
 
         public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-        public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
         // stand-in only: the clip of the last PlayOneShot
         public AudioClip lastOneShot => m_LastOneShot;
 
-        float Elapsed => (m_Paused ? m_PausedAt : Time.time) - m_StartedAt;
+        float Elapsed => Time.time - m_StartedAt;
 
         bool ClipPlaying
         {
@@ -34,23 +30,11 @@ namespace UnityEngine
             }
         }
 
-        public bool isPlaying => !m_Paused && (ClipPlaying || Time.time < m_OneShotEnd);
-
-        // seconds into the clip
-        public float time
-        {
-            get
-            {
-                if (!m_Playing || m_Clip == null || m_Clip.length <= 0f) return 0f;
-                float e = Elapsed;
-                return m_Loop ? e % m_Clip.length : System.Math.Min(e, m_Clip.length);
-            }
-        }
+        public bool isPlaying => ClipPlaying || Time.time < m_OneShotEnd;
 
         public void Play()
         {
             m_Playing = true;
-            m_Paused = false;
             m_StartedAt = Time.time;
         }
 
@@ -65,15 +49,7 @@ namespace UnityEngine
         public void Stop()
         {
             m_Playing = false;
-            m_Paused = false;
             m_OneShotEnd = float.NegativeInfinity;
-        }
-
-        public void Pause()
-        {
-            if (m_Paused) return;
-            m_Paused = true;
-            m_PausedAt = Time.time;
         }
     }
 }

@@ -11,7 +11,7 @@ namespace UnityEngine
         public Vector3 center { get { return m_Center; } set { m_Center = value; } }
         public Vector3 size { get { return m_Size; } set { m_Size = value; } }
 
-        public override Bounds bounds
+        public Bounds bounds
         {
             get
             {

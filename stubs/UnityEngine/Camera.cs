@@ -9,14 +9,10 @@ namespace UnityEngine
         float m_FieldOfView = 60f;
         float m_Near = 0.3f;
         Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
-        float m_Depth;
-        Color m_BackgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
 
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
         public float nearClipPlane { get { return m_Near; } set { m_Near = value; } }
         public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
-        public float depth { get { return m_Depth; } set { m_Depth = value; } }
-        public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
 
         public Rect pixelRect
         {

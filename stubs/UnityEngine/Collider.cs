@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity engine): Collider base (enabled, isTrigger, attachedRigidbody, bounds).
+// Stand-in for UnityEngine (Unity engine): Collider base (enabled, isTrigger, attachedRigidbody).
 namespace UnityEngine
 {
     public class Collider : Component
@@ -22,9 +22,5 @@ namespace UnityEngine
                 return null;
             }
         }
-
-        public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
-
-        public Vector3 ClosestPoint(Vector3 position) => bounds.ClosestPoint(position);
     }
 }

@@ -24,8 +24,6 @@ namespace UnityEngine
             stack.Push(routine);
         }
 
-        internal IEnumerator Root => root;
-
         /// <summary>True when the wait is over in the given phase of the frame.</summary>
         internal bool Ready(bool endPhase)
         {

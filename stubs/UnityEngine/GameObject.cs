@@ -17,7 +17,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => _activeSelf;
         public bool activeInHierarchy => !destroyed && !isTemplate && ActiveInTree;
         /// <summary>activeSelf through the parent chain, ignoring template state (prefab assets count as active).</summary>
@@ -34,10 +33,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool template)
         {
             this.name = name;
@@ -82,17 +77,11 @@ namespace UnityEngine
             component = GetComponent<T>();
             return component != null && (component is not Object o || o);
         }
-        public bool TryGetComponent(Type type, out Component component)
-        {
-            component = GetComponent(type);
-            return component;
-        }
         public T[] GetComponents<T>() => Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c);
         public Component[] GetComponents(Type type) => components.FindAll(type.IsInstanceOfType).ToArray();
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             var list = new List<Component>();
@@ -122,18 +111,6 @@ namespace UnityEngine
                 if (firstOnly && list.Count > 0) return;
             }
         }
-        public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
-        public Component GetComponentInParent(Type type)
-        {
-            for (Transform t = transform; t is not null; t = t.parent)
-            {
-                Component c = t.gameObject.GetComponent(type);
-                if (c is not null) return c;
-            }
-            return null;
-        }
-
-        public bool CompareTag(string tag) => this.tag == tag;
 
         public void SetActive(bool value)
         {

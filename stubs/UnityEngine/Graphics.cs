@@ -29,8 +29,5 @@ namespace UnityEngine
             if (s_Frame != Time.frameCount) { s_Drawn.Clear(); s_Frame = Time.frameCount; }
             s_Drawn.Add(new DrawCall { mesh = mesh, matrix = matrix, material = material, layer = layer });
         }
-
-        public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Material material, int layer) =>
-            DrawMesh(mesh, Matrix4x4.TRS(position, rotation, Vector3.one), material, layer);
     }
 }

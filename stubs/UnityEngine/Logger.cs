@@ -4,9 +4,5 @@ namespace UnityEngine
     public class Logger
     {
         public bool logEnabled { get; set; } = true;
-
-        public void Log(object message) => Debug.Write(LogType.Log, message);
-        public void LogWarning(string tag, object message) => Debug.Write(LogType.Warning, tag + ": " + message);
-        public void LogError(string tag, object message) => Debug.Write(LogType.Error, tag + ": " + message);
     }
 }

@@ -25,14 +25,8 @@ namespace UnityEngine
 
         protected Material() { }
 
-        public Shader shader { get { return m_Shader; } set { m_Shader = value; } }
-
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
         public float GetFloat(string name) => m_Floats.TryGetValue(name, out float v) ? v : 0f;
-        public void SetInt(string name, int value) { m_Floats[name] = value; }
-        public int GetInt(string name) => (int)GetFloat(name);
         public void SetColor(string name, Color value) { m_Colors[name] = value; }
         public Color GetColor(string name) => m_Colors.TryGetValue(name, out Color v) ? v : new Color(0, 0, 0, 0);
     }

@@ -10,9 +10,6 @@ namespace UnityEngine
         public float m20, m21, m22, m23;
         public float m30, m31, m32, m33;
 
-        public static Matrix4x4 identity => new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
-        public static Matrix4x4 zero => new Matrix4x4();
-
         public float this[int row, int col]
         {
             get { return this[row + col * 4]; }
@@ -57,10 +54,6 @@ namespace UnityEngine
                 m33 = 1f
             };
         }
-
-        public static Matrix4x4 Translate(Vector3 v) => TRS(v, Quaternion.identity, Vector3.one);
-        public static Matrix4x4 Rotate(Quaternion q) => TRS(Vector3.zero, q, Vector3.one);
-        public static Matrix4x4 Scale(Vector3 s) => TRS(Vector3.zero, Quaternion.identity, s);
 
         public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
         {

@@ -1,15 +1,7 @@
-// Stand-in for UnityEngine (Unity engine): vertex and triangle data.
+// Stand-in for UnityEngine (Unity engine): Mesh (a named object; no geometry is kept).
 namespace UnityEngine
 {
     public class Mesh : Object
     {
-        public Vector3[] vertices { get; set; } = new Vector3[0];
-        public int[] triangles { get; set; } = new int[0];
-
-        public void Clear()
-        {
-            vertices = new Vector3[0];
-            triangles = new int[0];
-        }
     }
 }

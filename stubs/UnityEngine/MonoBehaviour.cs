@@ -34,21 +34,6 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine is not null && routine.owner == this) routine.done = true;
-        }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in Host.coroutines)
-                if (c.owner == this && c.Root == routine) c.done = true;
-        }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in Host.coroutines)
-                if (c.owner == this && c.methodName == methodName) c.done = true;
-        }
-
         public static void print(object message) => Debug.Log(message);
     }
 }

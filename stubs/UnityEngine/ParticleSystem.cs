@@ -7,9 +7,6 @@ namespace UnityEngine
         float duration = 5f;
         bool loop = true;
         float startLifetimeMultiplier = 5f;
-        float startSpeedMultiplier = 5f;
-        float startDelayMultiplier;
-        float simulationSpeed = 1f;
         bool m_Playing;
         bool m_Paused;
         float m_StartedAt;
@@ -20,23 +17,17 @@ namespace UnityEngine
             readonly ParticleSystem ps;
             internal MainModule(ParticleSystem ps) { this.ps = ps; }
 
-            public float duration { get { return ps.duration; } set { ps.duration = value; } }
-            public bool loop { get { return ps.loop; } set { ps.loop = value; } }
             public float startLifetimeMultiplier { get { return ps.startLifetimeMultiplier; } set { ps.startLifetimeMultiplier = value; } }
-            public float startSpeedMultiplier { get { return ps.startSpeedMultiplier; } set { ps.startSpeedMultiplier = value; } }
-            public float startDelayMultiplier { get { return ps.startDelayMultiplier; } set { ps.startDelayMultiplier = value; } }
-            public float simulationSpeed { get { return ps.simulationSpeed; } set { ps.simulationSpeed = value; } }
         }
 
         public MainModule main => new MainModule(this);
 
-        float Elapsed => ((m_Paused ? m_PausedAt : Time.time) - m_StartedAt) * simulationSpeed;
-        bool Running => m_Playing && (loop || Elapsed < startDelayMultiplier + duration + startLifetimeMultiplier);
+        float Elapsed => (m_Paused ? m_PausedAt : Time.time) - m_StartedAt;
+        bool Running => m_Playing && (loop || Elapsed < duration + startLifetimeMultiplier);
 
         public bool isPlaying => Running && !m_Paused;
         public bool isPaused => Running && m_Paused;
         public bool isStopped => !Running;
-        public float time => Running ? Elapsed : 0f;
 
         ParticleSystem[] Systems(bool withChildren) =>
             withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };

@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public ShadowCastingMode shadowCastingMode { get { return m_ShadowCastingMode; } set { m_ShadowCastingMode = value; } }
-        public bool isVisible => m_Enabled && gameObject.activeInHierarchy;
 
         public Material sharedMaterial
         {
@@ -27,22 +26,10 @@ namespace UnityEngine
             }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; m_Instanced = false; }
-        }
-
         public Material material
         {
             get { Instance(); return m_Materials.Length > 0 ? m_Materials[0] : null; }
             set { sharedMaterial = value; m_Instanced = true; }
-        }
-
-        public Material[] materials
-        {
-            get { Instance(); return (Material[])m_Materials.Clone(); }
-            set { sharedMaterials = value; m_Instanced = true; }
         }
 
         void Instance()

@@ -25,10 +25,6 @@ namespace UnityEngine
             return asset;
         }
 
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path, Type type) => new ResourceRequest(Load(path, type));
-
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(true);
 
         internal static void Clear()

@@ -23,12 +23,5 @@ namespace UnityEngine
         {
             combined.Add(new Batch { objects = gos != null ? (GameObject[])gos.Clone() : new GameObject[0], root = staticBatchRoot });
         }
-
-        public static void Combine(GameObject staticBatchRoot)
-        {
-            List<GameObject> all = new List<GameObject>();
-            foreach (MeshRenderer r in staticBatchRoot.GetComponentsInChildren<MeshRenderer>()) all.Add(r.gameObject);
-            Combine(all.ToArray(), staticBatchRoot);
-        }
     }
 }

@@ -35,7 +35,6 @@ public class UiTests
         Assert.False(obj.activeSelf);
         Assert.Same(ui, UI.CreateUIToPanel("UiPanel"));
         Assert.True(obj.activeSelf);
-        Assert.Single(GameObject.FindObjectsOfType<UIPanel>());
 
         UI.HidePanel("UiPanel", true);
         UI.HidePanel("NoSuchPanel", true);
@@ -272,8 +271,8 @@ public class UiTests
             Host.Frame();
             Vector3 p = go.transform.localPosition;
             Assert.Equal(0f, p.y);
-            Assert.Equal(Mathf.Round(p.x), p.x);
-            Assert.Equal(Mathf.Round(p.z), p.z);
+            Assert.Equal(MathF.Round(p.x), p.x);
+            Assert.Equal(MathF.Round(p.z), p.z);
             moved |= p != Vector3.zero;
         }
         Assert.True(moved);

@@ -16,7 +16,6 @@ namespace FairyGUI.Utils
             _length = length < 0 ? data.Length - offset : length;
         }
 
-        public int length => _length;
         public int position { get => _pos; set => _pos = value; }
 
         byte Next()

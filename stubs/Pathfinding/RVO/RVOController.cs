@@ -3,8 +3,5 @@ namespace Pathfinding.RVO
 {
     public class RVOController : VersionedMonoBehaviour
     {
-        public float radius = 0.5f;
-        public float height = 2f;
-        public float priority = 0.5f;
     }
 }
