@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Threading.Tasks;
 using UnityEngine;
 
@@ -43,11 +42,7 @@ public class ABResources : Singleton<ABResources>
             }
             bundles.Remove(bundleName);
         }
-        string path = PathHelper.AppHotfixResPath + "/" + bundleName;
-        if (!Directory.Exists(path) && !File.Exists(path))
-        {
-            path = Application.streamingAssetsPath + "/" + bundleName;
-        }
+        string path = PathHelper.HotOrPackaged(bundleName);
         bundle = AssetBundle.LoadFromFile(path);
         if (bundle == null)
         {

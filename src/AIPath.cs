@@ -10,12 +10,11 @@ using UnityEngine;
 public class AIPath : MonoBehaviour
 {
     public DMoveObj objMove = DMoveObj.Free;
-    public float speed;
-    public float cps;
-    public float maxSpeed;
-    public float minSpeed;
-    public float detectionRange;
-
+    private float speed;
+    private float cps;
+    private float maxSpeed;
+    private float minSpeed;
+    private float detectionRange;
     private GameObject self;
     private GameObject target;
     private Vector3 lastTargetPos;

@@ -3,17 +3,15 @@ using UnityEngine;
 
 /// <summary>
 /// 残影: sits on a member's "Body" renderer. While openGhostTrail is set it takes a snapshot of the
-/// body (mesh, world matrix, own material copy) every spawnInterval seconds, draws every snapshot
+/// body (mesh, world matrix, a copy of the body's material) every spawnInterval seconds, draws every snapshot
 /// each frame with its alpha fading from 1 to 0 over ghostLifeTime, then drops it.
 /// </summary>
 public class AboutVFXGhostTrail : MonoBehaviour
 {
     public bool openGhostTrail = false;
-    public float spawnInterval = 0.1f;
-    public float ghostLifeTime = 0.5f;
-    /// <summary>Material of the snapshots; the body's own material when none is set.</summary>
-    public Material ghostMaterial;
-    public string alphaProperty = "_Alpha";
+    private const float spawnInterval = 0.1f;
+    private const float ghostLifeTime = 0.5f;
+    private const string alphaProperty = "_Alpha";
 
     private readonly List<AboutVFXGhostItem> ghostList = new List<AboutVFXGhostItem>();
     private float spawnTimer;
@@ -79,12 +77,11 @@ public class AboutVFXGhostTrail : MonoBehaviour
         {
             return;
         }
-        Material source = ghostMaterial != null ? ghostMaterial : body.sharedMaterial;
-        if (source == null)
+        if (body.sharedMaterial == null)
         {
             return;
         }
-        Material mat = new Material(source);
+        Material mat = new Material(body.sharedMaterial);
         mat.SetFloat(alphaProperty, 1f);
         ghostList.Add(new AboutVFXGhostItem(mesh, transform.localToWorldMatrix, mat));
     }

@@ -9,9 +9,4 @@ public class BundleData
     {
         this.bundleName = bundleName;
     }
-
-    public override string ToString()
-    {
-        return bundleName;
-    }
 }

@@ -12,8 +12,8 @@ using UnityEngine;
 /// </summary>
 public class BundleDownloader
 {
-    public const string RemoteVersionFile = "version.json";
-    public const string HotVersionFile = "HotVersion.json";
+    private const string RemoteVersionFile = "version.json";
+    private const string HotVersionFile = "HotVersion.json";
 
     /// <summary>
     /// Set by the caller when the check starts; cleared once downloaded bytes begin to arrive.
@@ -203,11 +203,7 @@ public class BundleDownloader
     /// </summary>
     private bool IsChanged(VerFileInfo file)
     {
-        string path = PathHelper.AppHotfixResPath + "/" + file.name;
-        if (!File.Exists(path))
-        {
-            path = Application.streamingAssetsPath + "/" + file.name;
-        }
+        string path = PathHelper.HotOrPackaged(file.name);
         if (!File.Exists(path) || new FileInfo(path).Length != file.size)
         {
             return true;

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class ConfigManager : Singleton<ConfigManager>
 {
-    public const string ConfigZipName = "config.zip";
+    private const string ConfigZipName = "config.zip";
 
     /// <summary>
     /// Set when a load has finished; GameInit starts the game then and clears it.
@@ -20,11 +20,7 @@ public class ConfigManager : Singleton<ConfigManager>
     /// </summary>
     public void StartLoadConfigZip()
     {
-        string zipPath = PathHelper.AppHotfixResPath + "/" + ConfigZipName;
-        if (!File.Exists(zipPath))
-        {
-            zipPath = Application.streamingAssetsPath + "/" + ConfigZipName;
-        }
+        string zipPath = PathHelper.HotOrPackaged(ConfigZipName);
         string configDir = DefInfo.CONFIG_URL;
         if (File.Exists(zipPath))
         {

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class DebugGUI : MonoBehaviour
 {
-    public float updateInterval = 0.5f;
+    private const float updateInterval = 0.5f;
 
     private bool showFps = false;
     private int frames;

@@ -11,8 +11,7 @@ using UnityEngine;
 public class HallUICtrl : MonoBehaviour
 {
     public GameObject mapList;
-    public Camera sandboxCamera;
-
+    private Camera sandboxCamera;
     private List<GameObject> sandboxList = new List<GameObject>();
     private Vector3 camInitPos;
     private Quaternion camInitRot;
@@ -25,10 +24,7 @@ public class HallUICtrl : MonoBehaviour
             Transform t = transform.Find("mapList");
             mapList = t != null ? t.gameObject : gameObject;
         }
-        if (sandboxCamera == null)
-        {
-            sandboxCamera = GetComponentInChildren<Camera>();
-        }
+        sandboxCamera = GetComponentInChildren<Camera>();
         if (sandboxCamera != null)
         {
             camInitPos = sandboxCamera.transform.localPosition;

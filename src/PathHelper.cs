@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -19,5 +20,14 @@ public static class PathHelper
     public static string AppHotfixResPath
     {
         get { return Application.persistentDataPath + "/HotRes"; }
+    }
+
+    /// <summary>
+    /// A resource file or bundle folder: its hot-update copy when there is one, else the packaged one in StreamingAssets.
+    /// </summary>
+    public static string HotOrPackaged(string name)
+    {
+        string path = AppHotfixResPath + "/" + name;
+        return Directory.Exists(path) || File.Exists(path) ? path : Application.streamingAssetsPath + "/" + name;
     }
 }

@@ -23,8 +23,9 @@ namespace DG.Tweening
         internal abstract void Apply(float eased);
 
         internal float FullDuration => loops < 0 ? float.PositiveInfinity : duration * loops;
-        // Length inside a sequence: an infinite loop counts once there.
-        internal float SeqLength => delay + duration * (loops < 1 ? 1 : loops);
+        // Play time inside a sequence: an infinite loop counts once there.
+        internal float SeqDuration => duration * (loops < 1 ? 1 : loops);
+        internal float SeqLength => delay + SeqDuration;
 
         internal bool TargetGone => target is UnityEngine.Object o && o == null;
 
@@ -47,7 +48,7 @@ namespace DG.Tweening
         {
             if (!active) return;
             if (TargetGone) { active = false; return; }
-            float full = duration * (loops < 1 ? 1 : loops);
+            float full = SeqDuration;
             t -= delay;
             if (t < 0f)
             {

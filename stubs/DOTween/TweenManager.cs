@@ -9,15 +9,13 @@ namespace DG.Tweening
     {
         internal static readonly List<Tween> tweens = new List<Tween>();
 
-        internal static void Add(Tween t)
+        static TweenManager()
         {
-            // Re-hooked each time so a host reset that clears its delegates cannot unhook us.
-            Host.onTweens -= Update;
             Host.onTweens += Update;
-            Host.onReset -= Reset;
-            Host.onReset += Reset;
-            tweens.Add(t);
+            Host.onReset += () => tweens.Clear();
         }
+
+        internal static void Add(Tween t) => tweens.Add(t);
 
         static void Update()
         {
@@ -27,15 +25,13 @@ namespace DG.Tweening
             tweens.RemoveAll(t => !t.active || t.parent != null);
         }
 
-        static void Reset() => tweens.Clear();
-
         internal static int Kill(object targetOrId, bool complete)
         {
             int n = 0;
             foreach (Tween t in tweens.ToArray())
             {
                 if (!t.active || t.parent != null) continue;
-                if (targetOrId == null || ReferenceEquals(t.target, targetOrId) || Equals(t.id, targetOrId))
+                if (ReferenceEquals(t.target, targetOrId) || Equals(t.id, targetOrId))
                 {
                     t.DoKill(complete);
                     n++;

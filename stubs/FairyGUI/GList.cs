@@ -1,6 +1,6 @@
 // Stand-in for FairyGUI: GList. Items are its children, laid out one under another (SingleColumn,
 // lineGap) or side by side (SingleRow, columnGap); numItems creates items from defaultItem and
-// hands each to itemRenderer. scrollPane.posX/posY are clamped to the scrollable range.
+// hands each to itemRenderer. scrollPane.posX is clamped to the scrollable range.
 using UnityEngine;
 
 namespace FairyGUI
@@ -62,6 +62,8 @@ namespace FairyGUI
         public float contentWidth { get { float m = 0f; foreach (GObject c in owner._children) m = Mathf.Max(m, c.x + c.width * c.scaleX); return m; } }
         public float viewWidth => owner.width;
 
-        public float posX { get => _posX = Mathf.Clamp(_posX, 0f, Mathf.Max(0f, contentWidth - viewWidth)); set => _posX = Mathf.Clamp(value, 0f, Mathf.Max(0f, contentWidth - viewWidth)); }
+        // Kept inside the range even when the content shrinks after it was set.
+        public float posX { get => _posX = Clamp(_posX); set => _posX = Clamp(value); }
+        float Clamp(float x) => Mathf.Clamp(x, 0f, Mathf.Max(0f, contentWidth - viewWidth));
     }
 }

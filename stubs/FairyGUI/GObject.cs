@@ -57,8 +57,8 @@ namespace FairyGUI
 
         /// <summary>
         /// Stand-in only: a user click on this object. Refused (false) when it or a parent is hidden,
-        /// not touchable or disposed, or its panel's object is inactive. onClick runs here, then bubbles
-        /// up the parents until a callback calls StopPropagation.
+        /// not touchable or disposed, or its panel's object is inactive. onClick runs here, then on
+        /// each parent in turn.
         /// </summary>
         public bool FireClick(bool isDoubleClick = false)
         {

@@ -7,16 +7,13 @@ namespace FairyGUI
     {
         static GRoot _inst;
 
+        static GRoot() { Host.onReset += Clear; }
+
         public static GRoot inst
         {
             get
             {
-                if (_inst == null)
-                {
-                    Host.onReset -= Clear;
-                    Host.onReset += Clear;
-                    _inst = new GRoot { name = "GRoot" };
-                }
+                if (_inst == null) _inst = new GRoot { name = "GRoot" };
                 _inst.SetSize(Screen.width, Screen.height);
                 return _inst;
             }

@@ -40,9 +40,8 @@ namespace FairyGUI
 
         public GTreeNode GetSelectedNode()
         {
-            foreach (GObject c in _children)
-                if (c.data is GTreeNode n && selection.Contains(n)) return n;
-            return null;
+            List<GTreeNode> s = GetSelectedNodes();
+            return s.Count > 0 ? s[0] : null;
         }
 
         public List<GTreeNode> GetSelectedNodes(List<GTreeNode> result = null)

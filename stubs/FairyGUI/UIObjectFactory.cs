@@ -9,16 +9,12 @@ namespace FairyGUI
     {
         static Type loaderType, loader3DType;
 
-        public static void SetLoaderExtension(Type type) { Hook(); loaderType = type; }
-        public static void SetLoader3DExtension(Type type) { Hook(); loader3DType = type; }
+        static UIObjectFactory() { Host.onReset += Clear; }
+
+        public static void SetLoaderExtension(Type type) { loaderType = type; }
+        public static void SetLoader3DExtension(Type type) { loader3DType = type; }
 
         public static void Clear() { loaderType = null; loader3DType = null; }
-
-        static void Hook()
-        {
-            Host.onReset -= Clear;
-            Host.onReset += Clear;
-        }
 
         // kind is a view-file type name; null when unknown.
         internal static GObject NewObject(string kind)

@@ -27,10 +27,10 @@ namespace FairyGUI
         public string name { get; private set; }
         public string assetPath { get; private set; }
 
+        static UIPackage() { Host.onReset += RemoveAllPackages; }
+
         public static UIPackage AddPackage(string assetPath)
         {
-            Host.onReset -= RemoveAllPackages;
-            Host.onReset += RemoveAllPackages;
             foreach (UIPackage p in packages.Values)
                 if (p.assetPath == assetPath) return p;
             string file = Application.streamingAssetsPath + "/" + assetPath + ".txt";
@@ -125,8 +125,11 @@ namespace FairyGUI
                     case "lineGap": list.lineGap = (int)F(); return;
                     case "columnGap": list.columnGap = (int)F(); return;
                 }
-                if (o is GTree tree && key == "indent") { tree.indent = (int)F(); return; }
-                if (o is GTree tree2 && key == "clickToExpand") { tree2.clickToExpand = (int)F(); return; }
+                if (o is GTree tree)
+                {
+                    if (key == "indent") { tree.indent = (int)F(); return; }
+                    if (key == "clickToExpand") { tree.clickToExpand = (int)F(); return; }
+                }
             }
             Debug.LogWarning("FairyGUI: unknown property " + key + " of " + o.name + " in package " + name);
         }

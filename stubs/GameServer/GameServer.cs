@@ -24,11 +24,10 @@ public class GameServer
     Task loop;
     string dataDir;
     string uploadLog;
+    int port;
     readonly List<string> records = new List<string>();
 
     static readonly JsonSerializerOptions Plain = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
-
-    public int Port { get; private set; }
 
     /// <summary>Every uploaded record so far, as "table_name;record" (e.g. "client;uid;uuid;0;1.0.0_1;...;100;...").</summary>
     public List<string> Records
@@ -40,7 +39,7 @@ public class GameServer
 
     public void Start(int port, string dataDir = null, string uploadLog = null)
     {
-        Port = port;
+        this.port = port;
         this.dataDir = Path.GetFullPath(dataDir ?? DefaultDataDir);
         this.uploadLog = uploadLog ?? Path.Combine(this.dataDir, "uploads.log");
         listener = new HttpListener();
@@ -82,7 +81,7 @@ public class GameServer
                 Reply(ctx, 404, "unknown config_key");
                 return;
             }
-            string dict = File.ReadAllText(file).Replace("{port}", Port.ToString()).Trim();
+            string dict = File.ReadAllText(file).Replace("{port}", port.ToString()).Trim();
             Reply(ctx, 200, JsonSerializer.Serialize(new Dictionary<string, string> { ["data_dict"] = dict }, Plain));
         }
         else if (path == "/upload_log_interface")

@@ -52,7 +52,7 @@ public class AstarPath : VersionedMonoBehaviour, IWorkItemContext
     readonly Queue<AstarWorkItem> workItems = new Queue<AstarWorkItem>();
     readonly PathProcessor pathProcessor = new PathProcessor();
     string[] tagNames;
-    bool forceUpdates, updatingGraphs, workingItems, headStarted, graphsDirty;
+    bool forceUpdates, updatingGraphs, workingItems, headStarted;
     float lastGraphUpdate = float.NegativeInfinity;
 
     public NavGraph[] graphs => data.graphs;
@@ -65,10 +65,10 @@ public class AstarPath : VersionedMonoBehaviour, IWorkItemContext
     public bool IsAnyGraphUpdateInProgress => updatingGraphs;
     public bool IsAnyWorkItemInProgress => workingItems;
 
+    static AstarPath() { Host.onReset += ResetStatics; }
+
     protected virtual void Awake()
     {
-        Host.onReset -= ResetStatics;
-        Host.onReset += ResetStatics;
         active = this;
         OnAwakeSettings?.Invoke();
         ConfigureReferencesInternal();
@@ -198,11 +198,6 @@ public class AstarPath : VersionedMonoBehaviour, IWorkItemContext
             }
         }
         finally { workingItems = false; }
-        if (graphsDirty)
-        {
-            graphsDirty = false;
-            OnGraphsUpdated?.Invoke(this);
-        }
     }
 
     // ---- scanning ----

@@ -11,14 +11,21 @@ namespace LuaInterface
 
         internal LuaFunction(int reference, LuaState state) : base(reference, state) { }
 
-        public void BeginPCall()
+        // Pushes the traceback handler and the function; top is the stack top before them (-1, with a warning, when the state is gone).
+        bool PushCall(out int top)
         {
-            oldTop = -1;
-            if (!IsAlive) { Debugger.LogWarning("Lua function called after its LuaState was disposed"); return; }
+            top = -1;
+            if (!IsAlive) { Debugger.LogWarning("Lua function called after its LuaState was disposed"); return false; }
             Lua l = luaState.lua;
-            oldTop = l.GetTop();
+            top = l.GetTop();
             l.RawGetInteger(LuaRegistry.Index, luaState.tracebackRef);
             PushRef(l);
+            return true;
+        }
+
+        public void BeginPCall()
+        {
+            PushCall(out oldTop);
             argCount = 0;
         }
 
@@ -62,15 +69,8 @@ namespace LuaInterface
         // Calls the function with (self, args...) and returns its first result as ret (null for void).
         internal object Invoke(LuaTable self, object[] args, Type ret)
         {
-            if (!IsAlive)
-            {
-                Debugger.LogWarning("Lua function called after its LuaState was disposed");
-                return ret.IsValueType && ret != typeof(void) ? Activator.CreateInstance(ret) : null;
-            }
+            if (!PushCall(out int top)) return ret.IsValueType && ret != typeof(void) ? Activator.CreateInstance(ret) : null;
             Lua l = luaState.lua;
-            int top = l.GetTop();
-            l.RawGetInteger(LuaRegistry.Index, luaState.tracebackRef);
-            PushRef(l);
             if (self != null) ToLua.Push(l, self);
             foreach (object a in args) ToLua.Push(l, a);
             object r = null;

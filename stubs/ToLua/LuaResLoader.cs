@@ -3,10 +3,5 @@ namespace LuaInterface
 {
     public class LuaResLoader : LuaFileUtils
     {
-        public LuaResLoader()
-        {
-            instance = this;
-            beZip = false;
-        }
     }
 }

@@ -293,28 +293,27 @@ return wrap, newclass, setmetatable({}, { __mode = 'v' }), traceback, newclass(n
 
         // ---- C# objects ----
 
-        bool PushClass(Lua l, Type t)
+        // The class table of the nearest registered type up t's chain; 0 when none is.
+        int ClassRef(Type t)
         {
             for (Type x = t; x != null; x = x.BaseType)
-            {
-                if (classRefs.TryGetValue(x, out int r))
-                {
-                    l.RawGetInteger(LuaRegistry.Index, r);
-                    return true;
-                }
-            }
-            return false;
+                if (classRefs.TryGetValue(x, out int r)) return r;
+            return 0;
+        }
+
+        bool PushClass(Lua l, Type t)
+        {
+            int r = ClassRef(t);
+            if (r != 0) l.RawGetInteger(LuaRegistry.Index, r);
+            return r != 0;
         }
 
         void PushMeta(Lua l, Type t)
         {
             if (!metaCache.TryGetValue(t, out int r))
             {
-                r = objMetaRef;
-                for (Type x = t; x != null; x = x.BaseType)
-                    if (classRefs.TryGetValue(x, out r)) break;
-                if (r == 0) r = objMetaRef;
-                metaCache[t] = r;
+                r = ClassRef(t);
+                metaCache[t] = r = r != 0 ? r : objMetaRef;
             }
             l.RawGetInteger(LuaRegistry.Index, r);
         }

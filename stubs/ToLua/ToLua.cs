@@ -133,22 +133,13 @@ namespace LuaInterface
             return t;
         }
 
-        static Vector3 FieldVector3(Lua l, int pos, string key)
+        static T FieldOf<T>(Lua l, int pos, string key)
         {
             l.PushString(key);
             l.RawGet(pos);
-            Vector3 v = (Vector3)ToType(l, l.GetTop(), typeof(Vector3));
+            T v = (T)ToType(l, -1, typeof(T));
             l.Pop(1);
             return v;
-        }
-
-        static float FieldNumber(Lua l, int pos, string key)
-        {
-            l.PushString(key);
-            l.RawGet(pos);
-            float f = (float)l.ToNumber(-1);
-            l.Pop(1);
-            return f;
         }
 
         // Whether the Lua value at pos can be read as type t (nil passes for reference types).
@@ -202,9 +193,9 @@ namespace LuaInterface
                     if (typeof(Delegate).IsAssignableFrom(t)) return LuaDelegate.Create(t, new LuaFunction(Ref(l, pos), LuaState.Get(l)), null);
                     break;
                 case LuaType.Table:
-                    if (t == typeof(Vector3)) return new Vector3(FieldNumber(l, pos, "x"), FieldNumber(l, pos, "y"), FieldNumber(l, pos, "z"));
-                    if (t == typeof(Bounds)) return new Bounds(FieldVector3(l, pos, "center"), FieldVector3(l, pos, "size"));
-                    if (t == typeof(Ray)) return new Ray(FieldVector3(l, pos, "origin"), FieldVector3(l, pos, "direction"));
+                    if (t == typeof(Vector3)) return new Vector3(FieldOf<float>(l, pos, "x"), FieldOf<float>(l, pos, "y"), FieldOf<float>(l, pos, "z"));
+                    if (t == typeof(Bounds)) return new Bounds(FieldOf<Vector3>(l, pos, "center"), FieldOf<Vector3>(l, pos, "size"));
+                    if (t == typeof(Ray)) return new Ray(FieldOf<Vector3>(l, pos, "origin"), FieldOf<Vector3>(l, pos, "direction"));
                     if (t.IsArray)
                     {
                         Type e = t.GetElementType();

@@ -8,7 +8,6 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
         public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
 
         public static string dataPath { get; set; } = "";
         public static string streamingAssetsPath { get; set; } = "";
@@ -27,30 +26,21 @@ namespace UnityEngine
 
         /// <summary>True once Quit was called (the host decides what to do).</summary>
         public static bool quitRequested { get; private set; }
-        public static int quitExitCode { get; private set; }
         /// <summary>Every URL passed to OpenURL, in order.</summary>
         public static readonly List<string> openedURLs = new List<string>();
 
-        public static void Quit() => Quit(0);
-        public static void Quit(int exitCode)
-        {
-            quitRequested = true;
-            quitExitCode = exitCode;
-        }
+        public static void Quit() => quitRequested = true;
         public static void OpenURL(string url) => openedURLs.Add(url);
 
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
             logMessageReceived?.Invoke(condition, stackTrace, type);
-            logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
         }
 
         internal static void Reset()
         {
             logMessageReceived = null;
-            logMessageReceivedThreaded = null;
             quitRequested = false;
-            quitExitCode = 0;
             openedURLs.Clear();
             internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         }

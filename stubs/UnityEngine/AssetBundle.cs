@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, AssetBundle> loaded = new Dictionary<string, AssetBundle>(StringComparer.OrdinalIgnoreCase);
         readonly string folder;
-        readonly Dictionary<string, Object> assets = new Dictionary<string, Object>(StringComparer.Ordinal);
+        readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
         AssetBundle(string folder)
         {
@@ -54,10 +54,7 @@ namespace UnityEngine
         public Object LoadAsset(string name, Type type)
         {
             string path = Locate(name, type);
-            if (path is null) return null;
-            if (!assets.TryGetValue(path, out Object asset) || !Alive(asset))
-                assets[path] = asset = AssetFile.Load(path);
-            return asset;
+            return path is null ? null : AssetFile.Cached(assets, path);
         }
 
         /// <summary>Frees the bundle so it can be loaded again; true also destroys the assets loaded from it.</summary>
@@ -65,10 +62,8 @@ namespace UnityEngine
         {
             if (destroyed) return;
             if (loaded.TryGetValue(name, out AssetBundle ab) && ReferenceEquals(ab, this)) loaded.Remove(name);
-            if (unloadAllLoadedObjects)
-                foreach (Object o in assets.Values)
-                    if (o is not null) o.destroyed = true;
-            assets.Clear();
+            if (unloadAllLoadedObjects) AssetFile.DestroyAll(assets);
+            else assets.Clear();
             destroyed = true;
         }
     }

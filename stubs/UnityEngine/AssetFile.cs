@@ -42,7 +42,23 @@ namespace UnityEngine
             return null;
         }
 
-        internal static Object Load(string path)
+        /// <summary>The cached asset of that file (the same object on every call), loaded again once destroyed.</summary>
+        internal static Object Cached(Dictionary<string, Object> cache, string path)
+        {
+            if (!cache.TryGetValue(path, out Object asset) || !Object.Alive(asset))
+                cache[path] = asset = Load(path);
+            return asset;
+        }
+
+        /// <summary>Destroys every cached asset and empties the cache.</summary>
+        internal static void DestroyAll(Dictionary<string, Object> cache)
+        {
+            foreach (Object o in cache.Values)
+                if (o is not null) o.destroyed = true;
+            cache.Clear();
+        }
+
+        static Object Load(string path)
         {
             string name = Path.GetFileNameWithoutExtension(path);
             Type t = TypeOf(path);
@@ -58,7 +74,7 @@ namespace UnityEngine
                 {
                     Rect r = RectOf(root);
                     var tex = new Texture2D((int)Num(root, "width", r.width), (int)Num(root, "height", r.height)) { name = name };
-                    Sprite s = Sprite.Create(tex, r, new Vector2(0.5f, 0.5f));
+                    Sprite s = Sprite.Create(tex, r);
                     s.name = name;
                     return s;
                 }
@@ -69,7 +85,7 @@ namespace UnityEngine
                     if (root.TryGetProperty("sprites", out JsonElement list))
                         foreach (JsonElement e in list.EnumerateArray())
                         {
-                            Sprite s = Sprite.Create(tex, RectOf(e), new Vector2(0.5f, 0.5f));
+                            Sprite s = Sprite.Create(tex, RectOf(e));
                             s.name = e.TryGetProperty("name", out JsonElement n) ? n.GetString() : "";
                             atlas.sprites.Add(s);
                         }

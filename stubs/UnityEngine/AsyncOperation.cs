@@ -1,11 +1,8 @@
 // Stand-in for UnityEngine (Unity engine): an operation that finishes over frames (Host advances pending ones).
-using System;
-
 namespace UnityEngine
 {
     public class AsyncOperation : YieldInstruction
     {
-        Action<AsyncOperation> _completed;
         public bool isDone { get; protected set; }
         public float progress { get; protected set; }
         public bool allowSceneActivation { get; set; } = true;
@@ -27,10 +24,6 @@ namespace UnityEngine
             isDone = true;
             progress = 1f;
             Host.operations.Remove(this);
-            Action<AsyncOperation> c = _completed;
-            _completed = null;
-            try { c?.Invoke(this); }
-            catch (Exception e) { Debug.LogException(e); }
         }
     }
 }

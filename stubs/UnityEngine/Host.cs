@@ -150,21 +150,26 @@ namespace UnityEngine
                 if (Runs(b)) b.Message(message, args);
         }
 
+        /// <summary>The registered builder of a scene; null (and Unity's error) for an unknown scene.</summary>
+        internal static Action SceneBuilder(string name)
+        {
+            if (scenes.TryGetValue(name, out Action build)) return build;
+            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+            return null;
+        }
+
         /// <summary>Loads a registered scene at once (destroys what DontDestroyOnLoad does not keep unless additive).</summary>
         internal static bool ActivateScene(string name, bool additive)
         {
-            if (!scenes.TryGetValue(name, out Action build))
-            {
-                Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
-                return false;
-            }
+            Action build = SceneBuilder(name);
+            if (build is null) return false;
             if (!additive)
             {
                 foreach (GameObject go in GameObject.all.ToArray())
                     if (go.transform.parent is null && !kept.Contains(go)) go.DestroyNow();
                 SceneManagement.SceneManager.active = name;
             }
-            try { build?.Invoke(); }
+            try { build(); }
             catch (Exception e) { Debug.LogException(e); }
             return true;
         }

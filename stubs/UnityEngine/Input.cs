@@ -23,20 +23,15 @@ namespace UnityEngine
         public static Vector3 mousePosition { get; set; }
 
         // host: press (true) or release (false) a mouse button
-        public static void SetMouseButton(int button, bool down) => Set(s_Buttons, button, down);
-
-        static void Set<T>(Dictionary<T, State> map, T id, bool down)
+        public static void SetMouseButton(int button, bool down)
         {
-            if (!map.TryGetValue(id, out State s)) map[id] = s = new State();
+            if (!s_Buttons.TryGetValue(button, out State s)) s_Buttons[button] = s = new State();
             if (s.held == down) return;
             s.held = down;
             s.changedAt = Time.frameCount;
         }
 
-        static State Get<T>(Dictionary<T, State> map, T id) => map.TryGetValue(id, out State s) ? s : null;
-
-        static bool Down(State s) => s != null && s.held && Time.frameCount == s.changedAt + 1;
-
-        public static bool GetMouseButtonDown(int button) => Down(Get(s_Buttons, button));
+        public static bool GetMouseButtonDown(int button) =>
+            s_Buttons.TryGetValue(button, out State s) && s.held && Time.frameCount == s.changedAt + 1;
     }
 }

@@ -13,8 +13,7 @@ namespace UnityEngine
 
         static string[] Names()
         {
-            string dir = null;
-            try { dir = Application.streamingAssetsPath; } catch { }
+            string dir = Application.streamingAssetsPath;
             if (loadedFrom != null && loadedFrom == (dir ?? "")) return names;
             loadedFrom = dir ?? "";
             for (int i = 0; i < 32; i++) names[i] = null;

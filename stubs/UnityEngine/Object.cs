@@ -34,11 +34,12 @@ namespace UnityEngine
         }
 
         // ---- Instantiate ----
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, true, position, rotation);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, null, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, null, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, position, rotation);
 
-        static Object Clone(Object original, Transform parent, bool worldStays, Vector3? pos, Quaternion? rot)
+        // Under a parent the copy keeps its local values; at the root it takes the given or the original's world pose.
+        static Object Clone(Object original, Transform parent, Vector3? pos, Quaternion? rot)
         {
             if (!Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
@@ -53,22 +54,7 @@ namespace UnityEngine
             GameObject clone = ObjectCloner.CloneTree(srcGo, map);
             clone.name = srcGo.name + "(Clone)";
             Transform t = clone.transform;
-            if (parent is not null)
-            {
-                if (pos.HasValue)
-                {
-                    t.SetParentRaw(parent);
-                    t.position = pos.Value;
-                    t.rotation = rot.Value;
-                }
-                else if (worldStays)
-                {
-                    Vector3 p = srcGo.transform.position; Quaternion r = srcGo.transform.rotation;
-                    t.SetParentRaw(parent);
-                    t.position = p; t.rotation = r;
-                }
-                else t.SetParentRaw(parent);
-            }
+            if (parent is not null) t.SetParentRaw(parent);
             else if (pos.HasValue)
             {
                 t.localPosition = pos.Value;

@@ -13,18 +13,16 @@ namespace UnityEngine
 
         static Physics()
         {
-            Host.onReset += () => s_Touching.Clear();
+            Host.onReset += () => s_Touching = new HashSet<(Collider, Collider)>();
         }
 
         internal static List<BoxCollider> ActiveColliders()
         {
             List<BoxCollider> list = new List<BoxCollider>();
-            foreach (GameObject go in GameObject.all.ToArray())
-            {
-                if (go == null || !go.activeInHierarchy) continue;
-                foreach (BoxCollider c in go.GetComponents<BoxCollider>())
-                    if (c != null && c.enabled) list.Add(c);
-            }
+            foreach (GameObject go in GameObject.all)
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.components)
+                        if (c is BoxCollider b && b.enabled) list.Add(b);
             return list;
         }
 
@@ -96,7 +94,7 @@ namespace UnityEngine
 
         // ---- trigger messages ----
 
-        static readonly HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
+        static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
 
         // Called by Host once a frame: OnTriggerEnter for pairs that started overlapping, OnTriggerStay for pairs
         // still overlapping, OnTriggerExit for pairs that stopped (pairs with a destroyed or disabled side are dropped).
@@ -105,8 +103,7 @@ namespace UnityEngine
             List<BoxCollider> cols = ActiveColliders();
             Bounds[] bounds = new Bounds[cols.Count];
             for (int i = 0; i < cols.Count; i++) bounds[i] = cols[i].bounds;
-            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
-            List<(Collider, Collider)> order = new List<(Collider, Collider)>();
+            List<(Collider, Collider)> now = new List<(Collider, Collider)>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
                 {
@@ -118,24 +115,19 @@ namespace UnityEngine
                     if (!bounds[i].Intersects(bounds[j])) continue;
                     var key = s_Touching.Contains((b, a)) ? (b, a) : (a, b);
                     now.Add(key);
-                    order.Add(key);
                 }
-            List<(Collider, Collider)> gone = new List<(Collider, Collider)>();
-            foreach (var p in s_Touching)
-                if (!now.Contains(p)) gone.Add(p);
-            HashSet<(Collider, Collider)> before = new HashSet<(Collider, Collider)>(s_Touching);
-            s_Touching.Clear();
-            foreach (var p in now) s_Touching.Add(p);
+            HashSet<(Collider, Collider)> before = s_Touching;
+            s_Touching = new HashSet<(Collider, Collider)>(now);
 
-            foreach (var p in order)
+            foreach (var p in now)
             {
                 string msg = before.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter";
                 Send(p.Item1, msg, p.Item2);
                 Send(p.Item2, msg, p.Item1);
             }
-            foreach (var p in gone)
+            foreach (var p in before)
             {
-                if (p.Item1 == null || p.Item2 == null) continue;
+                if (s_Touching.Contains(p) || p.Item1 == null || p.Item2 == null) continue;
                 if (!p.Item1.gameObject.activeInHierarchy || !p.Item2.gameObject.activeInHierarchy) continue;
                 if (!p.Item1.enabled || !p.Item2.enabled) continue;
                 Send(p.Item1, "OnTriggerExit", p.Item2);

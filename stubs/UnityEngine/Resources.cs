@@ -19,19 +19,11 @@ namespace UnityEngine
             string dir = Path.GetDirectoryName(path);
             if (!string.IsNullOrEmpty(dir)) folder = Path.Combine(folder, dir);
             string file = AssetFile.Find(folder, Path.GetFileName(path), systemTypeInstance);
-            if (file is null) return null;
-            if (!cache.TryGetValue(file, out Object asset) || !Object.Alive(asset))
-                cache[file] = asset = AssetFile.Load(file);
-            return asset;
+            return file is null ? null : AssetFile.Cached(cache, file);
         }
 
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(true);
 
-        internal static void Clear()
-        {
-            foreach (Object o in cache.Values)
-                if (o is not null) o.destroyed = true;
-            cache.Clear();
-        }
+        internal static void Clear() => AssetFile.DestroyAll(cache);
     }
 }

@@ -14,8 +14,7 @@ namespace UnityEngine
 
         static List<string> Names()
         {
-            string dir = null;
-            try { dir = Application.streamingAssetsPath; } catch { }
+            string dir = Application.streamingAssetsPath;
             if (s_LoadedFrom != null && s_LoadedFrom == (dir ?? "")) return s_Names;
             s_LoadedFrom = dir ?? "";
             s_Names = new List<string>();

@@ -9,7 +9,7 @@ public class AudioTests
     {
         TestWorld.Begin();
         var log = TestWorld.CaptureLog();
-        CameraTests.BuildScene();
+        FightScene.Build();
         var music = new FightMusicManager();
         music.Init(2);
         Transform loader = GameObject.Find("GameLoader").transform;
@@ -25,7 +25,7 @@ public class AudioTests
         music.Play("Audio/Fight/bgm"); // every source busy: dropped
         Assert.Equal("hit", s1.lastOneShot.name);
         Assert.Equal("hit", s2.lastOneShot.name);
-        CameraTests.Frames(40);
+        Host.Run(0.7f);
         Assert.False(s1.isPlaying || s2.isPlaying);
         music.Play("Audio/Fight/bgm"); // the first freed source again
         Assert.Equal("bgm", s1.lastOneShot.name);
@@ -35,7 +35,7 @@ public class AudioTests
         Assert.Single(log, l => l.StartsWith("Error") && l.Contains("LoadClip Audio/Fight/none"));
 
         music.PlayBgm("Audio/Fight/bgm");
-        CameraTests.Frames(240);
+        Host.Run(4f);
         Assert.Equal("bgm", bgm.clip.name);
         Assert.True(bgm.loop && bgm.isPlaying);
         music.SetBgmSwitch(false);
@@ -63,7 +63,7 @@ public class AudioTests
     public void BackgroundMusicAndMemberSoundsFromResources()
     {
         TestWorld.Begin();
-        FightManager fight = CameraTests.BuildScene();
+        FightManager fight = FightScene.Build();
         AudioSource bg = Camera.main.GetComponent<AudioSource>();
         fight.PlayBackgroundMusic("bgm_hall", true);
         Assert.Equal("bgm_hall", bg.clip.name);
@@ -85,7 +85,7 @@ public class AudioTests
         hero.PlayAudio("bgm_hall", false);
         hero.TouchBegin(0f, 1f);
         Assert.Equal("bgm_hall", voice.clip.name);
-        CameraTests.Frames(110);
+        Host.Run(1.8f);
         Assert.Null(voice.clip);
         Assert.False(voice.isPlaying);
         hero.TouchBegin(0f, 1f);

@@ -5,47 +5,6 @@ using Xunit;
 /// <summary>Issue 8: the fight camera (CameraCtrl on the scene's CameraRoot) through FightManager.</summary>
 public class CameraTests
 {
-    /// <summary>
-    /// The fight part of the "Init" scene: CameraRoot (CameraCtrl; a "Camera" child tagged MainCamera with the
-    /// background AudioSource; a scene and a hard shadow projector), ShadowProjectorObjects, Map, GameLoader.
-    /// CameraCtrl.Awake reads its projector, so the root is filled while inactive, as a scene file would be.
-    /// Then a FightManager of its own (its constructor captures CameraRoot) and frames driven like GameInit does.
-    /// </summary>
-    public static FightManager BuildScene()
-    {
-        APP.ABResources.Init();
-        GameLoop.onUpdate = null;
-        var root = new GameObject("CameraRoot");
-        root.SetActive(false);
-        var cam = new GameObject("Camera") { tag = "MainCamera" };
-        cam.transform.SetParent(root.transform, false);
-        cam.AddComponent<Camera>();
-        cam.AddComponent<AudioSource>();
-        var projector = new GameObject("SceneShadowProjector");
-        projector.transform.SetParent(root.transform, false);
-        projector.transform.localPosition = new Vector3(0f, 20f, 5f);
-        projector.transform.localEulerAngles = new Vector3(90f, 0f, 0f);
-        var hard = new GameObject("HardShadowProjector");
-        hard.transform.SetParent(root.transform, false);
-        CameraCtrl ctrl = root.AddComponent<CameraCtrl>();
-        ctrl.sceneShadowProjector = projector;
-        ctrl.hardShadowProjector = hard;
-        root.SetActive(true);
-        new GameObject("ShadowProjectorObjects");
-        new GameObject("Map");
-        new GameObject("GameLoader");
-        return new FightManager();
-    }
-
-    internal static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            Host.Frame();
-            GameLoop.onUpdate?.Invoke();
-        }
-    }
-
     static void Near(Vector3 want, Vector3 got, float eps = 0.01f) =>
         Assert.True((want - got).magnitude < eps, "want " + want + " got " + got);
 
@@ -53,7 +12,7 @@ public class CameraTests
     public void CameraEasesToMemberPlusOffsets()
     {
         TestWorld.Begin();
-        FightManager fight = BuildScene();
+        FightManager fight = FightScene.Build();
         GameObject root = fight.GetMainCameraRoot();
         Assert.Equal("CameraRoot", root.name);
         Assert.Same(Camera.main, fight.GetCameraCtrl().GetCamera());
@@ -82,7 +41,7 @@ public class CameraTests
     public void ShadowProjectorFollowAndRendererSwitches()
     {
         TestWorld.Begin();
-        FightManager fight = BuildScene();
+        FightManager fight = FightScene.Build();
         CameraCtrl ctrl = fight.GetCameraCtrl();
         Transform root = ctrl.transform, proj = ctrl.sceneShadowProjector.transform;
         Assert.Same(GameObject.Find("ShadowProjectorObjects").transform, fight.GetShadowObjectList());
@@ -129,7 +88,7 @@ public class CameraTests
         Screen.height = 1080;
         try
         {
-            FightManager fight = BuildScene();
+            FightManager fight = FightScene.Build();
             fight.SetCameraPos(0f, 13f, -15f);
             Camera cam = Camera.main;
             fight.CreateFightMember(1, "Fight/Hero", -10f, 0f, 0f, 0f, 0f, 0f);
@@ -162,7 +121,7 @@ public class CameraTests
         var log = TestWorld.CaptureLog();
         Screen.width = 1280;
         Screen.height = 720;
-        FightManager fight = BuildScene();
+        FightManager fight = FightScene.Build();
         fight.LoadScene(new[] { "Map/Grass" });
         fight.InitScene(new[] { "Map/Grass" });
         fight.SetCameraPos(0f, 13f, 0f);
@@ -183,7 +142,7 @@ public class CameraTests
     public void CameraShakeReturnsToRest()
     {
         TestWorld.Begin();
-        FightManager fight = BuildScene();
+        FightManager fight = FightScene.Build();
         Transform cam = Camera.main.transform;
         fight.CameraShake(1f, 1f, 1f, 0.5f);
         Host.Run(0.2f);

@@ -197,7 +197,9 @@ public class FightManagerTests
         Assert.Equal(1.5f, once.getDeleteTime());
         Assert.True(once.IsPlaying());
         once.setAutoRelease();
-        Host.Run(1.6f);
+        Host.Run(1.4f);
+        Assert.NotNull(once.GetGameObject());
+        Host.Run(0.2f);
         Assert.Null(once.GetGameObject());
 
         FightEffect loop = fm.CreateLoopEffect("Fight/Hit", 2, 0, 0);
@@ -321,9 +323,7 @@ public class FightManagerTests
 }
 
 /// <summary>
-/// The Init scene's objects the fight code finds (CameraRoot with CameraCtrl, its "Camera" and shadow
-/// projector; "Map"; "ShadowProjectorObjects"; an AstarPath), GameInit's forwarding of Update to
-/// GameLoop, and Lua collision callbacks that record "kind:a,b" in the Lua list `hits`.
+/// The fight part of the Init scene and, for Build(lua), Lua collision callbacks that record "kind:a,b" in the Lua list `hits`.
 /// </summary>
 internal static class FightScene
 {
@@ -335,7 +335,13 @@ internal static class FightScene
         void Update() => GameLoop.onUpdate?.Invoke();
     }
 
-    public static FightManager Build(LuaTestState lua)
+    /// <summary>
+    /// CameraRoot (CameraCtrl; a "Camera" child tagged MainCamera; a scene and a hard shadow projector), Map,
+    /// ShadowProjectorObjects, an AstarPath, and GameLoader forwarding Update to GameLoop as GameInit does.
+    /// CameraCtrl.Awake reads its projector, so the root is filled while inactive, as a scene file would be.
+    /// Then a FightManager of its own (its constructor captures CameraRoot).
+    /// </summary>
+    public static FightManager Build()
     {
         APP.ABResources.Init();
         GameLoop.onUpdate = null;
@@ -343,22 +349,32 @@ internal static class FightScene
         root.SetActive(false);
         var cam = new GameObject("Camera") { tag = "MainCamera" };
         cam.AddComponent<Camera>();
-        cam.transform.SetParent(root.transform);
+        cam.transform.SetParent(root.transform, false);
         var projector = new GameObject("SceneShadowProjector");
-        projector.transform.SetParent(root.transform);
-        root.AddComponent<CameraCtrl>().sceneShadowProjector = projector;
+        projector.transform.SetParent(root.transform, false);
+        projector.transform.localPosition = new Vector3(0f, 20f, 5f);
+        projector.transform.localEulerAngles = new Vector3(90f, 0f, 0f);
+        var hard = new GameObject("HardShadowProjector");
+        hard.transform.SetParent(root.transform, false);
+        CameraCtrl ctrl = root.AddComponent<CameraCtrl>();
+        ctrl.sceneShadowProjector = projector;
+        ctrl.hardShadowProjector = hard;
         root.SetActive(true);
         new GameObject("Map");
         new GameObject("ShadowProjectorObjects");
         new GameObject("AstarPath").AddComponent<AstarPath>();
         new GameObject("GameLoader").AddComponent<LoopForwarder>();
+        return new FightManager();
+    }
 
+    public static FightManager Build(LuaTestState lua)
+    {
         lua.Run("hits = {} for _, n in ipairs({...}) do _G[n] = function(a, b) hits[#hits + 1] = n:sub(10, -11) .. ':' .. tostring(a) .. ',' .. tostring(b) end end", Callbacks);
         foreach (string name in Callbacks)
         {
             APP.EventManager.AddLuaFunc(name, lua.L.GetFunction(name, true));
         }
-        return new FightManager();
+        return Build();
     }
 
     public static string Peek(LuaTestState lua) => lua.Run("return table.concat(hits, ' ')");

@@ -14,7 +14,7 @@ public class MapTests
     {
         TestWorld.Begin();
         var log = TestWorld.CaptureLog();
-        FightManager fight = CameraTests.BuildScene();
+        FightManager fight = FightScene.Build();
         string[] maps = { "Map/Grass", "Map/Lake", "Map/Snow" };
 
         fight.LoadScene(maps);
@@ -37,7 +37,7 @@ public class MapTests
     {
         TestWorld.Begin();
         var log = TestWorld.CaptureLog();
-        FightManager fight = CameraTests.BuildScene();
+        FightManager fight = FightScene.Build();
         string[] maps = { "Map/Grass", "Map/Snow" };
         fight.LoadScene(maps);
         fight.InitScene(maps);

@@ -12,11 +12,7 @@ namespace UnityEngine.SceneManagement
         public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
-            if (!Host.scenes.ContainsKey(sceneName))
-            {
-                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
-                return null;
-            }
+            if (Host.SceneBuilder(sceneName) is null) return null;
             return new SceneLoadOperation(sceneName, mode == LoadSceneMode.Additive);
         }
 
