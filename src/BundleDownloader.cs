@@ -260,7 +260,10 @@ public class BundleDownloader
 
     private static string GetMD5(byte[] data)
     {
-        return Convert.ToHexString(MD5.HashData(data)).ToLower();
+        using (MD5 md5 = MD5.Create())
+        {
+            return BitConverter.ToString(md5.ComputeHash(data)).Replace("-", "").ToLower();
+        }
     }
 
     /// <summary>

@@ -122,6 +122,7 @@ public class CameraCtrl : MonoBehaviour
     {
         if (sceneShadowProjector)
         {
+            sceneShadowProjector.SetActive(true);
             sceneShadowProjector.transform.localPosition = memberStartMoveProjectorPos;
         }
         if (hardShadowProjector)
@@ -207,6 +208,27 @@ public class CameraCtrl : MonoBehaviour
 
     void Update()
     {
+        if (isshakeCamera)
+        {
+            shakeTime -= Time.deltaTime;
+            if (shakeTime <= 0)
+            {
+                cam.rect = new Rect(0f, 0f, 1f, 1f);
+                shakeTime = 0.2f;
+                frameTime = 0;
+                isshakeCamera = false;
+            }
+            else
+            {
+                frameTime += Time.deltaTime;
+                if (frameTime >= 1 / fps)
+                {
+                    frameTime = 0;
+                    cam.rect = new Rect(Random.Range(-shakeDelta, shakeDelta), Random.Range(-shakeDelta, shakeDelta), 1f, 1f);
+                }
+            }
+        }
+
         if (memberPos != Vector3.zero)
         {
             // These are reapplied every frame while following, overriding values set anywhere
@@ -235,7 +257,7 @@ public class CameraCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// The lerp factor is deltaTime * 4, about 0.067 at 60 fps, so each frame covers that share of
+    /// The lerp factor is deltaTime * camera_speed (4 by default, about 0.067 at 60 fps), so each frame covers that share of
     /// the remaining gap. Euler angles are lerped per component, so a wrap such as 350 to 40 goes
     /// the long way round.
     /// </summary>
@@ -278,7 +300,7 @@ public class CameraCtrl : MonoBehaviour
 
     public void SetCameraSpeed(float speed)
     {
-        cameraSpeed = speed;
+        camera_speed = speed;
     }
 
     /// <summary>

@@ -1068,7 +1068,7 @@ public class FightMember : IDisposable
     {
         // A fixed step per frame, not scaled by deltaTime, so speed depends on frame rate. It runs
         // every Update until StopMoveToMember.
-        this.member.transform.position = Vector3.MoveTowards(this.member.transform.position, moveTowardTarget.transform.position, speed / 100);
+        this.member.transform.position = Vector3.MoveTowards(this.member.transform.position, moveTowardTarget.transform.position + moveOffset, speed / 100);
     }
 
     public void StopMoveToMember()

@@ -156,6 +156,7 @@ public partial class FightProp
     public void DoJump(float startX, float startY, float targetX, float targetY, float durTime = 1)
     {
         SetPosition(startX, startY);
+        _fightOperaType = DFightOperaType.Jump;
         Vector3 startPos = new Vector3(startX, startY, 0f);
         Vector3 targetPos = new Vector3(targetX, targetY, 0f);
         // The completion callback frees the prop, removes its tweens and returns it to idle; it

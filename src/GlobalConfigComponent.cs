@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// 全局配置: settings read from Application.streamingAssetsPath (GlobalProto.json, LocalVerInfo.json,
-/// ToluaCoreLuaFile.json) on first use, read again when that path changes; plus the server info received at start.
+/// ToluaCoreLuaFile.json) on first use; plus the server info received at start.
 /// </summary>
 public class GlobalConfigComponent
 {
@@ -15,7 +15,7 @@ public class GlobalConfigComponent
     {
         get
         {
-            if (instance == null || instance.settingsPath != Application.streamingAssetsPath)
+            if (instance == null)
             {
                 // Set before reading, so a logged error that reaches this Instance again finds the defaults.
                 instance = new GlobalConfigComponent(Application.streamingAssetsPath);

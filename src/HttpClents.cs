@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 using UnityEngine;
@@ -11,21 +10,10 @@ public class HttpClents
 {
     private HttpClient client;
 
-    public HttpClents(string baseAddress, Dictionary<string, string> headers)
+    public HttpClents()
     {
         client = new HttpClient();
         client.Timeout = TimeSpan.FromSeconds(30);
-        if (!string.IsNullOrEmpty(baseAddress))
-        {
-            client.BaseAddress = new Uri(baseAddress);
-        }
-        if (headers != null)
-        {
-            foreach (KeyValuePair<string, string> header in headers)
-            {
-                client.DefaultRequestHeaders.TryAddWithoutValidation(header.Key, header.Value);
-            }
-        }
     }
 
     /// <summary>

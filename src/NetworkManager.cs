@@ -30,11 +30,12 @@ public class NetworkManager : Singleton<NetworkManager>
     }
 
     /// <summary>
-    /// A new client replacing the current one (requests already sent on the old one go on); baseAddress and headers may be null.
+    /// A new client replacing the current one (requests already sent on the old one go on); every caller passes
+    /// null for baseAddress and headers, and full URLs.
     /// </summary>
     public HttpClents CreateHttp(string baseAddress, Dictionary<string, string> headers)
     {
-        http = new HttpClents(baseAddress, headers);
+        http = new HttpClents();
         return http;
     }
 }

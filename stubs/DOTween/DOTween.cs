@@ -4,7 +4,5 @@ namespace DG.Tweening
     public static class DOTween
     {
         public static Sequence Sequence() => new Sequence();
-
-        public static int Kill(object targetOrId, bool complete = false) => targetOrId == null ? 0 : TweenManager.Kill(targetOrId, complete);
     }
 }

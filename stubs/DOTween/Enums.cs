@@ -1,5 +1,5 @@
-// Stand-in for DG.Tweening (DOTween): enums and the callback delegate. Ease keeps DOTween's order,
-// since callers cast ints to it.
+// Stand-in for DG.Tweening (DOTween): enums and the callback delegate. Ease keeps DOTween's order up to
+// the last curve the project names, since callers cast ints to it.
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
@@ -8,11 +8,10 @@ namespace DG.Tweening
     {
         Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
         InQuart, OutQuart, InOutQuart, InQuint, OutQuint, InOutQuint, InExpo, OutExpo, InOutExpo,
-        InCirc, OutCirc, InOutCirc, InElastic, OutElastic, InOutElastic, InBack, OutBack, InOutBack,
-        InBounce, OutBounce, InOutBounce, Flash, InFlash, OutFlash, InOutFlash, INTERNAL_Zero, INTERNAL_Custom
+        InCirc, OutCirc
     }
 
-    public enum LoopType { Restart, Yoyo, Incremental }
+    public enum LoopType { Restart, Yoyo }
 
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd }
 }

@@ -14,15 +14,10 @@ namespace DG.Tweening
 
         public Sequence Insert(float atPosition, Tween t)
         {
-            // Like DOTween, a sequence that has begun playing (or is dead) takes no more tweens;
-            // the refused tween plays on its own.
-            if (t == null || t == this || t.parent != null || !t.active || !active || started) return this;
             t.parent = this;
             t.seqStart = atPosition;
-            int i = children.Count;
-            while (i > 0 && children[i - 1].seqStart > atPosition) i--;
-            children.Insert(i, t);
-            if (atPosition + t.SeqLength > duration) duration = atPosition + t.SeqLength;
+            children.Add(t);
+            if (atPosition + t.duration > duration) duration = atPosition + t.duration;
             return this;
         }
 
@@ -31,7 +26,7 @@ namespace DG.Tweening
         internal override void Apply(float eased)
         {
             float time = eased * duration;
-            foreach (Tween c in children.ToArray())
+            foreach (Tween c in children)
                 c.SeqGoto(time - c.seqStart);
         }
     }

@@ -10,22 +10,15 @@ namespace DG.Tweening
         static float L(float a, float b, float t) => a + (b - a) * t;
         static Vector3 L(Vector3 a, Vector3 b, float t) => new Vector3(L(a.x, b.x, t), L(a.y, b.y, t), L(a.z, b.z, t));
         static Vector3 Snap(Vector3 v, bool snap) => snap ? new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z)) : v;
-        static float Snap(float v, bool snap) => snap ? (float)Math.Round(v) : v;
 
-        static Tweener Vec(Transform tr, Vector3 end, float duration, bool local, bool snapping)
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
             Vector3 from = Vector3.zero;
-            return new Tweener(tr, duration,
-                () => from = local ? tr.localPosition : tr.position,
-                e =>
-                {
-                    Vector3 p = Snap(L(from, end, e), snapping);
-                    if (local) tr.localPosition = p; else tr.position = p;
-                });
+            return new Tweener(target, duration, () => from = target.position, e => target.position = L(from, endValue, e));
         }
 
         // One axis (0 x, 1 y, 2 z) of the position; the other axes are left as they are each step.
-        static Tweener Axis(Transform tr, float end, float duration, int axis, bool local, bool snapping)
+        static Tweener Axis(Transform tr, float end, float duration, int axis, bool local)
         {
             float from = 0f;
             return new Tweener(tr, duration,
@@ -33,16 +26,16 @@ namespace DG.Tweening
                 e =>
                 {
                     Vector3 p = local ? tr.localPosition : tr.position;
-                    p[axis] = Snap(L(from, end, e), snapping);
+                    float v = L(from, end, e);
+                    if (axis == 0) p.x = v; else if (axis == 1) p.y = v; else p.z = v;
                     if (local) tr.localPosition = p; else tr.position = p;
                 });
         }
 
-        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false) => Vec(target, endValue, duration, false, snapping);
-        public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, endValue, duration, 0, false, snapping);
-        public static Tweener DOMoveY(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, endValue, duration, 1, false, snapping);
-        public static Tweener DOMoveZ(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, endValue, duration, 2, false, snapping);
-        public static Tweener DOLocalMoveZ(this Transform target, float endValue, float duration, bool snapping = false) => Axis(target, endValue, duration, 2, true, snapping);
+        public static Tweener DOMoveX(this Transform target, float endValue, float duration) => Axis(target, endValue, duration, 0, false);
+        public static Tweener DOMoveY(this Transform target, float endValue, float duration) => Axis(target, endValue, duration, 1, false);
+        public static Tweener DOMoveZ(this Transform target, float endValue, float duration) => Axis(target, endValue, duration, 2, false);
+        public static Tweener DOLocalMoveZ(this Transform target, float endValue, float duration) => Axis(target, endValue, duration, 2, true);
 
         static float DeltaAngle(float a, float b)
         {
@@ -53,7 +46,7 @@ namespace DG.Tweening
         }
 
         // Fast: shortest way per axis; FastBeyond360: from the current angles to the given ones,
-        // full turns included; WorldAxisAdd / LocalAxisAdd: the given rotation added on world / own axes.
+        // full turns included; WorldAxisAdd: the given rotation added on world axes.
         static Tweener Rotate(Transform tr, Vector3 end, float duration, RotateMode mode, bool local)
         {
             Quaternion q0 = Quaternion.identity;
@@ -71,14 +64,13 @@ namespace DG.Tweening
                 {
                     Quaternion q;
                     if (mode == RotateMode.WorldAxisAdd) q = Quaternion.Euler(delta * e) * q0;
-                    else if (mode == RotateMode.LocalAxisAdd) q = q0 * Quaternion.Euler(delta * e);
                     else q = Quaternion.Euler(e0 + delta * e);
                     if (local) tr.localRotation = q; else tr.rotation = q;
                 });
         }
 
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) => Rotate(target, endValue, duration, mode, false);
-        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast) => Rotate(target, endValue, duration, mode, true);
+        public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode) => Rotate(target, endValue, duration, mode, true);
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
@@ -87,9 +79,8 @@ namespace DG.Tweening
         }
 
         // numJumps arcs of jumpPower height over a straight (linear) way from the start to endValue.
-        public static Sequence DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration, bool snapping = false)
+        public static Sequence DOJump(this Transform target, Vector3 endValue, float jumpPower, int numJumps, float duration)
         {
-            if (numJumps < 1) numJumps = 1;
             Vector3 from = Vector3.zero;
             Tweener t = new Tweener(target, duration, () => from = target.position, e =>
             {
@@ -98,7 +89,7 @@ namespace DG.Tweening
                 f -= (float)Math.Floor(f);
                 if (e >= 1f) f = 0f;
                 p.y += jumpPower * 4f * f * (1f - f);
-                target.position = Snap(p, snapping);
+                target.position = p;
             });
             t.easeType = Ease.Linear;
             Sequence s = DOTween.Sequence();
@@ -110,7 +101,7 @@ namespace DG.Tweening
         // Shakes the local position through random points (about vibrato per second) whose size is
         // strength per axis, shrinking to nothing when fadeOut; it ends back at the start.
         // randomness (0..180 degrees) is how far each swing may turn away from straight back.
-        public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato = 10, float randomness = 90f, bool snapping = false, bool fadeOut = true)
+        public static Tweener DOShakePosition(this Transform target, float duration, Vector3 strength, int vibrato, float randomness, bool snapping, bool fadeOut)
         {
             Vector3 start = Vector3.zero;
             Vector3[] pts = null;
@@ -123,9 +114,8 @@ namespace DG.Tweening
                     Vector3 dir = UnityEngine.Random.insideUnitSphere.normalized;
                     for (int i = 1; i < n; i++)
                     {
-                        Vector3 turn = UnityEngine.Random.insideUnitSphere * (2f * Math.Min(Math.Max(randomness, 0f), 180f) / 180f);
-                        Vector3 next = -dir + turn;
-                        dir = next.sqrMagnitude > 1e-6f ? next.normalized : -dir;
+                        Vector3 turn = UnityEngine.Random.insideUnitSphere * (2f * randomness / 180f);
+                        dir = (-dir + turn).normalized;
                         float size = fadeOut ? 1f - (float)i / n : 1f;
                         pts[i] = new Vector3(dir.x * strength.x, dir.y * strength.y, dir.z * strength.z) * size;
                     }
@@ -133,7 +123,7 @@ namespace DG.Tweening
                 e =>
                 {
                     int n = pts.Length - 1;
-                    float p = Math.Min(Math.Max(e, 0f), 1f) * n;
+                    float p = e * n;
                     int i = Math.Min((int)p, n - 1);
                     target.localPosition = Snap(start + L(pts[i], pts[i + 1], p - i), snapping);
                 });
@@ -141,7 +131,7 @@ namespace DG.Tweening
             return t;
         }
 
-        public static int DOKill(this Component target, bool complete = false) => DOTween.Kill(target, complete);
+        public static int DOKill(this Component target) => TweenManager.Kill(target);
 
         public static Tweener DOColor(this Material target, Color endValue, string property, float duration)
         {
@@ -156,6 +146,6 @@ namespace DG.Tweening
             return new Tweener(target, duration, () => from = target.GetFloat(property), e => target.SetFloat(property, L(from, endValue, e)));
         }
 
-        public static int DOKill(this Material target, bool complete = false) => DOTween.Kill(target, complete);
+        public static int DOKill(this Material target) => TweenManager.Kill(target);
     }
 }

@@ -25,15 +25,15 @@ namespace DG.Tweening
             tweens.RemoveAll(t => !t.active || t.parent != null);
         }
 
-        internal static int Kill(object targetOrId, bool complete)
+        internal static int Kill(object target)
         {
             int n = 0;
-            foreach (Tween t in tweens.ToArray())
+            foreach (Tween t in tweens)
             {
                 if (!t.active || t.parent != null) continue;
-                if (ReferenceEquals(t.target, targetOrId) || Equals(t.id, targetOrId))
+                if (ReferenceEquals(t.target, target))
                 {
-                    t.DoKill(complete);
+                    t.DoKill();
                     n++;
                 }
             }

@@ -3,11 +3,10 @@ namespace DG.Tweening
 {
     public class TweenParams
     {
-        internal int? loops;
-        internal LoopType loopType;
-        internal Ease? ease;
+        internal int loops;
+        internal Ease ease;
 
-        public TweenParams SetLoops(int loops, LoopType? loopType = null) { this.loops = loops; if (loopType.HasValue) this.loopType = loopType.Value; return this; }
+        public TweenParams SetLoops(int loops) { this.loops = loops; return this; }
         public TweenParams SetEase(Ease ease) { this.ease = ease; return this; }
     }
 }

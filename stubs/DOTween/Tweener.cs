@@ -1,5 +1,5 @@
 // Stand-in for DG.Tweening (DOTween): a tween of one value, built from a start-capture and an
-// apply step that gets the eased fraction (0..1, may overshoot).
+// apply step that gets the eased fraction (0..1).
 using System;
 
 namespace DG.Tweening
@@ -13,12 +13,12 @@ namespace DG.Tweening
         {
             easeType = Ease.OutQuad;
             this.target = target;
-            this.duration = duration < 0f ? 0f : duration;
+            this.duration = duration;
             this.startup = startup;
             this.apply = apply;
         }
 
-        internal override void Startup() => startup?.Invoke();
-        internal override void Apply(float eased) => apply?.Invoke(eased);
+        internal override void Startup() => startup();
+        internal override void Apply(float eased) => apply(eased);
     }
 }

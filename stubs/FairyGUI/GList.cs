@@ -1,21 +1,16 @@
 // Stand-in for FairyGUI: GList. Items are its children, laid out one under another (SingleColumn,
-// lineGap) or side by side (SingleRow, columnGap); numItems creates items from defaultItem and
-// hands each to itemRenderer. scrollPane.posX is clamped to the scrollable range.
+// lineGap) or side by side (SingleRow, columnGap). scrollPane.posX is clamped to the scrollable range.
 using UnityEngine;
 
 namespace FairyGUI
 {
-    public enum ListLayoutType { SingleColumn, SingleRow, FlowHorizontal, FlowVertical, Pagination }
-
-    public delegate void ListItemRenderer(int index, GObject item);
+    public enum ListLayoutType { SingleColumn, SingleRow }
 
     public class GList : GComponent
     {
         ListLayoutType _layout;
         int _lineGap, _columnGap;
 
-        public string defaultItem;
-        public ListItemRenderer itemRenderer;
         public ScrollPane scrollPane { get; }
 
         public GList() { scrollPane = new ScrollPane(this); }
@@ -23,21 +18,6 @@ namespace FairyGUI
         public ListLayoutType layout { get => _layout; set { _layout = value; Layout(); } }
         public int lineGap { get => _lineGap; set { _lineGap = value; Layout(); } }
         public int columnGap { get => _columnGap; set { _columnGap = value; Layout(); } }
-
-        public int numItems
-        {
-            get => numChildren;
-            set
-            {
-                while (numChildren > value && numChildren > 0) RemoveChildAt(numChildren - 1, true);
-                while (numChildren < value) AddChild(CreateItem(null));
-                if (itemRenderer != null)
-                    for (int i = 0; i < numChildren; i++) itemRenderer(i, GetChildAt(i));
-            }
-        }
-
-        // An item from the given url (or defaultItem) of a loaded package; a bare button otherwise.
-        internal GObject CreateItem(string url) => UIPackage.CreateObjectFromURL(url ?? defaultItem) ?? new GButton();
 
         internal override void OnChildrenChanged() => Layout();
 
@@ -47,7 +27,7 @@ namespace FairyGUI
             foreach (GObject c in _children)
             {
                 if (_layout == ListLayoutType.SingleColumn) { c.SetXY(c.x, pos); pos += c.height * c.scaleY + _lineGap; }
-                else if (_layout == ListLayoutType.SingleRow) { c.SetXY(pos, c.y); pos += c.width * c.scaleX + _columnGap; }
+                else { c.SetXY(pos, c.y); pos += c.width * c.scaleX + _columnGap; }
             }
         }
     }

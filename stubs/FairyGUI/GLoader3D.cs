@@ -1,6 +1,5 @@
 // Stand-in for FairyGUI: GLoader3D shows a 3D object (a GameObject held by its GoWrapper _content).
-// A non-"ui://" url goes to the overridable LoadExternal (by default Resources.Load of a prefab,
-// instantiated and wrapped).
+// A url that is not "ui://" goes to the overridable LoadExternal (the game's LoaderFromAB3D).
 using UnityEngine;
 
 namespace FairyGUI
@@ -15,20 +14,13 @@ namespace FairyGUI
             get => _url;
             set
             {
-                if (_url == value) return;
-                _content.SetWrapTarget(null, false);
                 _url = value;
-                if (!string.IsNullOrEmpty(_url) && !_url.StartsWith("ui://")) LoadExternal();
+                if (!_url.StartsWith("ui://")) LoadExternal();
             }
         }
 
         public GameObject wrapTarget => _content.wrapTarget;
 
-        protected virtual void LoadExternal()
-        {
-            GameObject prefab = Resources.Load<GameObject>(_url);
-            if (prefab != null) _content.SetWrapTarget(Object.Instantiate(prefab), false);
-            else Debug.LogWarning("FairyGUI: load external failed - " + _url);
-        }
+        protected virtual void LoadExternal() { }
     }
 }

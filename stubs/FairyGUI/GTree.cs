@@ -1,8 +1,8 @@
 // Stand-in for FairyGUI: GTree, a list showing a tree of GTreeNodes. Every node whose ancestors are
-// all expanded gets a cell (from its resURL or the tree's defaultItem), indented by level * indent,
-// rendered through treeNodeRender when made. Expanding or collapsing a node calls treeNodeWillExpand
-// first, then the cells are made or dropped and the node's own cell is rendered again. A click on a
-// cell selects its node (one at a time) and, with clickToExpand 1 (2: double click), toggles a folder.
+// all expanded gets a cell (a GButton), indented by level * indent, rendered through treeNodeRender
+// when made. Expanding or collapsing a node calls treeNodeWillExpand first, then the cells are made or
+// dropped and the node's own cell is rendered again. A click on a cell selects its node (one at a
+// time) and, with clickToExpand 1, toggles a folder.
 using System.Collections.Generic;
 using FairyGUI.Utils;
 
@@ -55,9 +55,7 @@ namespace FairyGUI
         // Opens the node's folders so it has a cell, then makes it the selection.
         public void SelectNode(GTreeNode node, bool scrollItToView = false)
         {
-            if (node == null || node.tree != this) return;
-            for (GTreeNode p = node.parent; p != null && p != _rootNode; p = p.parent) p.expanded = true;
-            if (node.cell == null) return;
+            for (GTreeNode p = node.parent; p != _rootNode; p = p.parent) p.expanded = true;
             foreach (GTreeNode n in selection) if (n.cell is GButton b) b.selected = false;
             selection.Clear();
             selection.Add(node);
@@ -66,7 +64,7 @@ namespace FairyGUI
 
         public void UnselectNode(GTreeNode node)
         {
-            if (node != null && selection.Remove(node) && node.cell is GButton b) b.selected = false;
+            if (selection.Remove(node) && node.cell is GButton b) b.selected = false;
         }
 
         public void ExpandAll(GTreeNode folderNode = null)
@@ -93,7 +91,6 @@ namespace FairyGUI
 
         internal void NodeExpandChanged(GTreeNode node, bool expanded)
         {
-            if (node == _rootNode) { Refresh(); return; }
             treeNodeWillExpand?.Invoke(node, expanded);
             Refresh();
             if (node.cell != null) treeNodeRender?.Invoke(node, node.cell);
@@ -106,12 +103,10 @@ namespace FairyGUI
             Collect(_rootNode, visible);
             foreach (GObject c in _children.ToArray())
             {
-                if (c.data is GTreeNode n && visible.Contains(n) && n.cell == c) continue;
-                if (c.data is GTreeNode gone)
-                {
-                    if (gone.cell == c) gone.cell = null;
-                    UnselectNode(gone);
-                }
+                var gone = (GTreeNode)c.data;
+                if (visible.Contains(gone)) continue;
+                UnselectNode(gone);
+                gone.cell = null;
                 RemoveChild(c, true);
             }
             var made = new List<GTreeNode>();
@@ -120,17 +115,16 @@ namespace FairyGUI
                 GTreeNode n = visible[i];
                 if (n.cell == null)
                 {
-                    n.cell = CreateItem(n.resURL) as GComponent ?? new GButton();
+                    n.cell = new GButton();
                     n.cell.data = n;
                     GTreeNode node = n;
-                    n.cell.onClick.Add(ctx => CellClicked(node, ctx));
+                    n.cell.onClick.Add(() => CellClicked(node));
                     made.Add(n);
                 }
                 AddChildAt(n.cell, i);
                 n.cell.x = (n.level - 1) * indent;
             }
-            foreach (GTreeNode n in made)
-                if (n.cell != null) treeNodeRender?.Invoke(n, n.cell);
+            foreach (GTreeNode n in made) treeNodeRender?.Invoke(n, n.cell);
         }
 
         static void Collect(GTreeNode folder, List<GTreeNode> into)
@@ -143,11 +137,10 @@ namespace FairyGUI
             }
         }
 
-        void CellClicked(GTreeNode node, EventContext ctx)
+        void CellClicked(GTreeNode node)
         {
             SelectNode(node);
-            if (node.isFolder && (clickToExpand == 1 || (clickToExpand == 2 && ctx.inputEvent.isDoubleClick)))
-                node.expanded = !node.expanded;
+            if (node.isFolder && clickToExpand == 1) node.expanded = !node.expanded;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace FairyGUI
         public static void SetLoaderExtension(Type type) { loaderType = type; }
         public static void SetLoader3DExtension(Type type) { loader3DType = type; }
 
-        public static void Clear() { loaderType = null; loader3DType = null; }
+        static void Clear() { loaderType = null; loader3DType = null; }
 
         // kind is a view-file type name; null when unknown.
         internal static GObject NewObject(string kind)
@@ -25,11 +25,8 @@ namespace FairyGUI
                 case "button": return new GButton();
                 case "progress": return new GProgressBar();
                 case "list": return new GList();
-                case "tree": return new GTree();
-                case "graph": return new GGraph();
-                case "component": return new GComponent();
-                case "loader": return loaderType != null ? (GObject)Activator.CreateInstance(loaderType, true) : new GLoader();
-                case "loader3d": return loader3DType != null ? (GObject)Activator.CreateInstance(loader3DType, true) : new GLoader3D();
+                case "loader": return (GObject)Activator.CreateInstance(loaderType ?? typeof(GLoader));
+                case "loader3d": return (GObject)Activator.CreateInstance(loader3DType ?? typeof(GLoader3D));
                 default: return null;
             }
         }

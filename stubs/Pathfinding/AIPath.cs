@@ -8,21 +8,19 @@ namespace Pathfinding
 {
     public class AIPath : VersionedMonoBehaviour
     {
-        public float maxSpeed = 1f;
+        public float maxSpeed;
         public bool canMove = true;
         public bool canSearch = true;
         public Action reachedCallBack;
 
         Vector3 dest, pathEnd;
-        bool hasDest, hasPath;
+        bool hasDest, hasPath, reachedEndOfPath;
 
         public Vector3 destination
         {
-            get { return hasDest ? dest : new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity); }
+            get { return dest; }
             set { dest = value; hasDest = true; reachedEndOfPath = false; }
         }
-
-        public bool reachedEndOfPath { get; private set; }
 
         void Update()
         {

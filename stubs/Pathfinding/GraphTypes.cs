@@ -19,23 +19,18 @@ namespace Pathfinding
 
     public struct NNInfo
     {
-        public readonly GraphNode node;
         public readonly Vector3 position;
-        public NNInfo(GraphNode node, Vector3 position) { this.node = node; this.position = position; }
+        public NNInfo(Vector3 position) { this.position = position; }
     }
 
     public class NNConstraint
     {
-        public bool constrainWalkability = true, constrainTags = true, constrainDistance = true;
-        public static NNConstraint None => new NNConstraint { constrainWalkability = false, constrainTags = false, constrainDistance = false };
     }
 
     public struct Progress
     {
         public readonly float progress;
-        public readonly string description;
-        public Progress(float progress, string description) { this.progress = progress; this.description = description; }
-        public override string ToString() => progress.ToString("0.0") + " " + description;
+        public Progress(float progress) { this.progress = progress; }
     }
 
     public class AstarColor
@@ -57,9 +52,8 @@ namespace Pathfinding
     public class GraphUpdateObject
     {
         public Bounds bounds;
-        public bool updatePhysics = true;
+        public bool updatePhysics;
 
-        public GraphUpdateObject() { }
         public GraphUpdateObject(Bounds b) { bounds = b; }
     }
 }

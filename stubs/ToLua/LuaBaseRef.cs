@@ -15,14 +15,11 @@ namespace LuaInterface
             luaState = state;
         }
 
-        internal bool IsAlive => reference > 0 && luaState != null && luaState.lua != null;
-
         internal void PushRef(Lua l) { l.RawGetInteger(LuaRegistry.Index, reference); }
 
-        public virtual void Dispose()
+        public void Dispose()
         {
-            if (IsAlive) luaState.lua.Unref(LuaRegistry.Index, reference);
-            reference = -1;
+            luaState.lua.Unref(LuaRegistry.Index, reference);
         }
     }
 }

@@ -32,15 +32,14 @@ namespace LuaInterface
             ToLua.CheckArgsCount(L, 1);
             var ms = new MemoryStream();
             using (var w = new Utf8JsonWriter(ms, new JsonWriterOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
-                Write(l, 1, w, 0);
+                Write(l, 1, w);
             l.PushString(Encoding.UTF8.GetString(ms.ToArray()));
             return 1;
         }
 
-        static void Write(Lua l, int idx, Utf8JsonWriter w, int depth)
+        static void Write(Lua l, int idx, Utf8JsonWriter w)
         {
             idx = l.AbsIndex(idx);
-            if (depth > 1000) throw new LuaException("Cannot serialise, excessive nesting (1001)");
             l.CheckStack(4); // each level keeps a key and a value on the stack
             switch (l.Type(idx))
             {
@@ -49,17 +48,15 @@ namespace LuaInterface
                 case LuaType.String: w.WriteStringValue(l.ToString(idx, false)); return;
                 case LuaType.LightUserData when l.ToUserData(idx) == IntPtr.Zero: w.WriteNullValue(); return;
                 case LuaType.Number:
-                    if (l.IsInteger(idx)) { w.WriteNumberValue(l.ToInteger(idx)); return; }
-                    double d = l.ToNumber(idx);
-                    if (double.IsNaN(d) || double.IsInfinity(d)) throw new LuaException("Cannot serialise number: must not be NaN or Inf");
-                    w.WriteNumberValue(d);
+                    if (l.IsInteger(idx)) w.WriteNumberValue(l.ToInteger(idx));
+                    else w.WriteNumberValue(l.ToNumber(idx));
                     return;
                 case LuaType.Table:
                     long n = ArrayLength(l, idx);
                     if (n > 0)
                     {
                         w.WriteStartArray();
-                        for (long i = 1; i <= n; i++) { l.RawGetInteger(idx, i); Write(l, -1, w, depth + 1); l.Pop(1); }
+                        for (long i = 1; i <= n; i++) { l.RawGetInteger(idx, i); Write(l, -1, w); l.Pop(1); }
                         w.WriteEndArray();
                         return;
                     }
@@ -67,12 +64,10 @@ namespace LuaInterface
                     l.PushNil();
                     while (l.Next(idx))
                     {
-                        LuaType kt = l.Type(-2);
-                        if (kt != LuaType.String && kt != LuaType.Number) throw new LuaException("Cannot serialise table: table key must be a number or string");
                         l.PushCopy(-2);
                         w.WritePropertyName(l.ToString(-1, false));
                         l.Pop(1);
-                        Write(l, -1, w, depth + 1);
+                        Write(l, -1, w);
                         l.Pop(1);
                     }
                     w.WriteEndObject();
@@ -100,8 +95,7 @@ namespace LuaInterface
         {
             Lua l = Lua.FromIntPtr(L);
             ToLua.CheckArgsCount(L, 1);
-            string s = ToLua.CheckString(L, 1) ?? throw ToLua.ArgError(l, 1, "string");
-            using (JsonDocument doc = JsonDocument.Parse(s))
+            using (JsonDocument doc = JsonDocument.Parse(ToLua.CheckString(L, 1)))
                 Read(l, doc.RootElement);
             return 1;
         }

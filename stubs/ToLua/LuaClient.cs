@@ -14,9 +14,9 @@ namespace LuaInterface
             return new LuaResLoader();
         }
 
-        protected virtual void Awake()
+        protected void Awake()
         {
-            LuaFileUtils loader = InitLoader();
+            InitLoader();
             luaState = new LuaState();
             OpenLibs();
             luaState.LuaSetTop(0);
@@ -34,29 +34,15 @@ namespace LuaInterface
         }
 
         // Calls the project's generated binder, LuaBinder.Bind(LuaState), found by name.
-        protected virtual void Bind()
+        protected void Bind()
         {
-            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type binder = asm.GetType("LuaBinder");
-                if (binder == null) continue;
-                binder.GetMethod("Bind", new[] { typeof(LuaState) })?.Invoke(null, new object[] { luaState });
-                return;
-            }
-            Debugger.LogWarning("LuaBinder not found: no C# classes bound to Lua");
+            Type.GetType("LuaBinder, Game").GetMethod("Bind").Invoke(null, new object[] { luaState });
         }
 
         protected virtual void OnLoadFinished() { }
 
-        protected void OnDestroy() { CloseState(); }
+        protected void OnDestroy() { luaState.Dispose(); }
 
-        protected void OnApplicationQuit() { CloseState(); }
-
-        void CloseState()
-        {
-            if (luaState == null) return;
-            luaState.Dispose();
-            luaState = null;
-        }
+        protected void OnApplicationQuit() { luaState.Dispose(); }
     }
 }

@@ -17,11 +17,7 @@ namespace LuaInterface
         public static void lua_pushnumber(IntPtr L, double value) { K(L).PushNumber(value); }
         public static void lua_pushinteger(IntPtr L, long value) { K(L).PushInteger(value); }
 
-        public static void lua_pushstring(IntPtr L, string s)
-        {
-            if (s == null) K(L).PushNil();
-            else K(L).PushString(s);
-        }
+        public static void lua_pushstring(IntPtr L, string s) { K(L).PushString(s); }
 
         public static double lua_tonumber(IntPtr L, int idx) { return K(L).ToNumber(idx); }
 
@@ -51,10 +47,10 @@ namespace LuaInterface
             return luaL_throw(L, e.Message);
         }
 
-        // For getters/setters: a nil (or destroyed) self reports msg, anything else the exception's message.
+        // For getters/setters: a nil self reports msg, anything else the exception's message.
         public static int toluaL_exception(IntPtr L, Exception e, object o, string msg)
         {
-            if (o != null && !o.Equals(null)) msg = e.Message;
+            if (o != null) msg = e.Message;
             return luaL_throw(L, msg);
         }
     }

@@ -11,11 +11,7 @@ namespace LuaInterface
         protected List<string> searchPaths = new List<string>();
         public bool beZip = false;
 
-        public static LuaFileUtils Instance
-        {
-            get { return instance ??= new LuaFileUtils(); }
-            set { instance = value; }
-        }
+        public static LuaFileUtils Instance => instance;
 
         public LuaFileUtils()
         {
@@ -23,33 +19,21 @@ namespace LuaInterface
         }
 
         // A folder (gets "/?.lua") or a pattern ending in ".lua"; backslashes become slashes.
-        public bool AddSearchPath(string path, bool front = false)
+        public void AddSearchPath(string path)
         {
             path = path.Replace('\\', '/');
-            if (!path.EndsWith(".lua")) path = path.TrimEnd('/') + "/?.lua";
-            if (searchPaths.Contains(path)) return false;
-            if (front) searchPaths.Insert(0, path);
-            else searchPaths.Add(path);
-            return true;
-        }
-
-        public string FindFile(string fileName)
-        {
-            if (string.IsNullOrEmpty(fileName)) return null;
-            if (Path.IsPathRooted(fileName) && File.Exists(fileName)) return fileName;
-            if (fileName.EndsWith(".lua")) fileName = fileName.Substring(0, fileName.Length - 4);
-            foreach (string pattern in searchPaths)
-            {
-                string full = pattern.Replace("?", fileName);
-                if (File.Exists(full)) return full;
-            }
-            return null;
+            if (!path.EndsWith(".lua")) path += "/?.lua";
+            searchPaths.Add(path);
         }
 
         public virtual byte[] ReadFile(string fileName)
         {
-            string path = FindFile(fileName);
-            return path != null ? File.ReadAllBytes(path) : null;
+            foreach (string pattern in searchPaths)
+            {
+                string full = pattern.Replace("?", fileName);
+                if (File.Exists(full)) return File.ReadAllBytes(full);
+            }
+            return null;
         }
     }
 }

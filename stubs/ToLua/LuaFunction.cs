@@ -7,38 +7,34 @@ namespace LuaInterface
 {
     public class LuaFunction : LuaBaseRef
     {
-        int oldTop = -1, argCount, retPos;
+        int oldTop, argCount, retPos;
 
         internal LuaFunction(int reference, LuaState state) : base(reference, state) { }
 
-        // Pushes the traceback handler and the function; top is the stack top before them (-1, with a warning, when the state is gone).
-        bool PushCall(out int top)
+        // Pushes the traceback handler and the function; returns the stack top before them.
+        int PushCall()
         {
-            top = -1;
-            if (!IsAlive) { Debugger.LogWarning("Lua function called after its LuaState was disposed"); return false; }
             Lua l = luaState.lua;
-            top = l.GetTop();
+            int top = l.GetTop();
             l.RawGetInteger(LuaRegistry.Index, luaState.tracebackRef);
             PushRef(l);
-            return true;
+            return top;
         }
 
         public void BeginPCall()
         {
-            PushCall(out oldTop);
+            oldTop = PushCall();
             argCount = 0;
         }
 
         public void Push(object o)
         {
-            if (oldTop < 0) return;
             ToLua.Push(luaState.lua, o);
             argCount++;
         }
 
         public void PCall()
         {
-            if (oldTop < 0) return;
             Lua l = luaState.lua;
             retPos = oldTop + 2;
             if (l.PCall(argCount, -1, oldTop + 1) != LuaStatus.OK)
@@ -52,36 +48,29 @@ namespace LuaInterface
         public T CheckValue<T>()
         {
             Lua l = luaState.lua;
-            if (oldTop < 0 || retPos > l.GetTop()) return default;
+            if (retPos > l.GetTop()) return default;
             return (T)ToLua.ToType(l, retPos++, typeof(T));
         }
 
         public void EndPCall()
         {
-            if (oldTop >= 0 && luaState.lua != null) luaState.lua.SetTop(oldTop);
-            oldTop = -1;
+            luaState.lua.SetTop(oldTop);
         }
 
-        public void Call() { Invoke(null, Array.Empty<object>(), typeof(void)); }
-        public void Call<T1>(T1 arg1) { Invoke(null, new object[] { arg1 }, typeof(void)); }
-        public void Call<T1, T2>(T1 arg1, T2 arg2) { Invoke(null, new object[] { arg1, arg2 }, typeof(void)); }
+        public void Call() { Invoke(null, Array.Empty<object>()); }
+        public void Call<T1>(T1 arg1) { Invoke(null, new object[] { arg1 }); }
+        public void Call<T1, T2>(T1 arg1, T2 arg2) { Invoke(null, new object[] { arg1, arg2 }); }
 
-        // Calls the function with (self, args...) and returns its first result as ret (null for void).
-        internal object Invoke(LuaTable self, object[] args, Type ret)
+        // Calls the function with (self, args...); its results are dropped.
+        internal void Invoke(LuaTable self, object[] args)
         {
-            if (!PushCall(out int top)) return ret.IsValueType && ret != typeof(void) ? Activator.CreateInstance(ret) : null;
+            int top = PushCall();
             Lua l = luaState.lua;
-            if (self != null) ToLua.Push(l, self);
+            self?.PushRef(l);
             foreach (object a in args) ToLua.Push(l, a);
-            object r = null;
-            bool hasRet = ret != typeof(void);
-            if (l.PCall(args.Length + (self != null ? 1 : 0), hasRet ? 1 : 0, top + 1) != LuaStatus.OK)
+            if (l.PCall(args.Length + (self != null ? 1 : 0), 0, top + 1) != LuaStatus.OK)
                 Debugger.LogError(l.ToString(-1, false));
-            else if (hasRet)
-                r = ToLua.ToType(l, -1, ret);
             l.SetTop(top);
-            if (r == null && hasRet && ret.IsValueType) r = Activator.CreateInstance(ret);
-            return r;
         }
     }
 }

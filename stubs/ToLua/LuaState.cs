@@ -5,6 +5,7 @@
 // Every C# function reaches Lua through one native dispatcher; a C# error comes back as (MARK, message)
 // and the Lua-side wrapper calls error(), so no longjmp ever crosses a managed frame.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -31,6 +32,8 @@ local function get(C, obj, key)
         if g then return check(g(obj)) end
         c = rawget(c, '.base')
     until c == nil
+    local item = type(key) == 'number' and rawget(C, '.item')
+    if item then return check(item(obj, key)) end
     error('field or property ' .. tostring(key) .. ' does not exist', 2)
 end
 local function set(C, obj, key, v)
@@ -97,6 +100,27 @@ return wrap, newclass, setmetatable({}, { __mode = 'v' }), traceback, newclass(n
             uboxRef = lua.Ref(LuaRegistry.Index);
             newClassRef = lua.Ref(LuaRegistry.Index);
             wrapRef = lua.Ref(LuaRegistry.Index);
+            // The list binding: a C# list shows Lua its Count and its items by index (from 0).
+            lua.NewTable();
+            BeginClass(typeof(IList), null, "List");
+            RegVar("Count", ListCount, null);
+            lua.PushString(".item");
+            PushRaw(lua, ListItem, "get_Item");
+            lua.RawSet(-3);
+            EndClass();
+            lua.Pop(1);
+        }
+
+        static int ListCount(IntPtr L)
+        {
+            LuaDLL.lua_pushinteger(L, ((IList)ToLua.CheckObject(L, 1, typeof(IList))).Count);
+            return 1;
+        }
+
+        static int ListItem(IntPtr L)
+        {
+            ToLua.Push(L, ((IList)ToLua.CheckObject(L, 1, typeof(IList)))[(int)Lua.FromIntPtr(L).ToInteger(2)]);
+            return 1;
         }
 
         internal static LuaState Get(IntPtr L)
@@ -298,7 +322,7 @@ return wrap, newclass, setmetatable({}, { __mode = 'v' }), traceback, newclass(n
         {
             for (Type x = t; x != null; x = x.BaseType)
                 if (classRefs.TryGetValue(x, out int r)) return r;
-            return 0;
+            return typeof(IList).IsAssignableFrom(t) ? classRefs[typeof(IList)] : 0;
         }
 
         bool PushClass(Lua l, Type t)

@@ -1,10 +1,10 @@
 // Stand-in for tolua (LuaInterface): the Check*/To*/Push* helpers the wraps call, on KeraLua.
-// Values: nil/bool/number/string as Lua values; Vector3 {x,y,z}, Bounds {center,size}, Ray {origin,direction}
-// and arrays as Lua tables; LuaFunction/LuaTable as their Lua values; everything else (enums, delegates,
-// structs, objects) as userdata (see LuaState). A failed check throws LuaException, which the wrap's catch
-// hands to toluaL_exception, so its message reaches the Lua caller as an error.
+// Values: nil/bool/int/string as Lua values, numbers read as float or enum; Vector3 {x,y,z} and arrays as
+// Lua tables (Bounds {center,size} and Ray {origin,direction} read from tables); LuaFunction/LuaTable as
+// their Lua values; everything else (enums, delegates, structs, objects) as userdata (see LuaState).
+// A failed check throws LuaException, which the wrap's catch hands to toluaL_exception, so its message
+// reaches the Lua caller as an error.
 using System;
-using System.Globalization;
 using KeraLua;
 using UnityEngine;
 
@@ -16,10 +16,7 @@ namespace LuaInterface
 
         internal static LuaException ArgError(Lua l, int pos, string expected)
         {
-            string got = l.TypeName(l.Type(pos));
-            object o = LuaState.Get(l)?.GetObject(l, pos);
-            if (o != null) got = o.GetType().Name;
-            return new LuaException("bad argument #" + pos + " to '" + LuaState.current + "' (" + expected + " expected, got " + got + ")");
+            return new LuaException("bad argument #" + pos + " to '" + LuaState.current + "' (" + expected + " expected, got " + l.TypeName(l.Type(pos)) + ")");
         }
 
         public static void CheckArgsCount(IntPtr L, int count)
@@ -31,17 +28,15 @@ namespace LuaInterface
         public static object ToObject(IntPtr L, int pos)
         {
             Lua l = K(L);
-            return LuaState.Get(l)?.GetObject(l, pos);
+            return LuaState.Get(l).GetObject(l, pos);
         }
 
-        // A string (numbers converted, nil gives null); anything else is a Lua error.
+        // A string; anything else is a Lua error.
         public static string CheckString(IntPtr L, int pos)
         {
             Lua l = K(L);
-            LuaType t = l.Type(pos);
-            if (t == LuaType.Nil || t == LuaType.None) return null;
-            if (t != LuaType.String && t != LuaType.Number) throw ArgError(l, pos, "string");
-            return StringAt(l, pos);
+            if (l.Type(pos) != LuaType.String) throw ArgError(l, pos, "string");
+            return l.ToString(pos, false);
         }
 
         public static object CheckObject<T>(IntPtr L, int pos) { return CheckObject(L, pos, typeof(T)); }
@@ -64,8 +59,7 @@ namespace LuaInterface
 
         public static int op_ToString(IntPtr L)
         {
-            object o = ToObject(L, 1);
-            LuaDLL.lua_pushstring(L, o != null ? o.ToString() : "null");
+            LuaDLL.lua_pushstring(L, ToObject(L, 1).ToString());
             return 1;
         }
 
@@ -81,48 +75,19 @@ namespace LuaInterface
                 case null: l.PushNil(); return;
                 case string s: l.PushString(s); return;
                 case bool b: l.PushBoolean(b); return;
-                case float or double or decimal: l.PushNumber(Convert.ToDouble(o)); return;
-                case Vector3 v: PushVector3(l, v); return;
-                case Bounds b:
-                    l.CreateTable(0, 2);
-                    PushVector3(l, b.center); l.SetField(-2, "center");
-                    PushVector3(l, b.size); l.SetField(-2, "size");
+                case int i: l.PushInteger(i); return;
+                case Vector3 v:
+                    l.CreateTable(0, 3);
+                    l.PushNumber(v.x); l.SetField(-2, "x");
+                    l.PushNumber(v.y); l.SetField(-2, "y");
+                    l.PushNumber(v.z); l.SetField(-2, "z");
                     return;
-                case Ray r:
-                    l.CreateTable(0, 2);
-                    PushVector3(l, r.origin); l.SetField(-2, "origin");
-                    PushVector3(l, r.direction); l.SetField(-2, "direction");
-                    return;
-                case LuaBaseRef r: r.PushRef(l); return;
-                case byte[] bytes: l.PushBuffer(bytes); return;
                 case Array a:
                     l.CreateTable(a.Length, 0);
                     for (int i = 0; i < a.Length; i++) { Push(l, a.GetValue(i)); l.RawSetInteger(-2, i + 1); }
                     return;
             }
-            if (IsNumeric(o.GetType())) l.PushInteger(Convert.ToInt64(o));
-            else LuaState.Get(l).PushObject(l, o);
-        }
-
-        static void PushVector3(Lua l, Vector3 v)
-        {
-            l.CreateTable(0, 3);
-            l.PushNumber(v.x); l.SetField(-2, "x");
-            l.PushNumber(v.y); l.SetField(-2, "y");
-            l.PushNumber(v.z); l.SetField(-2, "z");
-        }
-
-        static bool IsNumeric(Type t)
-        {
-            if (t.IsEnum) return false;
-            TypeCode c = Type.GetTypeCode(t);
-            return c >= TypeCode.SByte && c <= TypeCode.Decimal;
-        }
-
-        static string StringAt(Lua l, int pos)
-        {
-            if (l.Type(pos) == LuaType.String) return l.ToString(pos, false);
-            return l.IsInteger(pos) ? l.ToInteger(pos).ToString(CultureInfo.InvariantCulture) : l.ToNumber(pos).ToString("R", CultureInfo.InvariantCulture);
+            LuaState.Get(l).PushObject(l, o);
         }
 
         static LuaType Field(Lua l, int pos, string key)
@@ -145,15 +110,10 @@ namespace LuaInterface
         // Whether the Lua value at pos can be read as type t (nil passes for reference types).
         internal static bool CheckType(Lua l, int pos, Type t)
         {
-            if (t == typeof(object)) return true;
-            pos = l.AbsIndex(pos);
             switch (l.Type(pos))
             {
-                case LuaType.None:
                 case LuaType.Nil: return !t.IsValueType;
-                case LuaType.Number: return IsNumeric(t) || t.IsEnum;
-                case LuaType.String: return t == typeof(string);
-                case LuaType.Boolean: return t == typeof(bool);
+                case LuaType.Number: return t == typeof(float) || t.IsEnum;
                 case LuaType.Function: return t == typeof(LuaFunction) || typeof(Delegate).IsAssignableFrom(t);
                 case LuaType.Table:
                     if (t == typeof(LuaTable) || t.IsArray) return true;
@@ -162,8 +122,7 @@ namespace LuaInterface
                     if (t == typeof(Ray)) return Field(l, pos, "origin") == LuaType.Table && Field(l, pos, "direction") == LuaType.Table;
                     return false;
                 case LuaType.UserData:
-                    object o = LuaState.Get(l)?.GetObject(l, pos);
-                    return o != null && t.IsInstanceOfType(o);
+                    return t.IsInstanceOfType(LuaState.Get(l).GetObject(l, pos));
             }
             return false;
         }
@@ -175,21 +134,17 @@ namespace LuaInterface
             switch (l.Type(pos))
             {
                 case LuaType.Number:
-                    if (t == typeof(string)) return StringAt(l, pos);
-                    long n = l.IsInteger(pos) ? l.ToInteger(pos) : (long)l.ToNumber(pos);
-                    if (t.IsEnum) return Enum.ToObject(t, n);
-                    if (t == typeof(object) || t == typeof(float) || t == typeof(double) || t == typeof(decimal))
-                        return t == typeof(object) ? l.ToNumber(pos) : Convert.ChangeType(l.ToNumber(pos), t);
-                    if (IsNumeric(t)) return Convert.ChangeType(n, t);
+                    if (t.IsEnum) return Enum.ToObject(t, (long)l.ToNumber(pos));
+                    if (t == typeof(float)) return (float)l.ToNumber(pos);
                     break;
                 case LuaType.String:
-                    if (t == typeof(string) || t == typeof(object)) return l.ToString(pos, false);
+                    if (t == typeof(string)) return l.ToString(pos, false);
                     break;
                 case LuaType.Boolean:
-                    if (t == typeof(bool) || t == typeof(object)) return l.ToBoolean(pos);
+                    if (t == typeof(bool)) return l.ToBoolean(pos);
                     break;
                 case LuaType.Function:
-                    if (t == typeof(LuaFunction) || t == typeof(object)) return new LuaFunction(Ref(l, pos), LuaState.Get(l));
+                    if (t == typeof(LuaFunction)) return new LuaFunction(Ref(l, pos), LuaState.Get(l));
                     if (typeof(Delegate).IsAssignableFrom(t)) return LuaDelegate.Create(t, new LuaFunction(Ref(l, pos), LuaState.Get(l)), null);
                     break;
                 case LuaType.Table:
@@ -208,11 +163,11 @@ namespace LuaInterface
                         }
                         return a;
                     }
-                    if (t == typeof(LuaTable) || t == typeof(object)) return new LuaTable(Ref(l, pos), LuaState.Get(l));
+                    if (t == typeof(LuaTable)) return new LuaTable(Ref(l, pos), LuaState.Get(l));
                     break;
                 case LuaType.UserData:
-                    object o = LuaState.Get(l)?.GetObject(l, pos);
-                    if (o != null && t.IsInstanceOfType(o)) return o;
+                    object o = LuaState.Get(l).GetObject(l, pos);
+                    if (t.IsInstanceOfType(o)) return o;
                     break;
             }
             return t.IsValueType ? Activator.CreateInstance(t) : null;

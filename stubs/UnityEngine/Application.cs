@@ -11,17 +11,7 @@ namespace UnityEngine
 
         public static string dataPath { get; set; } = "";
         public static string streamingAssetsPath { get; set; } = "";
-        static string _persistentDataPath = "";
-        public static string persistentDataPath
-        {
-            get { return _persistentDataPath; }
-            set
-            {
-                if (_persistentDataPath == value) return;
-                _persistentDataPath = value;
-                PlayerPrefs.Reload();
-            }
-        }
+        public static string persistentDataPath { get; set; } = "";
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         /// <summary>True once Quit was called (the host decides what to do).</summary>

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine (Unity engine): an asset bundle is a folder "<name>.ab/" with a file per asset
-// (see AssetFile for names and kinds). A bundle can be loaded once until it is unloaded.
-using System;
+// (see AssetFile for names and kinds).
 using System.Collections.Generic;
 using System.IO;
 
@@ -8,60 +7,42 @@ namespace UnityEngine
 {
     public class AssetBundle : Object
     {
-        static readonly Dictionary<string, AssetBundle> loaded = new Dictionary<string, AssetBundle>(StringComparer.OrdinalIgnoreCase);
+        static readonly List<AssetBundle> loaded = new List<AssetBundle>();
         readonly string folder;
         readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
 
-        AssetBundle(string folder)
-        {
-            this.folder = folder;
-            name = Path.GetFileName(folder);
-        }
+        AssetBundle(string folder) { this.folder = folder; }
 
-        /// <summary>The bundle in that folder, null when missing or when one of that name is already loaded.</summary>
+        /// <summary>The bundle in that folder, null when missing.</summary>
         public static AssetBundle LoadFromFile(string path)
         {
-            string folder = (path ?? "").TrimEnd('/', '\\');
-            if (!Directory.Exists(folder))
+            if (!Directory.Exists(path))
             {
-                Debug.LogError("Unable to open archive file: " + path);
+                Debug.LogError("AssetBundle: no bundle at " + path);
                 return null;
             }
-            string key = Path.GetFileName(folder);
-            if (loaded.ContainsKey(key))
-            {
-                Debug.LogError("The AssetBundle '" + path + "' can't be loaded because another AssetBundle with the same files is already loaded.");
-                return null;
-            }
-            var ab = new AssetBundle(folder);
-            loaded[key] = ab;
+            var ab = new AssetBundle(path);
+            loaded.Add(ab);
             return ab;
         }
 
-        public static void UnloadAllAssetBundles(bool unloadAllObjects)
+        internal static void UnloadAll()
         {
-            foreach (AssetBundle ab in new List<AssetBundle>(loaded.Values)) ab.Unload(unloadAllObjects);
+            foreach (AssetBundle ab in loaded.ToArray()) ab.Unload(true);
         }
 
-        string Locate(string name, Type type)
-        {
-            if (destroyed || string.IsNullOrEmpty(name)) return null;
-            return AssetFile.Find(folder, name, type) ?? (name.Contains('/') ? AssetFile.Find(folder, Path.GetFileName(name), type) : null);
-        }
-
-        public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
         /// <summary>The named asset (the same object on every call), null when absent.</summary>
-        public Object LoadAsset(string name, Type type)
+        public T LoadAsset<T>(string name) where T : Object
         {
-            string path = Locate(name, type);
-            return path is null ? null : AssetFile.Cached(assets, path);
+            string path = AssetFile.Find(folder, name, typeof(T));
+            return path is null ? null : (T)AssetFile.Cached(assets, path);
         }
 
-        /// <summary>Frees the bundle so it can be loaded again; true also destroys the assets loaded from it.</summary>
+        /// <summary>Frees the bundle; true also destroys the assets loaded from it.</summary>
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (destroyed) return;
-            if (loaded.TryGetValue(name, out AssetBundle ab) && ReferenceEquals(ab, this)) loaded.Remove(name);
+            loaded.Remove(this);
             if (unloadAllLoadedObjects) AssetFile.DestroyAll(assets);
             else assets.Clear();
             destroyed = true;

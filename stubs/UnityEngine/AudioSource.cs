@@ -38,9 +38,8 @@ namespace UnityEngine
             m_StartedAt = Time.time;
         }
 
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        public void PlayOneShot(AudioClip clip)
         {
-            if (clip == null) return;
             m_LastOneShot = clip;
             float end = Time.time + clip.length;
             if (end > m_OneShotEnd) m_OneShotEnd = end;

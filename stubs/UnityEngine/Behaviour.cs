@@ -54,12 +54,10 @@ namespace UnityEngine
         }
 
         /// <summary>Invokes the named message when the type has it; exceptions are logged like Unity does.</summary>
-        internal bool Message(string name, params object[] args)
+        internal void Message(string name, params object[] args)
         {
             MethodInfo m = FindMessage(GetType(), name);
-            if (m is null) return false;
-            Call(m, args);
-            return true;
+            if (m is not null) Call(m, args);
         }
 
         internal object Call(MethodInfo m, object[] args)

@@ -14,12 +14,8 @@ namespace UnityEngine
         public float nearClipPlane { get { return m_Near; } set { m_Near = value; } }
         public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
 
-        public Rect pixelRect
-        {
-            get { return new Rect(m_Rect.x * Screen.width, m_Rect.y * Screen.height, m_Rect.width * Screen.width, m_Rect.height * Screen.height); }
-            set { m_Rect = new Rect(value.x / Screen.width, value.y / Screen.height, value.width / Screen.width, value.height / Screen.height); }
-        }
-        public float aspect
+        Rect pixelRect => new Rect(m_Rect.x * Screen.width, m_Rect.y * Screen.height, m_Rect.width * Screen.width, m_Rect.height * Screen.height);
+        float aspect
         {
             get { Rect p = pixelRect; return p.height > 0f ? p.width / p.height : 1f; }
         }
@@ -31,7 +27,7 @@ namespace UnityEngine
             {
                 foreach (GameObject go in GameObject.all)
                 {
-                    if (go == null || !go.activeInHierarchy || go.tag != "MainCamera") continue;
+                    if (!go.activeInHierarchy || go.tag != "MainCamera") continue;
                     Camera c = go.GetComponent<Camera>();
                     if (c != null && c.enabled) return c;
                 }

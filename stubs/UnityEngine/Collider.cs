@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine (Unity engine): Collider base (enabled, isTrigger, attachedRigidbody).
+// Stand-in for UnityEngine (Unity engine): Collider base (enabled, isTrigger).
 namespace UnityEngine
 {
     public class Collider : Component
@@ -8,19 +8,5 @@ namespace UnityEngine
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
-
-        // The nearest Rigidbody on this object or up the parent chain.
-        public Rigidbody attachedRigidbody
-        {
-            get
-            {
-                for (Transform t = transform; t != null; t = t.parent)
-                {
-                    Rigidbody r = t.GetComponent<Rigidbody>();
-                    if (r != null) return r;
-                }
-                return null;
-            }
-        }
     }
 }

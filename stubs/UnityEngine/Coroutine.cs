@@ -1,27 +1,23 @@
-// Stand-in for UnityEngine (Unity engine): a running coroutine (a stack of nested IEnumerators) stepped by Host.
+// Stand-in for UnityEngine (Unity engine): a running coroutine stepped by Host; it may wait for seconds of
+// game time, the end of the frame, or (any other yield) the next frame.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
-        internal readonly string methodName;
-        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
-        readonly IEnumerator root;
+        readonly IEnumerator routine;
         internal bool done;
         object wait;
         int yieldFrame, endFrame;
         double resumeTime;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            this.methodName = methodName;
-            root = routine;
-            stack.Push(routine);
+            this.routine = routine;
         }
 
         /// <summary>True when the wait is over in the given phase of the frame.</summary>
@@ -29,13 +25,7 @@ namespace UnityEngine
         {
             if (wait is WaitForEndOfFrame) return endPhase && Time.frameCount >= endFrame;
             if (endPhase || Time.frameCount <= yieldFrame) return false;
-            switch (wait)
-            {
-                case WaitForSeconds _: return Time.timeAsDouble >= resumeTime;
-                case AsyncOperation op: return op.isDone;
-                case Coroutine c: return c.done;
-                default: return true;
-            }
+            return wait is not WaitForSeconds || Time.now >= resumeTime;
         }
 
         /// <summary>Runs the coroutine up to its next yield.</summary>
@@ -43,17 +33,12 @@ namespace UnityEngine
         {
             try
             {
-                while (stack.Count > 0)
+                if (!done && Object.Alive(owner) && owner.gameObject.activeInHierarchy && routine.MoveNext())
                 {
-                    if (done || !Object.Alive(owner) || !owner.gameObject.activeInHierarchy) { done = true; return; }
-                    IEnumerator top = stack.Peek();
-                    if (!top.MoveNext()) { stack.Pop(); continue; }
-                    object cur = top.Current;
-                    if (cur is IEnumerator nested) { stack.Push(nested); continue; }
-                    wait = cur;
+                    wait = routine.Current;
                     yieldFrame = Time.frameCount;
                     endFrame = Host.beforeEndOfFrame ? Time.frameCount : Time.frameCount + 1;
-                    if (cur is WaitForSeconds w) resumeTime = Time.timeAsDouble + w.seconds;
+                    if (wait is WaitForSeconds w) resumeTime = Time.now + w.seconds;
                     return;
                 }
             }

@@ -11,10 +11,8 @@ namespace UnityEngine
         public static void Log(object message) => Write(LogType.Log, message);
         public static void LogWarning(object message) => Write(LogType.Warning, message);
         public static void LogError(object message) => Write(LogType.Error, message);
-        public static void LogException(Exception exception) => LogException(exception, null);
-        public static void LogException(Exception exception, Object context)
+        public static void LogException(Exception exception)
         {
-            if (exception is null) return;
             Raise(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "");
         }
 
@@ -33,7 +31,7 @@ namespace UnityEngine
         {
             if (!unityLogger.logEnabled) return;
             string prefix = type == LogType.Log ? "" : "[" + type + "] ";
-            lock (unityLogger) Console.WriteLine(prefix + condition + (type == LogType.Exception ? "\n" + stackTrace : ""));
+            Console.WriteLine(prefix + condition + (type == LogType.Exception ? "\n" + stackTrace : ""));
             if (raising) return;
             raising = true;
             try { Application.RaiseLog(condition, stackTrace, type); }

@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         /// <summary>Every live (not destroyed, not template) GameObject in creation order.</summary>
         internal static readonly List<GameObject> all = new List<GameObject>();
-        [ThreadStatic] internal static GameObject constructing;
 
         internal readonly List<Component> components = new List<Component>();
         internal bool isTemplate;
@@ -29,85 +28,69 @@ namespace UnityEngine
                 return p is null || p.gameObject.ActiveInTree;
             }
         }
-        public bool isStatic { get; set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         internal GameObject(string name, bool template)
         {
             this.name = name;
             isTemplate = template;
-            Make(typeof(Transform));
+            AddRaw(typeof(Transform));
             if (!template) all.Add(this);
         }
 
-        Component Make(Type type)
+        /// <summary>Creates a component without messages (used by Instantiate and prefab loading).</summary>
+        internal Component AddRaw(Type type)
         {
-            constructing = this;
-            Component c;
-            try { c = (Component)Activator.CreateInstance(type, true); }
-            finally { constructing = null; }
-            c.gameObject = this;
+            var c = (Component)Activator.CreateInstance(type);
+            c.go = this;
             components.Add(c);
             if (c is Behaviour b && !isTemplate) Host.behaviours.Add(b);
             return c;
         }
 
-        /// <summary>Creates a component without messages (used by Instantiate and prefab loading).</summary>
-        internal Component AddRaw(Type type) => type == typeof(Transform) ? transform : Make(type);
-
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public Component AddComponent(Type componentType)
+        public T AddComponent<T>() where T : Component
         {
-            if (componentType == typeof(Transform)) return transform;
-            Component c = Make(componentType);
+            Component c = AddRaw(typeof(T));
             if (c is Behaviour b && activeInHierarchy) b.Wake(true);
-            return c;
+            return (T)c;
         }
 
-        public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type type)
+        public T GetComponent<T>()
         {
             foreach (Component c in components)
-                if (type.IsInstanceOfType(c)) return c;
-            return null;
+                if (c is T t) return t;
+            return default;
         }
         public bool TryGetComponent<T>(out T component)
         {
             component = GetComponent<T>();
             return component != null && (component is not Object o || o);
         }
-        public T[] GetComponents<T>() => Array.ConvertAll(GetComponents(typeof(T)), c => (T)(object)c);
-        public Component[] GetComponents(Type type) => components.FindAll(type.IsInstanceOfType).ToArray();
 
-        public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
-        public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        public Component GetComponentInChildren(Type type, bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
-            var list = new List<Component>();
-            Collect(type, includeInactive, list, true);
-            return list.Count > 0 ? list[0] : null;
+            var list = new List<T>();
+            Collect(false, list, true);
+            return list.Count > 0 ? list[0] : default;
         }
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
-        public T[] GetComponentsInChildren<T>(bool includeInactive) => Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            var list = new List<Component>();
-            Collect(type, includeInactive, list, false);
+            var list = new List<T>();
+            Collect(includeInactive, list, false);
             return list.ToArray();
         }
-        void Collect(Type type, bool includeInactive, List<Component> list, bool firstOnly)
+        void Collect<T>(bool includeInactive, List<T> list, bool firstOnly)
         {
             if (!includeInactive && !ActiveInTree) return;
             foreach (Component c in components)
             {
-                if (!type.IsInstanceOfType(c)) continue;
-                list.Add(c);
+                if (c is not T t) continue;
+                list.Add(t);
                 if (firstOnly) return;
             }
             foreach (Transform child in transform.children)
             {
-                child.gameObject.Collect(type, includeInactive, list, firstOnly);
+                child.gameObject.Collect(includeInactive, list, firstOnly);
                 if (firstOnly && list.Count > 0) return;
             }
         }
@@ -135,20 +118,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            if (name.Contains('/'))
-            {
-                string path = name.TrimStart('/');
-                int slash = path.IndexOf('/');
-                string rootName = slash < 0 ? path : path.Substring(0, slash);
-                foreach (GameObject go in all)
-                    if (go.transform.parent is null && go.name == rootName && go.activeInHierarchy)
-                    {
-                        if (slash < 0) return go;
-                        Transform t = go.transform.Find(path.Substring(slash + 1));
-                        if (t is not null && t.gameObject.activeInHierarchy) return t.gameObject;
-                    }
-                return null;
-            }
             foreach (GameObject go in all)
                 if (go.name == name && go.activeInHierarchy) return go;
             return null;

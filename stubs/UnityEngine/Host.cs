@@ -42,12 +42,14 @@ namespace UnityEngine
 
         internal static void QueueDestroy(Object obj, float delay) => destroys.Add((obj, Time.now + Math.Max(0f, delay)));
 
-        /// <summary>Runs one frame of dt seconds (scaled by Time.timeScale).</summary>
-        public static void Frame(float dt = 1f / 60f)
+        const float FrameTime = 1f / 60f;
+
+        /// <summary>Runs one frame of 1/60 s.</summary>
+        public static void Frame()
         {
             Time.frameCount++;
-            Time.delta = dt * Time.timeScale;
-            Time.now += Time.delta;
+            Time.delta = FrameTime;
+            Time.now += FrameTime;
             beforeEndOfFrame = true;
             System.Threading.SynchronizationContext.SetSynchronizationContext(context);
             try
@@ -59,22 +61,16 @@ namespace UnityEngine
                     if (!b.started && Runs(b))
                     {
                         b.started = true;
-                        var m = Behaviour.FindMessage(b.GetType(), "Start");
-                        // IEnumerator Start() runs as a coroutine.
-                        if (m is not null && b.Call(m, null) is System.Collections.IEnumerator e && b is MonoBehaviour mb)
-                            mb.StartCoroutine(e);
+                        b.Message("Start");
                     }
                 Send("Update");
                 StepCoroutines(false);
 
                 fixedAccum += Time.delta;
-                while (fixedAccum >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
+                while (fixedAccum >= Time.fixedDeltaTime)
                 {
                     fixedAccum -= Time.fixedDeltaTime;
-                    Time.fixedNow += Time.fixedDeltaTime;
-                    Time.inFixedStep = true;
-                    try { Send("FixedUpdate"); }
-                    finally { Time.inFixedStep = false; }
+                    Send("FixedUpdate");
                 }
                 try { Physics.StepTriggers(); }
                 catch (Exception e) { Debug.LogException(e); }
@@ -93,20 +89,20 @@ namespace UnityEngine
         }
 
         /// <summary>Runs frames for the given game time.</summary>
-        public static void Run(float seconds, float dt = 1f / 60f)
+        public static void Run(float seconds)
         {
-            int n = (int)Math.Ceiling(seconds / dt - 1e-4);
-            for (int i = 0; i < n; i++) Frame(dt);
+            int n = (int)Math.Ceiling(seconds / FrameTime - 1e-4);
+            for (int i = 0; i < n; i++) Frame();
         }
 
         /// <summary>Runs frames until done() is true or maxSeconds have passed; returns done().</summary>
-        public static bool RunUntil(Func<bool> done, float maxSeconds = 30f, float dt = 1f / 60f)
+        public static bool RunUntil(Func<bool> done, float maxSeconds)
         {
             double end = Time.now + maxSeconds;
             while (!done())
             {
                 if (Time.now >= end) return false;
-                Frame(dt);
+                Frame();
             }
             return true;
         }
@@ -150,28 +146,14 @@ namespace UnityEngine
                 if (Runs(b)) b.Message(message, args);
         }
 
-        /// <summary>The registered builder of a scene; null (and Unity's error) for an unknown scene.</summary>
-        internal static Action SceneBuilder(string name)
+        /// <summary>Loads a registered scene at once: destroys what DontDestroyOnLoad does not keep, then runs its builder.</summary>
+        internal static void ActivateScene(string name)
         {
-            if (scenes.TryGetValue(name, out Action build)) return build;
-            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
-            return null;
-        }
-
-        /// <summary>Loads a registered scene at once (destroys what DontDestroyOnLoad does not keep unless additive).</summary>
-        internal static bool ActivateScene(string name, bool additive)
-        {
-            Action build = SceneBuilder(name);
-            if (build is null) return false;
-            if (!additive)
-            {
-                foreach (GameObject go in GameObject.all.ToArray())
-                    if (go.transform.parent is null && !kept.Contains(go)) go.DestroyNow();
-                SceneManagement.SceneManager.active = name;
-            }
-            try { build(); }
+            foreach (GameObject go in GameObject.all.ToArray())
+                if (go.transform.parent is null && !kept.Contains(go)) go.DestroyNow();
+            SceneManagement.SceneManager.active = name;
+            try { scenes[name](); }
             catch (Exception e) { Debug.LogException(e); }
-            return true;
         }
 
         /// <summary>Destroys every object now, clears scenes, coroutines, time, bundles and engine state, then calls onReset.</summary>
@@ -190,7 +172,7 @@ namespace UnityEngine
             fixedAccum = 0;
             beforeEndOfFrame = false;
             Time.Reset();
-            AssetBundle.UnloadAllAssetBundles(true);
+            AssetBundle.UnloadAll();
             Resources.Clear();
             Application.Reset();
             Debug.unityLogger.logEnabled = true;

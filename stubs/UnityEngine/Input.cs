@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine (Unity engine): Input; the host sets the mouse position and buttons.
-// A press or release made while frame N is current (Time.frameCount == N) shows as Down / Up during frame N + 1,
+// A press made while frame N is current (Time.frameCount == N) shows as Down during frame N + 1,
 // as Unity samples input at the start of a frame.
 using System.Collections.Generic;
 

@@ -5,29 +5,21 @@ namespace UnityEngine
 {
     public class Material : Object
     {
-        Shader m_Shader;
-        Dictionary<string, float> m_Floats = new Dictionary<string, float>();
-        Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
+        readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
+        readonly Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
 
-        public Material(Shader shader)
-        {
-            m_Shader = shader;
-            name = shader != null ? shader.name : "";
-        }
+        internal Material(string name) { this.name = name; }
 
         public Material(Material source)
         {
-            m_Shader = source.m_Shader;
             name = source.name;
             m_Floats = new Dictionary<string, float>(source.m_Floats);
             m_Colors = new Dictionary<string, Color>(source.m_Colors);
         }
 
-        protected Material() { }
-
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
         public float GetFloat(string name) => m_Floats.TryGetValue(name, out float v) ? v : 0f;
         public void SetColor(string name, Color value) { m_Colors[name] = value; }
-        public Color GetColor(string name) => m_Colors.TryGetValue(name, out Color v) ? v : new Color(0, 0, 0, 0);
+        public Color GetColor(string name) => m_Colors.TryGetValue(name, out Color v) ? v : default;
     }
 }

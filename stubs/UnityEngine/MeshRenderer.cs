@@ -1,14 +1,7 @@
-// Stand-in for UnityEngine (Unity engine): MeshRenderer, MeshFilter.
+// Stand-in for UnityEngine (Unity engine): MeshRenderer.
 namespace UnityEngine
 {
     public class MeshRenderer : Renderer
     {
-    }
-
-    public class MeshFilter : Component
-    {
-        Mesh m_Mesh;
-
-        public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; } }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine (Unity engine): base of every engine object; fake null after Destroy,
 // Instantiate (tree clone with re-pointed references), Destroy deferred to the end of the frame.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -38,20 +37,12 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, position, rotation);
 
-        // Under a parent the copy keeps its local values; at the root it takes the given or the original's world pose.
+        // Under a parent the copy keeps its local values; at the root it takes the given or the prefab's pose.
         static Object Clone(Object original, Transform parent, Vector3? pos, Quaternion? rot)
         {
-            if (!Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
-            if (srcGo is null)
-            {
-                Object copy = (Object)original.MemberwiseClone();
-                copy.destroyed = false;
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
-            var map = new Dictionary<Object, Object>();
-            GameObject clone = ObjectCloner.CloneTree(srcGo, map);
+            if (!Alive(original)) throw new ArgumentException("Instantiate: the original is null or destroyed");
+            GameObject srcGo = (GameObject)original;
+            GameObject clone = ObjectCloner.CloneTree(srcGo);
             clone.name = srcGo.name + "(Clone)";
             Transform t = clone.transform;
             if (parent is not null) t.SetParentRaw(parent);
@@ -60,32 +51,20 @@ namespace UnityEngine
                 t.localPosition = pos.Value;
                 t.localRotation = rot.Value;
             }
-            else if (srcGo.transform.parent is not null)
-            {
-                t.localPosition = srcGo.transform.position;
-                t.localRotation = srcGo.transform.rotation;
-            }
             if (clone.activeInHierarchy) clone.Activate(true);
-            return map[original];
+            return clone;
         }
 
         // ---- Destroy ----
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t)
         {
-            if (!Alive(obj)) return;
-            if (obj is GameObject g && g.isTemplate) { Debug.LogError("Destroying assets is not permitted to avoid data loss."); return; }
-            Host.QueueDestroy(obj, t);
+            if (Alive(obj)) Host.QueueDestroy(obj, t);
         }
 
         /// <summary>Destroys now, sending OnDisable/OnDestroy. GameObject and Component override it.</summary>
         internal virtual void DestroyNow() { destroyed = true; }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-            GameObject go = target as GameObject ?? (target as Component)?.gameObject;
-            if (go is null) return;
-            Host.kept.Add(go.transform.root.gameObject);
-        }
+        public static void DontDestroyOnLoad(Object target) => Host.kept.Add(target as GameObject ?? ((Component)target).gameObject);
     }
 }

@@ -17,7 +17,7 @@ namespace UnityEngine
             readonly ParticleSystem ps;
             internal MainModule(ParticleSystem ps) { this.ps = ps; }
 
-            public float startLifetimeMultiplier { get { return ps.startLifetimeMultiplier; } set { ps.startLifetimeMultiplier = value; } }
+            public float startLifetimeMultiplier => ps.startLifetimeMultiplier;
         }
 
         public MainModule main => new MainModule(this);
@@ -29,12 +29,11 @@ namespace UnityEngine
         public bool isPaused => Running && m_Paused;
         public bool isStopped => !Running;
 
-        ParticleSystem[] Systems(bool withChildren) =>
-            withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
+        ParticleSystem[] Systems() => GetComponentsInChildren<ParticleSystem>(true);
 
-        public void Play(bool withChildren = true)
+        public void Play()
         {
-            foreach (ParticleSystem p in Systems(withChildren))
+            foreach (ParticleSystem p in Systems())
             {
                 if (p.isPaused)
                 {
@@ -50,15 +49,15 @@ namespace UnityEngine
             }
         }
 
-        public void Pause(bool withChildren = true)
+        public void Pause()
         {
-            foreach (ParticleSystem p in Systems(withChildren))
+            foreach (ParticleSystem p in Systems())
                 if (p.isPlaying) { p.m_Paused = true; p.m_PausedAt = Time.time; }
         }
 
-        public void Stop(bool withChildren = true)
+        public void Stop()
         {
-            foreach (ParticleSystem p in Systems(withChildren))
+            foreach (ParticleSystem p in Systems())
             {
                 p.m_Playing = false;
                 p.m_Paused = false;

@@ -7,9 +7,8 @@ namespace UnityEngine
 {
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2;
-        public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
+        // every layer but "Ignore Raycast" (2)
+        const int DefaultRaycastLayers = ~(1 << 2);
 
         static Physics()
         {
@@ -26,14 +25,14 @@ namespace UnityEngine
             return list;
         }
 
-        // Slab test: entry distance and face normal; false when missed or when the origin is inside the box
+        // Slab test: entry distance; false when missed or when the origin is inside the box
         // (a Unity raycast does not hit a collider it starts in).
-        static bool RayBox(Vector3 o, Vector3 d, Bounds b, out float dist, out Vector3 normal)
+        static bool RayBox(Vector3 o, Vector3 d, Bounds b, out float dist)
         {
             Vector3 mn = b.min, mx = b.max;
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
             int axis = -1;
-            dist = 0f; normal = Vector3.zero;
+            dist = 0f;
             for (int i = 0; i < 3; i++)
             {
                 if (Math.Abs(d[i]) < 1e-8f)
@@ -49,7 +48,6 @@ namespace UnityEngine
             }
             if (axis < 0 || tmin < 0f) return false;
             dist = tmin;
-            normal[axis] = d[axis] > 0f ? -1f : 1f;
             return true;
         }
 
@@ -61,34 +59,30 @@ namespace UnityEngine
             foreach (BoxCollider c in ActiveColliders())
             {
                 if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
-                if (RayBox(origin, d, c.bounds, out float dist, out Vector3 n) && dist <= maxDistance)
-                    hits.Add(new RaycastHit { point = origin + d * dist, normal = n, distance = dist, collider = c });
+                if (RayBox(origin, d, c.bounds, out float dist) && dist <= maxDistance)
+                    hits.Add(new RaycastHit { point = origin + d * dist, distance = dist, collider = c });
             }
             return hits;
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo,
-            float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity,
+            int layerMask = DefaultRaycastLayers)
         {
             hitInfo = default(RaycastHit);
             bool found = false;
-            foreach (RaycastHit h in Cast(origin, direction, maxDistance, layerMask))
+            foreach (RaycastHit h in Cast(ray.origin, ray.direction, maxDistance, layerMask))
                 if (!found || h.distance < hitInfo.distance) { hitInfo = h; found = true; }
             return found;
         }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity,
-            int layerMask = DefaultRaycastLayers) => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
+        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) =>
+            Cast(origin, direction, maxDistance, DefaultRaycastLayers).ToArray();
 
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity,
-            int layerMask = DefaultRaycastLayers) => Cast(origin, direction, maxDistance, layerMask).ToArray();
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
+        public static Collider[] OverlapSphere(Vector3 position, float radius)
         {
             List<Collider> list = new List<Collider>();
             foreach (BoxCollider c in ActiveColliders())
-                if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.bounds.SqrDistance(position) <= radius * radius)
-                    list.Add(c);
+                if (c.bounds.SqrDistance(position) <= radius * radius) list.Add(c);
             return list.ToArray();
         }
 
@@ -97,7 +91,7 @@ namespace UnityEngine
         static HashSet<(Collider, Collider)> s_Touching = new HashSet<(Collider, Collider)>();
 
         // Called by Host once a frame: OnTriggerEnter for pairs that started overlapping, OnTriggerStay for pairs
-        // still overlapping, OnTriggerExit for pairs that stopped (pairs with a destroyed or disabled side are dropped).
+        // still overlapping.
         internal static void StepTriggers()
         {
             List<BoxCollider> cols = ActiveColliders();
@@ -110,8 +104,6 @@ namespace UnityEngine
                     BoxCollider a = cols[i], b = cols[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
                     if (a.gameObject == b.gameObject) continue;
-                    Rigidbody ra = a.attachedRigidbody;
-                    if (ra != null && ra == b.attachedRigidbody) continue;
                     if (!bounds[i].Intersects(bounds[j])) continue;
                     var key = s_Touching.Contains((b, a)) ? (b, a) : (a, b);
                     now.Add(key);
@@ -125,21 +117,13 @@ namespace UnityEngine
                 Send(p.Item1, msg, p.Item2);
                 Send(p.Item2, msg, p.Item1);
             }
-            foreach (var p in before)
-            {
-                if (s_Touching.Contains(p) || p.Item1 == null || p.Item2 == null) continue;
-                if (!p.Item1.gameObject.activeInHierarchy || !p.Item2.gameObject.activeInHierarchy) continue;
-                if (!p.Item1.enabled || !p.Item2.enabled) continue;
-                Send(p.Item1, "OnTriggerExit", p.Item2);
-                Send(p.Item2, "OnTriggerExit", p.Item1);
-            }
         }
 
         static void Send(Collider self, string message, Collider other)
         {
             if (self == null || other == null) return;
-            foreach (MonoBehaviour mb in self.gameObject.GetComponents<MonoBehaviour>())
-                if (mb != null && mb.isActiveAndEnabled) mb.Message(message, other);
+            foreach (Component c in self.gameObject.components.ToArray())
+                if (c is MonoBehaviour mb && mb.isActiveAndEnabled) mb.Message(message, other);
         }
     }
 }

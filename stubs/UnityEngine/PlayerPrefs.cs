@@ -10,7 +10,6 @@ namespace UnityEngine
         class Store
         {
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
 
@@ -31,8 +30,7 @@ namespace UnityEngine
             store = new Store();
             string path = FilePath;
             if (path is null || !File.Exists(path)) return;
-            try { store = JsonSerializer.Deserialize<Store>(File.ReadAllText(path)) ?? new Store(); }
-            catch (JsonException) { Debug.LogWarning("PlayerPrefs file is damaged: " + path); }
+            store = JsonSerializer.Deserialize<Store>(File.ReadAllText(path));
         }
 
         /// <summary>Drops unsaved values; the file is read again on next use.</summary>
@@ -49,7 +47,6 @@ namespace UnityEngine
         static void Remove(string key)
         {
             Data.ints.Remove(key);
-            Data.floats.Remove(key);
             Data.strings.Remove(key);
         }
 

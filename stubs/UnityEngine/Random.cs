@@ -5,7 +5,7 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
 
-        public static int Range(int min, int max) => min == max ? min : min < max ? rng.Next(min, max) : rng.Next(max + 1, min + 1);
+        public static int Range(int min, int max) => rng.Next(min, max);
         public static float Range(float min, float max) => min + (max - min) * (float)(rng.Next(0, 16777217) / 16777216.0);
         public static Vector3 insideUnitSphere
         {

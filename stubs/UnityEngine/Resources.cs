@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine (Unity engine): assets in the Resources folder under Application.dataPath
 // (same file kinds as bundles); null when absent.
-using System;
 using System.Collections.Generic;
 using System.IO;
 
@@ -10,19 +9,14 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
-        public static Object Load(string path) => Load(path, typeof(Object));
-        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        public static Object Load(string path, Type systemTypeInstance)
+        public static Object Load(string path)
         {
-            if (string.IsNullOrEmpty(path)) return null;
-            string folder = Path.Combine(Application.dataPath ?? "", "Resources");
-            string dir = Path.GetDirectoryName(path);
-            if (!string.IsNullOrEmpty(dir)) folder = Path.Combine(folder, dir);
-            string file = AssetFile.Find(folder, Path.GetFileName(path), systemTypeInstance);
+            string folder = Path.Combine(Application.dataPath, "Resources", Path.GetDirectoryName(path));
+            string file = AssetFile.Find(folder, Path.GetFileName(path), typeof(Object));
             return file is null ? null : AssetFile.Cached(cache, file);
         }
 
-        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(true);
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { progress = 1f };
 
         internal static void Clear() => AssetFile.DestroyAll(cache);
     }

@@ -21,7 +21,7 @@ namespace UnityEngine
 
         public static void Combine(GameObject[] gos, GameObject staticBatchRoot)
         {
-            combined.Add(new Batch { objects = gos != null ? (GameObject[])gos.Clone() : new GameObject[0], root = staticBatchRoot });
+            combined.Add(new Batch { objects = gos, root = staticBatchRoot });
         }
     }
 }

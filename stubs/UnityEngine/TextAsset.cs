@@ -7,12 +7,10 @@ namespace UnityEngine
     {
         readonly byte[] _bytes;
 
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+        public TextAsset(string text) { _bytes = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes, string name) { _bytes = bytes; this.name = name; }
 
         public string text => Encoding.UTF8.GetString(_bytes);
-        public byte[] bytes => (byte[])_bytes.Clone();
-        public override string ToString() => text;
+        public byte[] bytes => _bytes;
     }
 }

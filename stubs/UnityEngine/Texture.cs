@@ -1,9 +1,8 @@
-// Stand-in for UnityEngine (Unity engine): an image's size (no pixels are kept).
+// Stand-in for UnityEngine (Unity engine): an image's height (no pixels are kept).
 namespace UnityEngine
 {
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public int height { get; internal set; }
     }
 }

@@ -3,25 +3,19 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double now, fixedNow;
+        internal static double now;
         internal static float delta;
-        internal static bool inFixedStep;
+        internal static int frameCount;
 
-        public static float time => (float)(inFixedStep ? fixedNow : now);
-        public static double timeAsDouble => now;
-        public static float deltaTime => inFixedStep ? fixedDeltaTime : delta;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeScale { get; set; } = 1f;
-        public static int frameCount { get; internal set; }
+        public static float time => (float)now;
+        public static float deltaTime => delta;
+        public static float fixedDeltaTime => 0.02f;
 
         internal static void Reset()
         {
-            now = fixedNow = 0;
+            now = 0;
             delta = 0f;
             frameCount = 0;
-            timeScale = 1f;
-            fixedDeltaTime = 0.02f;
-            inFixedStep = false;
         }
     }
 }

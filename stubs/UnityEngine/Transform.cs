@@ -12,12 +12,9 @@ namespace UnityEngine
         Quaternion _localRotation = Quaternion.identity;
         Vector3 _localScale = Vector3.one;
 
-        protected Transform() { }
-
-        public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; hasChanged = true; } }
-        public Quaternion localRotation { get { return _localRotation; } set { _localRotation = Quaternion.Normalize(value); hasChanged = true; } }
-        public Vector3 localScale { get { return _localScale; } set { _localScale = value; hasChanged = true; } }
-        public bool hasChanged { get; set; }
+        public Vector3 localPosition { get { return _localPosition; } set { _localPosition = value; } }
+        public Quaternion localRotation { get { return _localRotation; } set { _localRotation = Quaternion.Normalize(value); } }
+        public Vector3 localScale { get { return _localScale; } set { _localScale = value; } }
 
         public Vector3 position
         {
@@ -33,38 +30,33 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get { return _localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale => parentRaw is null ? _localScale : Vector3.Scale(parentRaw.lossyScale, _localScale);
 
-        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+        public Vector3 right => rotation * Vector3.right;
+        public Vector3 up => rotation * Vector3.up;
+        public Vector3 forward => rotation * Vector3.forward;
 
+        // columns: the world images of the local axes, then the world position
         public Matrix4x4 localToWorldMatrix
         {
             get
             {
-                Matrix4x4 m = Matrix4x4.TRS(_localPosition, _localRotation, _localScale);
-                return parentRaw is null ? m : parentRaw.localToWorldMatrix * m;
+                Vector3 p = position, x = TransformPoint(Vector3.right) - p, y = TransformPoint(Vector3.up) - p, z = TransformPoint(Vector3.forward) - p;
+                return new Matrix4x4
+                {
+                    m00 = x.x, m01 = y.x, m02 = z.x, m03 = p.x,
+                    m10 = x.y, m11 = y.y, m12 = z.y, m13 = p.y,
+                    m20 = x.z, m21 = y.z, m22 = z.z, m23 = p.z,
+                    m33 = 1f
+                };
             }
         }
 
         public Transform parent { get { return parentRaw; } set { SetParent(value, true); } }
-        public Transform root
-        {
-            get
-            {
-                Transform t = this;
-                while (t.parentRaw is not null) t = t.parentRaw;
-                return t;
-            }
-        }
         public int childCount => children.Count;
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
-            if (p == parentRaw && p is not null) return;
-            if (p is null && parentRaw is null) return;
-            for (Transform t = p; t is not null; t = t.parentRaw)
-                if (t == this) { Debug.LogError("Cannot make a transform a child of itself or of its children."); return; }
+            if (ReferenceEquals(p, parentRaw)) return;
             bool wasActive = gameObject.activeInHierarchy;
             Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;
             SetParentRaw(p);
@@ -86,42 +78,33 @@ namespace UnityEngine
             parentRaw?.children.Remove(this);
             parentRaw = p;
             p?.children.Add(this);
-            hasChanged = true;
         }
 
-        public Vector3 TransformPoint(Vector3 p)
+        Vector3 TransformPoint(Vector3 p)
         {
             Vector3 v = _localRotation * Vector3.Scale(_localScale, p) + _localPosition;
             return parentRaw is null ? v : parentRaw.TransformPoint(v);
         }
-        public Vector3 InverseTransformPoint(Vector3 p)
+        Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 v = parentRaw is null ? p : parentRaw.InverseTransformPoint(p);
             v = Quaternion.Inverse(_localRotation) * (v - _localPosition);
             return new Vector3(Div(v.x, _localScale.x), Div(v.y, _localScale.y), Div(v.z, _localScale.z));
         }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
         public void Translate(Vector3 translation) => Translate(translation, Space.Self);
         public void Translate(Vector3 translation, Space relativeTo)
         {
-            position += relativeTo == Space.World ? translation : TransformDirection(translation);
+            position += relativeTo == Space.World ? translation : rotation * translation;
         }
 
-        public void Rotate(Vector3 eulers) => Rotate(eulers, Space.Self);
-        public void Rotate(Vector3 eulers, Space relativeTo) => Rotate(Quaternion.Euler(eulers), relativeTo);
-        void Rotate(Quaternion q, Space relativeTo)
-        {
-            if (relativeTo == Space.Self) localRotation = _localRotation * q;
-            else rotation = q * rotation;
-        }
+        public void Rotate(Vector3 eulers) => localRotation = _localRotation * Quaternion.Euler(eulers);
 
-        public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        public void LookAt(Vector3 worldPosition)
         {
             Vector3 dir = worldPosition - position;
             if (dir.sqrMagnitude < 1e-12f) return;
-            rotation = Quaternion.LookRotation(dir, worldUp);
+            rotation = Quaternion.LookRotation(dir);
         }
 
         /// <summary>Finds a descendant by a '/'-separated path of names (inactive ones too).</summary>

@@ -32,6 +32,11 @@ public class CameraTests
         Host.Run(3f);
         Near(new Vector3(5f, 10f, 2f), root.transform.position);
         Assert.Equal(30f, root.transform.eulerAngles.x, 1);
+        // at speed 1 a frame covers deltaTime of the gap
+        fight.SetCameraSpeed(1f);
+        fight.SetCameraMemberPos(new Vector3(5f, 0f, 25f));
+        Host.Frame();
+        Assert.Equal(2f + 15f / 60f, root.transform.position.z, 2);
 
         fight.SetCameraPos(1f, 2f, 3f);
         Assert.Equal(new Vector3(1f, 2f, 3f), root.transform.position);
@@ -72,6 +77,7 @@ public class CameraTests
         Assert.Equal(1, urp.rendererIndex);
         Assert.True(urp.renderPostProcessing);
         fight.OpenShadowProjector();
+        Assert.True(proj.gameObject.activeSelf);
         Assert.Equal(0, urp.rendererIndex);
         Assert.False(urp.renderPostProcessing);
         fight.CloseShadow();
@@ -155,5 +161,16 @@ public class CameraTests
         Host.Run(0.5f);
         Assert.Equal(Vector3.zero, cam.localPosition);
         fight.DoShakePosition(null);
+
+        // ShakeCamera jitters the view rect within 0.01 for 0.2 s, then puts it back
+        var rest = new Rect(0f, 0f, 1f, 1f);
+        fight.GetCameraCtrl().ShakeCamera();
+        Host.Run(0.1f);
+        Rect shaken = Camera.main.rect;
+        Assert.NotEqual(rest, shaken);
+        Assert.InRange(shaken.x, -0.01f, 0.01f);
+        Host.Run(0.15f);
+        Assert.Equal(rest, Camera.main.rect);
+        Assert.False(CameraCtrl.isshakeCamera);
     }
 }

@@ -54,7 +54,7 @@ public class DeviceTests
             Assert.Same(AppMidManager.Instance, APP.AppMidManager);
             Assert.False(GameObject.Find("AppMidCallback"));
 
-            var fight = new FightManager();
+            var fight = FightScene.Manager();
             fight.TryWatchVideo(3, 4, 5, "vid");
             Assert.Contains(lua.Log, l => l.Contains("CallStatic com.unity3d.jallelix.util.JNI.ad_loadAndShowVideo(3, 4, 5, vid)"));
             fight.TryLoadVideo("vid");
@@ -79,7 +79,7 @@ public class DeviceTests
             AppMidManager mid = APP.AppMidManager;
             Assert.Equal(typeof(AppMidManager), mid.GetType());
 
-            var fight = new FightManager();
+            var fight = FightScene.Manager();
             fight.TryLoadVideo("vid");
             fight.TryWatchVideo(3, 4, 5, "vid");
             Assert.Equal("load0;play:3", Got(lua));

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -40,6 +41,11 @@ public class FightManagerTests
         Host.Run(1f);
         Assert.InRange(x, 6.9f, 7.1f);
         Assert.Equal(x, m.GetPosition().x);
+
+        fm.CreateFightMember(2, "Fight/Hero", 9, 0, 9, 0, 0, 0);
+        m.MoveToMember(2, 100, 0, 0, 3);
+        Host.Run(0.5f);
+        Near(new Vector3(9, 0, 12), m.GetPosition());
     }
 
     [Fact]
@@ -339,7 +345,7 @@ internal static class FightScene
     /// CameraRoot (CameraCtrl; a "Camera" child tagged MainCamera; a scene and a hard shadow projector), Map,
     /// ShadowProjectorObjects, an AstarPath, and GameLoader forwarding Update to GameLoop as GameInit does.
     /// CameraCtrl.Awake reads its projector, so the root is filled while inactive, as a scene file would be.
-    /// Then a FightManager of its own (its constructor captures CameraRoot).
+    /// Then the program's FightManager.
     /// </summary>
     public static FightManager Build()
     {
@@ -364,7 +370,17 @@ internal static class FightScene
         new GameObject("ShadowProjectorObjects");
         new GameObject("AstarPath").AddComponent<AstarPath>();
         new GameObject("GameLoader").AddComponent<LoopForwarder>();
-        return new FightManager();
+        return Manager();
+    }
+
+    /// <summary>
+    /// The program's own instance, APP.FightManager, which the fight code looks up; made afresh for each test's
+    /// world, since its constructor captures that world's CameraRoot and Release doesn't.
+    /// </summary>
+    public static FightManager Manager()
+    {
+        typeof(Singleton<FightManager>).GetField("s_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        return APP.FightManager;
     }
 
     public static FightManager Build(LuaTestState lua)

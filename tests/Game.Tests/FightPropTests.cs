@@ -23,6 +23,7 @@ public class FightPropTests
         Assert.Equal("walk", animator.currentStateName);
         Host.Run(0.25f);
         Assert.True(go.transform.position.y > 3f);
+        Assert.False(lua.Run<bool>("return prop:CheckIsFree()"));
         Host.Run(0.3f);
         Assert.Equal(new Vector3(-2, 0, 0), go.transform.position);
         Assert.Equal("idle", animator.currentStateName);

@@ -31,9 +31,12 @@ public class LuaWrapTests
                 tostring(separate), tostring(shared), tostring(other.ConfigManager == nil), tostring(gl) }, '|')");
         Assert.Equal("hp=10|[]|true|true|true|" + typeof(GameLoader).FullName, r);
 
-        List<string> files = lua.Run<List<string>>("return GameLoader.New():LoadFilesString('maps')");
-        files.Sort();
-        Assert.Equal(new[] { "a.txt", "b.txt" }, files);
+        string files = lua.Run(@"
+            local list, names = GameLoader.New():LoadFilesString('maps'), {}
+            for i = 0, list.Count - 1 do names[#names + 1] = list[i] end
+            table.sort(names)
+            return table.concat(names, ',')");
+        Assert.Equal("a.txt,b.txt", files);
 
         string err = lua.Run("local ok, e = pcall(function() return GameLoader.New():LoadFileString(true) end) return tostring(ok) .. ' ' .. e");
         Assert.Contains("false", err);
@@ -92,8 +95,7 @@ public class LuaWrapTests
         Assert.Equal(1, tree.clickToExpand);
 
         tree.SelectNode(folder);
-        List<GTreeNode> selected = lua.Run<List<GTreeNode>>("local tree = ... return tree:GetSelectedNodes()", tree);
-        Assert.Equal(new[] { folder }, selected);
+        Assert.True(lua.Run<bool>("local tree, folder = ... local s = tree:GetSelectedNodes() return s.Count == 1 and s[0] == folder", tree, folder));
 
         string err = lua.Run("local tree, leaf = ... local ok, e = pcall(function() tree.rootNode = leaf end) return tostring(ok) .. ' ' .. e", tree, leaf);
         Assert.Contains("false", err);
@@ -129,6 +131,10 @@ public class LuaWrapTests
         lua.Run("collectgarbage()");
         astar.Scan();
         Assert.Equal("post,post", lua.Run("return table.concat(hits, ',')"));
+        // a pause from Lua holds no later path back
+        var path = new Pathfinding.Path { startPoint = Vector3.zero, endPoint = new Vector3(3, 0, 4) };
+        lua.Run("local p = ... AstarPath.active:PausePathfinding() AstarPath.StartPath(p)", path);
+        Assert.Equal(new[] { Vector3.zero, new Vector3(3, 0, 4) }, path.vectorPath);
 
         string err = lua.Run("local a = AstarPath.active local _, e1 = pcall(function() a:Scan(1, 2) end) local _, e2 = pcall(function() a:GetTagNames(1) end) return e1 .. '\\n' .. e2");
         Assert.Contains("invalid arguments to method: AstarPath.Scan", err);

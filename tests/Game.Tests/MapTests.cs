@@ -74,7 +74,7 @@ public class MapTests
         TestWorld.Begin();
         var log = TestWorld.CaptureLog();
         APP.ABResources.Init();
-        var fight = new FightManager();
+        var fight = FightScene.Manager();
 
         fight.InitHallUICtrl("Map/Grass");
         GameObject mapList = fight.InitSandbox(new[] { "Map/Grass", "Map/Lake", "Map/Snow" });

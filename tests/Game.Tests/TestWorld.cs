@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
@@ -14,6 +15,8 @@ public static class TestWorld
     public static string Begin()
     {
         Host.Reset();
+        // the settings are read once a run, from the streaming-assets folder this test sets
+        typeof(GlobalConfigComponent).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         string temp = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(temp);
         Application.persistentDataPath = temp;

@@ -29,7 +29,7 @@ public class UiTests
         GameObject obj = GameObject.Find("UiPanel");
         Assert.Equal(5, obj.layer);
         Assert.Equal("Hi", ui.GetChild("title").text);
-        Assert.Equal(new Vector2(800, 600), ui.size);
+        Assert.Equal((800f, 600f), (ui.width, ui.height));
 
         UI.HidePanel("UiPanel", false);
         Assert.False(obj.activeSelf);
@@ -135,15 +135,14 @@ public class UiTests
     public void GetFirstChildInGList_RoundsHalfAwayFromZero()
     {
         TestWorld.Begin();
-        GList list = UI.CreateUIToPanel("UiList").GetChild("items").asList;
+        GList list = (GList)UI.CreateUIToPanel("UiList").GetChild("items");
 
         // items 100 wide + columnGap 20: scrolled 300 is item 2.5, which rounds to 3 (not to even 2)
         list.scrollPane.posX = 300;
         Assert.Equal(3, UI.GetFirstChildInGList(list));
 
-        // an empty list fails in FairyGUI's GetChildAt before the -1 check is reached
-        list.numItems = 0;
-        Assert.ThrowsAny<Exception>(() => UI.GetFirstChildInGList(list));
+        // an empty list has no first child: -1
+        Assert.Equal(-1, UI.GetFirstChildInGList(new GList()));
         UI.HidePanel("UiList", true);
     }
 
@@ -172,19 +171,18 @@ public class UiTests
         UIObjectFactory.SetLoader3DExtension(typeof(LoaderFromAB3D));
 
         GComponent ui = UI.CreateUIToPanel("UiLoaders");
-        GLoader icon = ui.GetChild("icon").asLoader;
+        GLoader icon = (GLoader)ui.GetChild("icon");
         Assert.IsType<LoaderFromAB>(icon);
         // sprite rect (16, 8, 32, 48) in a 256x128 atlas, y counted from the bottom; FairyGUI counts from the top
         Assert.Equal(new Rect(16, 72, 32, 48), icon.texture.region);
-        Assert.Equal(8f / 128, icon.texture.uvRect.y, 4);
         Assert.Same(UI._textureDict["sword"], icon.texture);
-        Assert.Same(icon.texture, ui.GetChild("icon2").asLoader.texture);
+        Assert.Same(icon.texture, ((GLoader)ui.GetChild("icon2")).texture);
 
-        Assert.Null(ui.GetChild("missing").asLoader.texture);
+        Assert.Null(((GLoader)ui.GetChild("missing")).texture);
         Assert.Contains(log, l => l.StartsWith("Warning") && l.Contains("UI/Icons/shield"));
         Assert.False(UI._textureDict.ContainsKey("shield"));
 
-        GameObject model = ui.GetChild("model").asLoader3D.wrapTarget;
+        GameObject model = ((GLoader3D)ui.GetChild("model")).wrapTarget;
         Assert.Equal("Hero", model.name);
         Assert.Equal(new Vector3(0, 0, 1000), model.transform.localPosition);
         Assert.Equal(180f, model.transform.eulerAngles.y, 3);

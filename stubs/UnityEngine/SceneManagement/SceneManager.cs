@@ -8,27 +8,20 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() => new Scene { name = active };
 
         /// <summary>Progress moves to 0.9 over frames and waits there while allowSceneActivation is false;
-        /// then the scene is activated on the next frame. Null (and an error) for an unknown scene.</summary>
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
-        {
-            if (Host.SceneBuilder(sceneName) is null) return null;
-            return new SceneLoadOperation(sceneName, mode == LoadSceneMode.Additive);
-        }
+        /// then the scene is activated on the next frame.</summary>
+        public static AsyncOperation LoadSceneAsync(string sceneName) => new SceneLoadOperation(sceneName);
 
         /// <summary>Loads at once (host convenience; Unity completes it next frame).</summary>
-        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(string sceneName, LoadSceneMode mode) => Host.ActivateScene(sceneName, mode == LoadSceneMode.Additive);
+        public static void LoadScene(string sceneName) => Host.ActivateScene(sceneName);
 
         sealed class SceneLoadOperation : AsyncOperation
         {
             readonly string scene;
-            readonly bool additive;
 
-            public SceneLoadOperation(string scene, bool additive)
+            public SceneLoadOperation(string scene)
             {
                 this.scene = scene;
-                this.additive = additive;
+                Host.operations.Add(this);
             }
 
             internal override void Advance()
@@ -39,8 +32,9 @@ namespace UnityEngine.SceneManagement
                     return;
                 }
                 if (!allowSceneActivation) return;
-                Host.ActivateScene(scene, additive);
-                Finish();
+                Host.operations.Remove(this);
+                progress = 1f;
+                Host.ActivateScene(scene);
             }
         }
     }

@@ -11,7 +11,7 @@ namespace UnityEngine.U2D
         public Sprite GetSprite(string name)
         {
             foreach (Sprite s in sprites)
-                if (s.name == name) return s.Copy(name + "(Clone)");
+                if (s.name == name) return new Sprite { name = name + "(Clone)", texture = s.texture, textureRect = s.textureRect };
             return null;
         }
     }

@@ -1,7 +1,0 @@
-// Stand-in for UnityEngine (Unity engine): base of the objects a coroutine may yield.
-namespace UnityEngine
-{
-    public class YieldInstruction
-    {
-    }
-}
