@@ -259,6 +259,11 @@ public class FightManagerTests
         fm.CreateFightObstacle(20, "Fight/Rock", 2, 0, 0);
         Assert.False(fm.CheckNoObstacleMember(1, 2));
         Assert.True(fm.CheckNoObstacleMember(1, 3));
+        // the first collider on the line must carry the tag: member 2's Monster body, not behind the rock
+        FightMember m3 = fm.GetFightMember(3);
+        Assert.True(m3.RaycastMatchdTag(2, "Monster"));
+        Assert.False(m3.RaycastMatchdTag(1, "Monster"));
+        Assert.False(fm.GetFightMember(1).RaycastMatchdTag(2, "Monster"));
     }
 
     [Fact]
