@@ -59,7 +59,7 @@ public class CameraCtrl : MonoBehaviour
         if (backgroundAudioSource == null)
         {
             // 如果摄像机上面没有音频组件，我们就自动添加一个
-            backgroundAudioSource = transform.Find("Camera").gameObject.AddComponent<AudioSource>();
+            backgroundAudioSource = cam.gameObject.AddComponent<AudioSource>();
         }
 
         // 记录投影位置
@@ -249,10 +249,10 @@ public class CameraCtrl : MonoBehaviour
                 return;
             }
 
-            sceneShadowProjector.transform.localPosition = Vector3.Lerp(memberStartMoveProjectorPos,
-                sceneShadowProjector.transform.localPosition, Time.deltaTime * camera_speed);
-            sceneShadowProjector.transform.localRotation = Quaternion.Lerp(memberStartMoveProjectorRot,
-                sceneShadowProjector.transform.localRotation, Time.deltaTime * camera_speed);
+            sceneShadowProjector.transform.localPosition = Vector3.Lerp(sceneShadowProjector.transform.localPosition,
+                memberStartMoveProjectorPos, Time.deltaTime * camera_speed);
+            sceneShadowProjector.transform.localRotation = Quaternion.Lerp(sceneShadowProjector.transform.localRotation,
+                memberStartMoveProjectorRot, Time.deltaTime * camera_speed);
         }
     }
 

@@ -125,7 +125,14 @@ public class GameInit : LuaClient
 
     void Update()
     {
-        GameLoop.onUpdate?.Invoke();
+        try
+        {
+            GameLoop.onUpdate?.Invoke();
+        }
+        catch (Exception e)
+        {
+            Debugger.LogException(e);
+        }
 
         // The flag is cleared after InitGame so the game starts only once for each completed
         // config load.

@@ -28,7 +28,7 @@ public class LogErrorCatch : Singleton<LogErrorCatch>
             // Cut to 200 characters first; the replacements never lengthen it.
             var newLogText = logText.Length > 200 ? logText.Substring(0, 200) : logText;
             APP.GrowingManager.ClientError(SceneManager.GetActiveScene().name,
-                newLogText.Replace("\n", "*").Replace("\r\n", "*").Replace("\t", " "));
+                newLogText.Replace("\r\n", "*").Replace("\n", "*").Replace("\t", " "));
         }
     }
 }

@@ -251,7 +251,11 @@ public class UIManager : Singleton<UIManager>
             //根据Key:node，寻找在Component上对应的Object（Transform）
             GameObject memberRoot = rc.Get<GameObject>(node);
             if (memberRoot == null)
+            {
                 Debug.LogWarning("FightMember.GetMemberChild " + node + " 为空");
+                GameObject.Destroy(obj);
+                return;
+            }
             obj.transform.SetParent(memberRoot.transform);
         }
 
@@ -268,7 +272,10 @@ public class UIManager : Singleton<UIManager>
             //根据Key:node，寻找在Component上对应的Object（Transform）
             GameObject memberRoot = rc.Get<GameObject>(node);
             if (memberRoot == null)
+            {
                 Debug.LogWarning("FightMember.GetMemberChild " + node + " 为空");
+                return;
+            }
             // GetComponentsInChildren includes the root transform itself. The name check keeps the
             // root alive only when its name equals node.
             Transform[] children = memberRoot.transform.GetComponentsInChildren<Transform>();
@@ -314,12 +321,14 @@ public class UIManager : Singleton<UIManager>
         if (first == null)
             return -1;
 
-        // The item width is always used as the size. The gap added depends on the layout, and posX
-        // is divided by the result.
+        // A single column scrolls vertically, so its item height and posY are used; otherwise the
+        // item width and posX. The gap added depends on the layout.
         float itemSize = first.width;
+        float scrollPos = list.scrollPane.posX;
         if (list.layout == ListLayoutType.SingleColumn)
         {
-            itemSize += list.lineGap;
+            itemSize = first.height + list.lineGap;
+            scrollPos = list.scrollPane.posY;
         }
         else if (list.layout == ListLayoutType.SingleRow)
         {
@@ -328,7 +337,7 @@ public class UIManager : Singleton<UIManager>
 
         // The index is rounded half away from zero. For example, with posX 250 and an item size of
         // 100, 2.5 becomes 3.
-        decimal a = Math.Round((decimal)(list.scrollPane.posX / itemSize), 0, MidpointRounding.AwayFromZero);
+        decimal a = Math.Round((decimal)(scrollPos / itemSize), 0, MidpointRounding.AwayFromZero);
         return (int)a;
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for FairyGUI: GList. Items are its children, laid out one under another (SingleColumn,
-// lineGap) or side by side (SingleRow, columnGap). scrollPane.posX is clamped to the scrollable range.
+// lineGap) or side by side (SingleRow, columnGap). scrollPane.posX and posY are clamped to the scrollable range.
 using UnityEngine;
 
 namespace FairyGUI
@@ -35,15 +35,17 @@ namespace FairyGUI
     public class ScrollPane
     {
         readonly GComponent owner;
-        float _posX;
+        float _posX, _posY;
 
         public ScrollPane(GComponent owner) { this.owner = owner; }
 
         public float contentWidth { get { float m = 0f; foreach (GObject c in owner._children) m = Mathf.Max(m, c.x + c.width * c.scaleX); return m; } }
         public float viewWidth => owner.width;
+        float contentHeight { get { float m = 0f; foreach (GObject c in owner._children) m = Mathf.Max(m, c.y + c.height * c.scaleY); return m; } }
 
         // Kept inside the range even when the content shrinks after it was set.
-        public float posX { get => _posX = Clamp(_posX); set => _posX = Clamp(value); }
-        float Clamp(float x) => Mathf.Clamp(x, 0f, Mathf.Max(0f, contentWidth - viewWidth));
+        public float posX { get => _posX = Clamp(_posX, contentWidth - viewWidth); set => _posX = Clamp(value, contentWidth - viewWidth); }
+        public float posY { get => _posY = Clamp(_posY, contentHeight - owner.height); set => _posY = Clamp(value, contentHeight - owner.height); }
+        static float Clamp(float x, float max) => Mathf.Clamp(x, 0f, Mathf.Max(0f, max));
     }
 }

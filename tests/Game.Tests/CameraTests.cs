@@ -60,7 +60,7 @@ public class CameraTests
         Assert.True(fight.SceneShadowProjectorFollow());
         Assert.True(fight.StopSceneShadowProjectorFollow());
         Assert.Same(root, proj.parent);
-        Host.Run(0.2f);
+        Host.Run(1.2f);
         Assert.Equal(new Vector3(0f, 20f, 5f), proj.localPosition);
         Assert.False(fight.StopSceneShadowProjectorFollow());
         Assert.Null(proj.parent);
@@ -84,6 +84,22 @@ public class CameraTests
         Assert.False(urp.renderShadows);
         fight.OpenShadow();
         Assert.True(urp.renderShadows);
+    }
+
+    [Fact]
+    public void BackgroundSourceIsAddedToTheMainCamera()
+    {
+        TestWorld.Begin();
+        var root = new GameObject("CameraRoot");
+        root.SetActive(false);
+        var cam = new GameObject("Main Camera") { tag = "MainCamera" };
+        cam.AddComponent<Camera>();
+        cam.transform.SetParent(root.transform, false);
+        CameraCtrl ctrl = root.AddComponent<CameraCtrl>();
+        ctrl.sceneShadowProjector = new GameObject("SceneShadowProjector");
+        root.SetActive(true);
+        Assert.NotNull(ctrl.GetBackgroundAS());
+        Assert.Same(cam.GetComponent<AudioSource>(), ctrl.GetBackgroundAS());
     }
 
     [Fact]

@@ -71,7 +71,9 @@ public class GameInitTests : IDisposable
             w.Write("hot");
         }
         Action fail = () => throw new InvalidOperationException("late boom");
+        Action failUpdate = () => throw new InvalidOperationException("update boom");
         GameLoop.onLateUpdate += fail;
+        GameLoop.onUpdate += failUpdate;
         try
         {
             GameInit game = AddGameInit();
@@ -81,12 +83,15 @@ public class GameInitTests : IDisposable
         finally
         {
             GameLoop.onLateUpdate -= fail;
+            GameLoop.onUpdate -= failUpdate;
         }
 
         Assert.Contains("Log: init_game " + Application.dataPath + "/Logic/Luas/ hot", log);
         Assert.Contains(log, l => l.StartsWith("Log: require secret: module 'secret' not found"));
         Assert.Contains("Log: ++++++++++++++++fileName+++++++++++++++secret.lua", log);
         Assert.Equal(2, log.FindAll(l => l.Contains("late boom")).Count);
+        // a failing update handler is logged, and the game still starts and runs each frame
+        Assert.Equal(2, log.FindAll(l => l.Contains("update boom")).Count);
         Assert.Contains("Log: update_game 2", log);
         Assert.Equal("Error: **** fail to get lua module file: missing.lua", log[log.Count - 1]);
     }

@@ -129,6 +129,13 @@ public class UiTests
         Host.Frame();
         Assert.True(node);
         Assert.Equal(0, node.transform.childCount);
+
+        // a node key the collector lacks: warned, and no model is left behind
+        UI.CreateModelToUIObject(host, "UI_Model/Hero", "NoNode");
+        UI.RemoveModelFromUIObject(host, "NoNode");
+        Host.Frame();
+        Assert.Equal(2, log.FindAll(l => l.StartsWith("Warning") && l.Contains("NoNode")).Count);
+        Assert.Null(GameObject.Find("Hero(Clone)"));
     }
 
     [Fact]
@@ -140,6 +147,12 @@ public class UiTests
         // items 100 wide + columnGap 20: scrolled 300 is item 2.5, which rounds to 3 (not to even 2)
         list.scrollPane.posX = 300;
         Assert.Equal(3, UI.GetFirstChildInGList(list));
+
+        // in a single column, items 100 high + lineGap 20: scrolled down 240 is item 2
+        list.layout = ListLayoutType.SingleColumn;
+        list.lineGap = 20;
+        list.scrollPane.posY = 240;
+        Assert.Equal(2, UI.GetFirstChildInGList(list));
 
         // an empty list has no first child: -1
         Assert.Equal(-1, UI.GetFirstChildInGList(new GList()));
