@@ -561,9 +561,8 @@ public class FightBullet : IDisposable
     public void MoveLookAtPosition(float x, float y, float z, float speed)
     {
         LookAtTarget(x, y, z);
-        // The world forward vector is passed to a self-space Translate, so the step is rotated a
-        // second time by the bullet's own rotation.
-        bullet.transform.Translate(bullet.transform.forward * Time.deltaTime * speed);
+        // The world forward vector is a world-space step toward the target.
+        bullet.transform.Translate(bullet.transform.forward * Time.deltaTime * speed, Space.World);
     }
 
     public void MoveLookAtTarget(float x, float y, float z, float speed)

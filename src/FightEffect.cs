@@ -38,9 +38,6 @@ public class FightEffect : IDisposable
                 // Trails are cleared before each play so a reused effect does not draw a streak
                 // from its previous position.
                 r.Clear();
-                // time is set to 0 permanently, so these trails show nothing on later plays
-                // either.
-                r.time = 0;
             }
         }
     }
@@ -63,9 +60,9 @@ public class FightEffect : IDisposable
        m_effectState = effectState;
         if (effectState == "once")
         {
-            // For "once" effects the delete time is the start lifetime multiplier, for example 1.5
-            // s. This ignores duration and delay, so longer systems can be cut short.
-            deleteTime = particle.main.startLifetimeMultiplier;
+            // For "once" effects the delete time is the start delay, the duration and the start
+            // lifetime together, for example 0 + 1 + 1.5 = 2.5 s, so the last particle can finish.
+            deleteTime = particle.main.startDelayMultiplier + particle.main.duration + particle.main.startLifetimeMultiplier;
         }
     }
 
@@ -73,9 +70,8 @@ public class FightEffect : IDisposable
     {
         if (m_effectState == "once")
         {
-            // Has no effect unless the world-space Initialize was used with "once", because only
-            // that overload stores m_effectState.
-            GameObject.Destroy(particle.gameObject, particle.main.startLifetimeMultiplier);
+            // Has no effect unless Initialize was used with "once".
+            GameObject.Destroy(particle.gameObject, particle.main.startDelayMultiplier + particle.main.duration + particle.main.startLifetimeMultiplier);
         }
     }
 
@@ -103,6 +99,7 @@ public class FightEffect : IDisposable
         particle.transform.localEulerAngles = VectorHelper.ToVector3(face_x, face_y, face_z);
         // The caller's time is stored and returned by getDeleteTime. Nothing here acts on it.
         deleteTime = time;
+        m_effectState = effectState;
         Play();
     }
 
@@ -145,12 +142,11 @@ public class FightEffect : IDisposable
         if (particle == null)
             return;
 
-        ClearTrailRenderPoint();
-
         // The isPlaying guard lets Play be called every frame, as FightBullet.Update does, without
-        // restarting the system each time.
+        // restarting the system or clearing its trails each time.
         if (!particle.isPlaying)
         {
+            ClearTrailRenderPoint();
             particle.Play();
         }
     }

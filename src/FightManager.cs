@@ -55,12 +55,12 @@ public class FightManager: Singleton<FightManager>{
 	public GameObject InitSandbox(string[] map_path_list){
 		GameObject prefab = GameObjectHelper.GetObjectInABPaths( StringHelper.GetSplitAB("UI_Object"), "UI_Object".Split('/') );
         
-		GameObject obj = UnityEngine.Object.Instantiate(prefab); 
-		obj.name = "UI_Object";
-
-		if( obj == null){
+		if( prefab == null){
 			return null;
 		}
+
+		GameObject obj = UnityEngine.Object.Instantiate(prefab); 
+		obj.name = "UI_Object";
 
 		hallUICtrl = obj.GetComponent<HallUICtrl>();
         if( hallUICtrl ){
@@ -647,8 +647,8 @@ public class FightManager: Singleton<FightManager>{
 
 	public void Release(){
 		LuaInterface.Debugger.Log("!!!!!!!!!!FightManager!!!!!!!!!!!!!!!release===1");
-		// Members, bullets, obstacles, effects, scenes and pooled coins are disposed or destroyed
-		// before their collections are cleared.
+		// Members, bullets, obstacles, effects, loop effects, scenes and pooled coins are disposed or
+		// destroyed before their collections are cleared.
 		foreach( KeyValuePair<int,FightMember> item in MemberDict ){
 			item.Value.Dispose();
 		}
@@ -672,6 +672,10 @@ public class FightManager: Singleton<FightManager>{
 		}
 		effectDict.Clear();
 
+		foreach( KeyValuePair<string,FightEffect> item in loopEffectDict ){
+			item.Value.Dispose();
+		}
+		loopEffectDict.Clear();
 
 		LuaInterface.Debugger.Log("!!!!!!!!!!FightManager!!!!!!!!!!!!!!!release===5");
 		foreach( KeyValuePair<string,GameObject> item in SceneDict ){

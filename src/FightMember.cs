@@ -150,8 +150,8 @@ public class FightMember : IDisposable
             this.triggerEvent.onEnterAction = OnTriggerEnter;
             this.triggerEvent.onStayAction = OnTriggerStay;
         }
-        // This is null on models without a CharacterController. Update dereferences it while
-        // hitBackFlag is set.
+        // This is null on models without a CharacterController, and then the knockback in Update
+        // does nothing.
         this.cc = this.member.GetComponent<CharacterController>();
         // Throws if the model has no "Body" child. DoFlash and SetGhostTrail read the renderer
         // found here.
@@ -183,16 +183,17 @@ public class FightMember : IDisposable
             audioSource.clip = Resources.Load("Audio/" + audioName) as AudioClip;
             audioSource.loop = isLoop;
             audioSource.Play();
+            playTime = 0;
         }
     }
     float playTime = 0;
     private void Update()
 	{
-        if (audioSource != null && audioSource.clip != null && audioSource.isPlaying && !audioSource.loop)
+        if (audioSource != null && audioSource.clip != null && !audioSource.loop)
         {
-            // Counts fixedDeltaTime from Update, not deltaTime, so the cut-off follows the clip
-            // length only when the two steps match. Looping clips are left alone.
-            playTime += Time.fixedDeltaTime;
+            // Counts the time since PlayAudio, also past the clip's own end, and clears the clip
+            // once its length has passed. Looping clips are left alone.
+            playTime += Time.deltaTime;
             if (playTime >= audioSource.clip.length)
             {
                 playTime = 0;
@@ -206,7 +207,7 @@ public class FightMember : IDisposable
             moveToTarget();
         }
 
-        if (hitBackFlag)
+        if (hitBackFlag && cc != null)
         {
             // SimpleMove ignores the y component and applies gravity itself. The speed is in units
             // per second.
@@ -379,9 +380,8 @@ public class FightMember : IDisposable
         if (HitBackSequence != null)
         {
             HitBackSequence.Play();
-            // If the sequence is killed before it completes, this callback never runs and
-            // CanGotoPosition stays false until the next finished sequence.
-            HitBackSequence.OnComplete(onFinishSequence);
+            // Runs when the sequence ends, whether it completes or a trigger kills it first.
+            HitBackSequence.OnKill(onFinishSequence);
         }
     }
 
@@ -393,10 +393,10 @@ public class FightMember : IDisposable
     public void UpdateAroundChild(string AroundName = "Around")
     {
         GameObject around = GetMemberChild(AroundName);
-        if (around)
+        if (around && around.transform.childCount > 0)
         {
             // Spreads the children over a half turn by whole degrees, e.g. 4 children give 0, 45,
-            // 90 and 135. With no children this divides by zero.
+            // 90 and 135.
             int angle = (int)(180 / around.transform.childCount);
             for (int i = 0; i < around.transform.childCount; i++)
             {
@@ -497,8 +497,8 @@ public class FightMember : IDisposable
             ret.z = centerNode.transform.position.z;
             return ret;
         }
-        // This fallback runs only when member is missing, and then the dereference throws.
-        return member.transform.position;
+        // Without a member the last known position is returned, as GetPosition does.
+        return lastestPos;
     }
 
     public Vector3 GetHeightPosition()
@@ -1102,7 +1102,7 @@ public class FightMember : IDisposable
             this.weapon = this.GetMemberChild("Weapon" + num);
             if (this.weapon)
             {
-                this.weapon.layer = SortingLayer.GetLayerValueFromName("Body");
+                this.weapon.layer = LayerMask.NameToLayer("Body");
                 this.weapon.tag = "MonsterWeapon";
                 if (!this.weapon.TryGetComponent<BoxCollider>(out this.weaponBoxCollider))
                 {
@@ -1182,10 +1182,10 @@ public class FightMember : IDisposable
     private bool IsLockWeaponTriggerFlag = true;
     public void SetLockWeaponTrigger(int islock)
     {
-        bool flag = true;
+        bool flag = false;
         if (islock == 1)
         {
-            flag = false;
+            flag = true;
         }
         this.IsLockWeaponTriggerFlag = flag;
         for (int i = 0; i < this.weaponTriggerEventList.Count; i++)
@@ -1195,20 +1195,21 @@ public class FightMember : IDisposable
     }
     public Vector3[] GetColliderRect()
     {
-        Transform collider = this.member.GetComponent<ReferenceCollector>().Get<GameObject>("Collider").transform;
+        Transform collider = this.colliderObj ? this.colliderObj.transform : null;
         Vector3[] posArr = new Vector3[4];
         if (!collider)
         {
             return posArr;
         }
         BoxCollider boxCollider = collider.GetComponent<BoxCollider>();
-        Vector3 centerPos = collider.position + boxCollider.center;
+        Vector3 centerPos = collider.TransformPoint(boxCollider.center);
+        Vector3 size = Vector3.Scale(boxCollider.size, collider.lossyScale);
         // Bottom corners of the collider box: front-right, front-left, back-right, back-left. They
-        // are built from the rotated axes and the unrotated local center.
-        Vector3 R = centerPos + collider.forward * (boxCollider.size.z / 2) + collider.right * (boxCollider.size.x / 2) - collider.up * (boxCollider.size.y / 2);
-        Vector3 R2 = centerPos + collider.forward * (boxCollider.size.z / 2) - collider.right * (boxCollider.size.x / 2) - collider.up * (boxCollider.size.y / 2);
-        Vector3 L = centerPos - collider.forward * (boxCollider.size.z / 2) + collider.right * (boxCollider.size.x / 2) - collider.up * (boxCollider.size.y / 2);
-        Vector3 L2 = centerPos - collider.forward * (boxCollider.size.z / 2) - collider.right * (boxCollider.size.x / 2) - collider.up * (boxCollider.size.y / 2);
+        // are built from the rotated axes, the world center and the scaled size.
+        Vector3 R = centerPos + collider.forward * (size.z / 2) + collider.right * (size.x / 2) - collider.up * (size.y / 2);
+        Vector3 R2 = centerPos + collider.forward * (size.z / 2) - collider.right * (size.x / 2) - collider.up * (size.y / 2);
+        Vector3 L = centerPos - collider.forward * (size.z / 2) + collider.right * (size.x / 2) - collider.up * (size.y / 2);
+        Vector3 L2 = centerPos - collider.forward * (size.z / 2) - collider.right * (size.x / 2) - collider.up * (size.y / 2);
         posArr[0] = R;
         posArr[1] = R2;
         posArr[2] = L;
@@ -1218,9 +1219,10 @@ public class FightMember : IDisposable
     public void HitBack(float bulletpos_x, float bulletpos_y, float bulletpos_z, float distance = 1f)
     {
         // Ignored while a knockback plays. Otherwise any unplayed sequence from InitSequence is
-        // replaced without being killed.
+        // killed and replaced.
         if (HitBackSequence != null && HitBackSequence.IsPlaying())
             return;
+        HitBackSequence?.Kill();
         HitBackSequence = DOTween.Sequence();
         Vector3 bulletExplodePosition = VectorHelper.ToVector3(bulletpos_x, member.transform.position.y, bulletpos_z);       
         Vector3 direction = (member.transform.forward) * (-1);
@@ -1247,9 +1249,10 @@ public class FightMember : IDisposable
         if (lineRenderer == null)
         {
 			APP.ABResources.LoadBundle(AssetBundleHelper.StringToAB(StringHelper.GetSplitAB(aim_model)));
-            obj = UnityEngine.Object.Instantiate(GameObjectHelper.GetObjectInABPaths(StringHelper.GetSplitAB(aim_model), StringHelper.StringToSplit(aim_model)));
-            if(obj != null)
+            GameObject aimPrefab = GameObjectHelper.GetObjectInABPaths(StringHelper.GetSplitAB(aim_model), StringHelper.StringToSplit(aim_model));
+            if(aimPrefab != null)
             {
+                obj = UnityEngine.Object.Instantiate(aimPrefab);
                 lineRenderer = obj.GetComponent<LineRenderer>();
             }
         }
@@ -1271,7 +1274,9 @@ public class FightMember : IDisposable
         // SetAimPosition. A hit on a "Penetrating" collider leaves the line as it was.
         if (type == "line" || type != "target")
         {
-            this.ray = new Ray(center, GetMemberChild(startNode).transform.forward);
+            // Without the start node the ray goes along the member's own forward.
+            GameObject startObj = GetMemberChild(startNode);
+            this.ray = new Ray(center, (startObj != null ? startObj.transform : member.transform).forward);
             if (Physics.Raycast(this.ray, out hit))
             {
                 if(hit.transform.tag == "Penetrating")

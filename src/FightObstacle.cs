@@ -180,13 +180,20 @@ public class FightObstacle : IDisposable
 
 
     /// <summary>
-    /// Destroys the object but leaves the graph as it was, so the area covered by the collider is
-    /// not re-evaluated here.
+    /// Destroys the object and re-evaluates the graph over the collider's bounds, with the collider
+    /// switched off first, so the area becomes walkable again.
     /// </summary>
     public void Dispose()
     {
         triggerEvent = null;
 
+        if (collider)
+        {
+            Pathfinding.GraphUpdateObject guo = new Pathfinding.GraphUpdateObject(collider.bounds);
+            guo.updatePhysics = true;
+            collider.enabled = false;
+            AstarPath.active.UpdateGraphs(guo);
+        }
         GameObject.Destroy(obstacle);
         obstacle = null;
     }
@@ -247,13 +254,17 @@ public class FightObstacle : IDisposable
             return vec;
         }
 
-        Vector3 pos = obstacle.transform.position + collider.center;
+        // The box is placed by the collider's own transform, which may be a child of the obstacle,
+        // so its center is turned into world space and its size scaled.
+        Transform t = collider.transform;
+        Vector3 pos = t.TransformPoint(collider.center);
+        Vector3 size = Vector3.Scale(collider.size, t.lossyScale);
         // All four points lie on the bottom face: ±half depth along forward and ±half width along
         // right, then half height down.
-        Vector3 v1 = pos + obstacle.transform.forward * (collider.size.z / 2) + obstacle.transform.right * (collider.size.x / 2) - obstacle.transform.up * (collider.size.y / 2);
-        Vector3 v2 = pos + obstacle.transform.forward * (collider.size.z / 2) - obstacle.transform.right * (collider.size.x / 2) - obstacle.transform.up * (collider.size.y / 2);
-        Vector3 v3 = pos - obstacle.transform.forward * (collider.size.z / 2) + obstacle.transform.right * (collider.size.x / 2) - obstacle.transform.up * (collider.size.y / 2);
-        Vector3 v4 = pos - obstacle.transform.forward * (collider.size.z / 2) - obstacle.transform.right * (collider.size.x / 2) - obstacle.transform.up * (collider.size.y / 2);
+        Vector3 v1 = pos + t.forward * (size.z / 2) + t.right * (size.x / 2) - t.up * (size.y / 2);
+        Vector3 v2 = pos + t.forward * (size.z / 2) - t.right * (size.x / 2) - t.up * (size.y / 2);
+        Vector3 v3 = pos - t.forward * (size.z / 2) + t.right * (size.x / 2) - t.up * (size.y / 2);
+        Vector3 v4 = pos - t.forward * (size.z / 2) - t.right * (size.x / 2) - t.up * (size.y / 2);
         vec[0] = v1;
         vec[1] = v2;
         vec[2] = v3;

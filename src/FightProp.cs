@@ -36,9 +36,13 @@ public partial class FightProp
         _goObject.name = "Character";
         Transform t = _goObject.transform.Find("body");
         GameObject goJoint = FightPoolManager.GetModel(FightEnum.EFightObject.Joint);
-        // A new FightJoint component is added each time, so a pooled object that already carries
-        // one from an earlier use can end up with several.
-        _goObject.AddComponent<FightJoint>().Initialize(t, goJoint);
+        // A pooled object that already carries a FightJoint from an earlier use gets it again.
+        FightJoint fightJoint;
+        if (!_goObject.TryGetComponent<FightJoint>(out fightJoint))
+        {
+            fightJoint = _goObject.AddComponent<FightJoint>();
+        }
+        fightJoint.Initialize(t, goJoint);
         SetPosition(x, y, z);
     }
 

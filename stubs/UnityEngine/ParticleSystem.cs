@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine (Unity engine): ParticleSystem play state. A non-looping system plays for
-// duration + start lifetime of game time (Time.time), then counts as stopped. Play/Pause/Stop act on child systems too.
+// start delay + duration + start lifetime of game time (Time.time), then counts as stopped. Play/Pause/Stop act on child systems too.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
@@ -7,6 +7,7 @@ namespace UnityEngine
         float duration = 5f;
         bool loop = true;
         float startLifetimeMultiplier = 5f;
+        float startDelayMultiplier = 0f;
         bool m_Playing;
         bool m_Paused;
         float m_StartedAt;
@@ -18,12 +19,14 @@ namespace UnityEngine
             internal MainModule(ParticleSystem ps) { this.ps = ps; }
 
             public float startLifetimeMultiplier => ps.startLifetimeMultiplier;
+            public float startDelayMultiplier => ps.startDelayMultiplier;
+            public float duration => ps.duration;
         }
 
         public MainModule main => new MainModule(this);
 
         float Elapsed => (m_Paused ? m_PausedAt : Time.time) - m_StartedAt;
-        bool Running => m_Playing && (loop || Elapsed < duration + startLifetimeMultiplier);
+        bool Running => m_Playing && (loop || Elapsed < startDelayMultiplier + duration + startLifetimeMultiplier);
 
         public bool isPlaying => Running && !m_Paused;
         public bool isPaused => Running && m_Paused;

@@ -7,6 +7,9 @@ namespace UnityEngine
 
         public float time { get { return m_Time; } set { m_Time = value; } }
 
-        public void Clear() { }
+        // stand-in only: the game time of the last Clear, -1 before any
+        public float clearedAt { get; private set; } = -1f;
+
+        public void Clear() { clearedAt = Time.time; }
     }
 }

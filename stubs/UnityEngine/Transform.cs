@@ -80,7 +80,7 @@ namespace UnityEngine
             p?.children.Add(this);
         }
 
-        Vector3 TransformPoint(Vector3 p)
+        public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 v = _localRotation * Vector3.Scale(_localScale, p) + _localPosition;
             return parentRaw is null ? v : parentRaw.TransformPoint(v);

@@ -81,11 +81,16 @@ public class AudioTests
         Assert.Null(voice.clip);
         Assert.False(voice.isPlaying);
 
-        // a one-shot is not cut by the walk loop, and is cleared once its length has been counted
+        // a one-shot is not cut by the walk loop, and is cleared once its length has passed, counted
+        // from the latest PlayAudio
         hero.PlayAudio("bgm_hall", false);
         hero.TouchBegin(0f, 1f);
         Assert.Equal("bgm_hall", voice.clip.name);
-        Host.Run(1.8f);
+        Host.Run(1f);
+        hero.PlayAudio("bgm_hall", false);
+        Host.Run(1.9f);
+        Assert.Equal("bgm_hall", voice.clip?.name);
+        Host.Run(0.2f);
         Assert.Null(voice.clip);
         Assert.False(voice.isPlaying);
         hero.TouchBegin(0f, 1f);

@@ -92,6 +92,12 @@ public class FightManagerTests
         using var lua = new LuaTestState();
         FightManager fm = FightScene.Build(lua);
         fm.CreateFightMember(1, "Fight/Hero", 0, 0, 0, 0, 0, 0);
+        // a step toward a point off to the side goes straight at it
+        FightBullet side = fm.CreateFightBullet(12, "Fight/Arrow", 1, 10, "Bullet");
+        Host.Frame();
+        side.MoveLookAtPosition(10, 1, 0.5f, 60);
+        Near(new Vector3(1, 1, 0.5f), side.GetPosition());
+
         FightBullet b = fm.CreateFightBullet(11, "Fight/Arrow", 1, 10, "Bullet");
         b.Move("parabolic", 0, 0, 10);
         float top = 0f;
@@ -120,6 +126,21 @@ public class FightManagerTests
         Assert.True(Host.RunUntil(() => FightScene.Peek(lua) != "", 2));
         Assert.Equal("member_obstacle:1,20", FightScene.Hits(lua));
         Assert.InRange(m.GetPosition().z, 2.49f, 2.6f);
+
+        // removed, its area is re-evaluated with its collider off
+        BoxCollider box = model.GetComponent<BoxCollider>();
+        fm.DelFightObstacle(20);
+        Assert.Equal(2, AstarPath.active.graphUpdates.Count);
+        Assert.Equal(update.bounds, AstarPath.active.graphUpdates[1].bounds);
+        Assert.True(AstarPath.active.graphUpdates[1].updatePhysics);
+        Assert.False(box.enabled);
+
+        // bottom corners of a box placed by its own (child) transform, turned and scaled
+        Vector3[] rect = fm.CreateTriggerObstacle("Fight/Rock", 21, 0, 0, -6, 2, 2, 1, 0, 90, 0).GetColliderRect();
+        Near(new Vector3(1, 0, -8), rect[0]);
+        Near(new Vector3(-1, 0, -4), rect[3]);
+        m.SetScale(2, 2, 2);
+        Near(m.GetPosition() + new Vector3(1, 0, 1), m.GetColliderRect()[0]);
     }
 
     [Fact]
@@ -131,19 +152,22 @@ public class FightManagerTests
         fm.CreateFightMember(2, "Fight/Hero", 0, 0, 1.5f, 0, 0, 0).SetNpcFlag(true);
         Host.Run(0.5f);
         Assert.Equal("", FightScene.Hits(lua));
+        int body = LayerMask.NameToLayer("Body");
+        Assert.True(body > 0);
+        Assert.Equal(body, a.GetMemberChild("Weapon").layer);
 
-        a.SetLockWeaponTrigger(1);
+        a.SetLockWeaponTrigger(0);
         Host.Run(1.1f);
         Assert.Equal(string.Join(" ", Enumerable.Repeat("weapon_member:1,2", 3)), FightScene.Hits(lua));
 
-        a.SetLockWeaponTrigger(0);
+        a.SetLockWeaponTrigger(1);
         Host.Run(1f);
         Assert.Equal("", FightScene.Hits(lua));
         Assert.False(a.GetMemberChild("Weapon").activeSelf);
 
         // a TriggerEvent interval longer than the weapon's own gap holds the stays back
         a.SetWeaponTriggerStayInterval(1f);
-        a.SetLockWeaponTrigger(1);
+        a.SetLockWeaponTrigger(0);
         Host.Run(1.1f);
         Assert.Equal("weapon_member:1,2 weapon_member:1,2", FightScene.Hits(lua));
     }
@@ -164,13 +188,21 @@ public class FightManagerTests
         n.HitBack(0, 3, 0, 1); // no point in x/z: straight back from its facing (+x)
         Host.Run(0.3f);
         Near(new Vector3(4, 0, 5), n.GetPosition());
+
+        // without a CharacterController the knockback flag moves nothing and breaks no frame
+        n.SetHitBackData(1, 0, 5);
+        n.SetHitBackFlag(true);
+        Host.Run(0.1f);
+        Near(new Vector3(4, 0, 5), n.GetPosition());
+        Assert.DoesNotContain(lua.Log, l => l.StartsWith("Exception"));
     }
 
     [Fact]
     public void Sequence_BlocksGotoPositionUntilItCompletes()
     {
         using var lua = new LuaTestState();
-        FightMember m = FightScene.Build(lua).CreateFightMember(1, "Fight/Hero", 0, 0, 0, 0, 0, 0);
+        FightManager fm = FightScene.Build(lua);
+        FightMember m = fm.CreateFightMember(1, "Fight/Hero", 0, 0, 0, 0, 0, 0);
         m.SetSpeed(4);
         int reached = 0;
         m.InitSequence();
@@ -192,6 +224,17 @@ public class FightManagerTests
         m.GotoPosition(2, 0, 9);
         Host.Run(0.5f);
         Near(new Vector3(2, 0, 3), m.GetPosition());
+
+        // a sequence cut short by an obstacle lets path orders through again
+        fm.CreateFightObstacle(20, "Fight/Rock", 2, 0, 6);
+        m.InitSequence();
+        m.AddMove(0, 1, 0.5f, 4);
+        m.PlaySequence();
+        Host.Run(0.6f);
+        Assert.True(m.GetPosition().z < 5f);
+        reached = 0;
+        m.GotoPosition(0, 0, 4, id => reached = id);
+        Assert.True(Host.RunUntil(() => reached == 1, 2));
     }
 
     [Fact]
@@ -200,10 +243,11 @@ public class FightManagerTests
         using var lua = new LuaTestState();
         FightManager fm = FightScene.Build(lua);
         FightEffect once = fm.CreateFightEffect("Fight/Hit", 1, 0, 1, 0, 0, 0, "once");
-        Assert.Equal(1.5f, once.getDeleteTime());
+        // no delay, duration 1, lifetime 1.5
+        Assert.Equal(2.5f, once.getDeleteTime());
         Assert.True(once.IsPlaying());
         once.setAutoRelease();
-        Host.Run(1.4f);
+        Host.Run(2.4f);
         Assert.NotNull(once.GetGameObject());
         Host.Run(0.2f);
         Assert.Null(once.GetGameObject());
@@ -221,6 +265,23 @@ public class FightManagerTests
         Assert.Null(loop.GetGameObject());
         Assert.NotSame(loop, fm.CreateLoopEffect("Fight/Hit"));
         Assert.Null(fm.StopLoopEffect("Fight/None"));
+
+        // on a bullet, played every frame: a trail is cleared only as it starts and keeps its time,
+        // and a once effect releases itself
+        fm.CreateFightMember(1, "Fight/Hero", 0, 0, 0, 0, 0, 0);
+        FightBullet b = fm.CreateFightBullet(10, "Fight/Arrow", 1, 10, "Bullet");
+        FightEffect trail = b.AddEffect("Fight/Trail", 0, "loop");
+        FightEffect hit = b.AddEffect("Fight/Hit", 0, "once");
+        hit.setAutoRelease();
+        b.PlayAllEffect();
+        TrailRenderer line = trail.GetGameObject().GetComponentInChildren<TrailRenderer>();
+        float cleared = line.clearedAt;
+        Host.Run(0.5f);
+        Assert.Equal(cleared, line.clearedAt);
+        Assert.Equal(0.5f, line.time);
+        Assert.NotNull(hit.GetGameObject());
+        Host.Run(2.1f);
+        Assert.Null(hit.GetGameObject());
     }
 
     [Fact]
@@ -276,6 +337,7 @@ public class FightManagerTests
         b.Move("line", 0, 0, 0);
         fm.CreateFightObstacle(20, "Fight/Rock", 0, 0, 9);
         FightCoin c = fm.CreateFightCoin("Fight/Coin");
+        FightEffect loop = fm.CreateLoopEffect("Fight/Hit");
         Host.Frame();
 
         fm.Release();
@@ -289,6 +351,8 @@ public class FightManagerTests
         // every per-frame hook (members, their joystick, bullets) is gone
         Assert.Null(GameLoop.onUpdate);
         Assert.NotSame(c, fm.CreateFightCoin("Fight/Coin"));
+        Assert.Null(loop.GetGameObject());
+        Assert.NotSame(loop, fm.CreateLoopEffect("Fight/Hit"));
     }
 
     [Fact]
@@ -330,6 +394,11 @@ public class FightManagerTests
         int errors = lua.Log.Count;
         Near(Vector3.zero, fm.CreateFightBullet(11, "Fight/Arrow", 1, 10, "none").GetPosition());
         Assert.Equal(errors, lua.Log.Count);
+
+        // an empty Around node and an aim line without its start node
+        FightMember m = fm.GetFightMember(1);
+        m.UpdateAroundChild();
+        m.CreateAimLine("Fight/Aim", "Hand");
     }
 }
 

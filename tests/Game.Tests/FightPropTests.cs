@@ -40,9 +40,19 @@ public class FightPropTests
 
         Assert.Equal("nil false", lua.Run("prop:Dispose() return tostring(prop:GetGameObject()) .. ' ' .. tostring(prop:IsAvtive())"));
         Assert.False(go.activeSelf);
-        Assert.Same(go, lua.Run<GameObject>("local p = FightProp.New() p:Initialize('gem', 0, 0, 5) return p:GetGameObject()"));
+        Assert.Same(go, lua.Run<GameObject>("p = FightProp.New() p:Initialize('gem', 0, 0, 5) return p:GetGameObject()"));
         Assert.True(go.activeSelf);
         Assert.Equal(2, body.childCount);
+        Assert.Single(go.GetComponentsInChildren<FightJoint>());
         Assert.True(body.localScale.x > 0);
+
+        // disposed mid-jump, the pooled object stays where it was left
+        lua.Run("p:DoJump(0, 3, -2, 0, 0.5)");
+        Host.Run(0.25f);
+        lua.Run("p:Dispose()");
+        Vector3 left = go.transform.position;
+        Host.Run(0.5f);
+        Assert.Equal(left, go.transform.position);
+        Assert.DoesNotContain(lua.Log, l => l.StartsWith("Exception"));
     }
 }
