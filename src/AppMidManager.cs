@@ -106,10 +106,10 @@ public class AppMidManager
 
             //方式2
             char[] rs = { 'a', 'b', 'c', 'd', 'e', 'f', 'g' };
-            StringBuilder inBuilder = new StringBuilder(7);
+            StringBuilder inBuilder = new StringBuilder(rs.Length);
             for (int i = 0; i < rs.Length; i++)
             {
-                inBuilder.Append(rs[UnityEngine.Random.Range(0, 7)]);
+                inBuilder.Append(rs[UnityEngine.Random.Range(0, rs.Length)]);
             }
             inBuilder.Append(Application.persistentDataPath);
             inBuilder.Insert(0, "mac_");

@@ -86,7 +86,6 @@ public class FightBullet : IDisposable
         // The offset is measured in the hand node's local axes, so offset_z = 1 places the bullet
         // one unit along the node's forward direction.
         Vector3 offset = handling_node_go.transform.right * offset_x + handling_node_go.transform.up * offset_y + handling_node_go.transform.forward * offset_z;
-        Quaternion quat = Quaternion.Euler(rotation);
         SetPosition(position+ offset);
         SetEuler(rotation.x, rotation.y, rotation.z);
 
@@ -336,7 +335,7 @@ public class FightBullet : IDisposable
             // Launch pitch is atan(vertical / horizontal speed). The nose turns at angle/time
             // degrees per second, so it reaches level exactly at the apex.
             double t = System.Math.Atan(verticalSpeed / speed);
-            angle = (float)(180 * 1.0f / System.Math.PI * t);
+            angle = (float)(Mathf.Rad2Deg * t);
             bullet.transform.eulerAngles = VectorHelper.ToVector3(-angle, bullet.transform.eulerAngles.y, bullet.transform.eulerAngles.z);
 
             angleSpeed = angle / time;

@@ -227,7 +227,7 @@ public class FightManager: Singleton<FightManager>{
 
 	public GameObject GetSceneChild(string sceneName, string childName){
 		if( SceneDict.ContainsKey( sceneName ) ){
-			ReferenceCollector rc = new ReferenceCollector();
+			ReferenceCollector rc;
 			if( SceneDict[sceneName].TryGetComponent<ReferenceCollector>(out rc) ){
 				GameObject cs = rc.Get<GameObject>(childName);
 				if( cs ){

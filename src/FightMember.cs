@@ -397,7 +397,7 @@ public class FightMember : IDisposable
         {
             // Spreads the children over a half turn by whole degrees, e.g. 4 children give 0, 45,
             // 90 and 135.
-            int angle = (int)(180 / around.transform.childCount);
+            int angle = 180 / around.transform.childCount;
             for (int i = 0; i < around.transform.childCount; i++)
             {
                 around.transform.GetChild(i).localEulerAngles = new Vector3(0, i * angle, 0);

@@ -343,16 +343,10 @@ public class UIManager : Singleton<UIManager>
 
     public void ShowFps()
     {
-        var obj = GameObject.Find("GameLoader");
-        var vv = obj.GetComponent<DebugGUI>();
-
-        vv.ShowFps();
+        GameObject.Find("GameLoader").GetComponent<DebugGUI>().ShowFps();
     }
     public void HideFps()
     {
-        var obj = GameObject.Find("GameLoader");
-        var vv = obj.GetComponent<DebugGUI>();
-
-        vv.HideFps();
+        GameObject.Find("GameLoader").GetComponent<DebugGUI>().HideFps();
     }
 }
