@@ -13,13 +13,13 @@ public static class APP
 	{
 		get
 		{
-			var HttpClents = NetworkManager.GetHttp();
-			if (HttpClents == null)
+			var http = NetworkManager.GetHttp();
+			if (http == null)
 			{
 				// If NetworkManager has no HTTP client yet, one is created with null arguments.
-				HttpClents = NetworkManager.CreateHttp(null, null);
+				http = NetworkManager.CreateHttp(null, null);
 			}
-			return HttpClents;
+			return http;
 		}
 	}
 

@@ -524,19 +524,19 @@ public class FightManager: Singleton<FightManager>{
 
 		Vector3 pos_1 = member_1.GetGameObject().transform.position;
 		Vector3 pos_2 = member_2.GetGameObject().transform.position;
-		// These are screen-space points despite the names. Their z keeps the camera depth, so
-		// ScreenToWorldPoint maps back at the same distance.
-		Vector3 pos_1_world = Camera.main.WorldToScreenPoint(pos_1);
-		Vector3 pos_2_world = Camera.main.WorldToScreenPoint(pos_2);
+		// Screen-space points. Their z keeps the camera depth, so ScreenToWorldPoint maps back at
+		// the same distance.
+		Vector3 pos_1_screen = Camera.main.WorldToScreenPoint(pos_1);
+		Vector3 pos_2_screen = Camera.main.WorldToScreenPoint(pos_2);
 		vec_pos = (pos_1+pos_2)/2f;
 		// Only the second member is clamped: to 300 px from the right edge when self is in the
 		// left 500 px, or to 300 px from the left edge in the mirrored case.
-		if( pos_1_world.x < 500 && pos_2_world.x > ( Screen.width - 300) ){
-			pos_2_world.x = ( Screen.width - 300);
-			vec_pos = ( pos_1 + Camera.main.ScreenToWorldPoint(pos_2_world) )/2f;
-		}else if( pos_1_world.x > Screen.width - 500 && pos_2_world.x < 300 ){
-			pos_2_world.x = 300;
-			vec_pos = ( pos_1 + Camera.main.ScreenToWorldPoint(pos_2_world) )/2f;
+		if( pos_1_screen.x < 500 && pos_2_screen.x > ( Screen.width - 300) ){
+			pos_2_screen.x = ( Screen.width - 300);
+			vec_pos = ( pos_1 + Camera.main.ScreenToWorldPoint(pos_2_screen) )/2f;
+		}else if( pos_1_screen.x > Screen.width - 500 && pos_2_screen.x < 300 ){
+			pos_2_screen.x = 300;
+			vec_pos = ( pos_1 + Camera.main.ScreenToWorldPoint(pos_2_screen) )/2f;
 
 		}
 
@@ -811,10 +811,10 @@ public class FightManager: Singleton<FightManager>{
 			return prefab;
 		}
 		Vector3 pos = new Vector3(x,y,z);
-		Quaternion euler = Quaternion.Euler(rx,ry,rz);
-		GameObject effect = UnityEngine.Object.Instantiate(prefab,pos,euler);
+		Quaternion rotation = Quaternion.Euler(rx,ry,rz);
+		GameObject obj = UnityEngine.Object.Instantiate(prefab,pos,rotation);
 
-		return effect;
+		return obj;
 	}
 	
 	//设置父物体

@@ -1022,11 +1022,11 @@ public class FightMember : IDisposable
         if (member)
         {
             // Horizontal offsets run along the model's right and vertical offsets along its
-            // forward, whatever the local names say.
-            Vector3 forward = member.transform.right;
-            Vector3 Right = member.transform.forward;
+            // forward.
+            Vector3 right = member.transform.right;
+            Vector3 forward = member.transform.forward;
 
-            pos = member.transform.position + (forward * horizontal_offect) + (Right * vertical_offect);
+            pos = member.transform.position + (right * horizontal_offect) + (forward * vertical_offect);
         }
 
         return pos;
@@ -1366,7 +1366,7 @@ public class FightMember : IDisposable
 
     public void DoRotate(float x, float y, float z, float time)
     {
-        Vector3 posVec = member.transform.eulerAngles + VectorHelper.ToVector3(x, y, z);
-        member.transform.DORotate(posVec, time);
+        Vector3 eulerAngles = member.transform.eulerAngles + VectorHelper.ToVector3(x, y, z);
+        member.transform.DORotate(eulerAngles, time);
     }
 }

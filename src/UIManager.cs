@@ -145,13 +145,12 @@ public class UIManager : Singleton<UIManager>
     /// 遥感改变方向 3D模型
     /// </summary>
     /// <param name="gameObject">需要改变方向的物体</param>
-    /// <param name="rot"></param>
+    /// <param name="z">目标本地 Z 坐标</param>
+    /// <param name="duration">补间时长（秒）</param>
     /// <returns></returns>
-    public void TweenToPosition(GameObject gameObject, float rot, float tweenSpeed)
+    public void TweenToPosition(GameObject gameObject, float z, float duration)
     {
-        // Despite the parameter name, rot is used as the target local Z position. tweenSpeed is
-        // the tween duration in seconds, not a speed.
-        gameObject.transform.DOLocalMoveZ(rot, tweenSpeed).SetEase(Ease.InOutCubic);
+        gameObject.transform.DOLocalMoveZ(z, duration).SetEase(Ease.InOutCubic);
     }
     #endregion
 
