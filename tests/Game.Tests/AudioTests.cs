@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 8: FightMusicManager's pooled sources, the camera's background music and a member's sounds.</summary>
+/// <summary>FightMusicManager's pooled sources, the camera's background music and a member's sounds.</summary>
 public class AudioTests
 {
     [Fact]

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Rendering.Universal;
 using Xunit;
 
-/// <summary>Issue 8: the fight camera (CameraCtrl on the scene's CameraRoot) through FightManager.</summary>
+/// <summary>The fight camera (CameraCtrl on the scene's CameraRoot) through FightManager.</summary>
 public class CameraTests
 {
     static void Near(Vector3 want, Vector3 got, float eps = 0.01f) =>

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 3: objects from bundles, transforms and deferred destroy, through FightManager.</summary>
+/// <summary>Objects from bundles, transforms and deferred destroy, through FightManager.</summary>
 public class EngineTests
 {
     [Fact]

@@ -4,7 +4,7 @@ using FairyGUI;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 8: map scenes and the hall sandbox (HallUICtrl) through FightManager.</summary>
+/// <summary>Map scenes and the hall sandbox (HallUICtrl) through FightManager.</summary>
 public class MapTests
 {
     static string[] Names(StaticBatchingUtility.Batch b) => b.objects.Select(o => o.transform.parent.name + "/" + o.name).OrderBy(n => n).ToArray();

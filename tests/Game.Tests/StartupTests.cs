@@ -11,7 +11,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Issue 5: the launch scene's Downloader (start-up, hot update, analytics) against the stand-in game
+/// <summary>The launch scene's Downloader (start-up, hot update, analytics) against the stand-in game
 /// server, started in-process on a free loopback port.</summary>
 public class StartupTests : IDisposable
 {
